@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class DalneroClass_RikerChangePic : MonoBehaviour {
+
+	void Start () {
+
+	    string strName = renderer.material.name;
+		int index = strName.IndexOf("Shader");
+		// Reads the one digit after "Shader": "Shader3" picks AllTexMoto[2]. A non-digit falls
+		// back to the first texture.
+		string tempStr = strName.Substring(index + 6, 1);
+
+	    int shaderIndex = 1;
+		if (!int.TryParse(tempStr, out shaderIndex)) {
+			shaderIndex = 1;
+		}
+
+		renderer.material.mainTexture = DalneroClass_VersionManager.instance.AllTexMoto[shaderIndex - 1];
+	}
+
+	void Update () {
+	}
+
+}
