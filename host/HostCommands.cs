@@ -60,6 +60,13 @@ public static class HostCommands
 				Engine.Frame();
 				break;
 			}
+			case "ride":
+			{
+				GameObject go = Find(w[1]), ground = Other(w.Length > 3 ? w[3] : "Road");
+				go.GetComponent<Rigidbody>().velocity = go.transform.forward * (Number(w[2]) / 3.6f);
+				foreach (WheelCollider wheel in go.GetComponentsInChildren<WheelCollider>()) wheel.ground = ground.GetComponent<Collider>();
+				break;
+			}
 			case "move": Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
 			case "send":
 				Find(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);

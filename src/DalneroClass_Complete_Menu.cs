@@ -440,7 +440,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 	public void show()
 	{
 		Debug.LogError("zzz15");
-		Injectedmethoed();
+		new AndroidJavaClass("com.was.m.RewardManager").CallStatic("sa10");
 		
 		// Re-parenting under the in-game menu can change the scale, so every child is reset to
 		// unit scale afterwards.
@@ -461,7 +461,6 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 		DalneroClass_Terrace.showFeatureView();
 		
 		DalneroClass_GameManager.endCount++;
-		DalneroClass_GameData_.hasRate = true;
 		
 		disableControl();		
 		// The count-up starts after 0.5 s and completes 1 s later.
@@ -560,7 +559,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 	
 	void Complete_ChangeNumValue()
 	{
-		RewardMoneyLabel.text = (wantedRewardMoney*2).ToString();
+		RewardMoneyLabel.text = wantedRewardMoney.ToString();
 		
 		DistanceValueLabel.text = DalneroClass_GameManager.instance.motoCtrl[DalneroClass_GameManager.instance.playerLoadID].distance.ToString("0") + "m";
 		
@@ -584,12 +583,13 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 			PlayerPrefs.SetFloat("baseTime" + DalneroClass_WholeData.CurCheckPoint.levelID, TimeValue);
 		}
 		
-		// Buttons stay disabled during the count-up. hasRate is set true in show, so they are
-		// re-enabled here.
-		if (DalneroClass_GameData_.hasRate == true)
+		// Buttons stay disabled during the count-up. Once the game is rated they are re-enabled
+		// here; before that, from the EndCountShowAds-th race on, the rate prompt's answer does it.
+		if (DalneroClass_GameData_.hasRate == true || DalneroClass_GameManager.endCount < DalneroClass_GameManager.EndCountShowAds)
 		{
 			enableControl();
 		}
+		else DalneroClass_GameManager.instance.showCreatedRate();
 	}
 	
 	public void disableControl(){		

@@ -144,7 +144,7 @@ public class DalneroClass_GameManager : MonoBehaviour
     {
         aiID = generateAIid();
         //if is timetrail,ai is the same as player.
-        if(DalneroClass_WholeData.Cur_RaceType==RaceType.TimeTrail){
+        if(DalneroClass_WholeData.Cur_PlayMethod==PlayMethod.TimeTrail){
             aiID = DalneroClass_WholeData.CurPlayerRikerId;
         }
         isFailed = false;
@@ -717,10 +717,10 @@ public class DalneroClass_GameManager : MonoBehaviour
 
 
     public void startCountTime(){
-		// Schedules one countTime call per second, at times 0, 1 and 2 when startRaceTime is 3.
-		// Each call lowers the count, and the last one starts the race.
+		// Schedules one countTime call per second, at times 1, 2 and 3 when startRaceTime is 3, so
+		// 3, 2 and 1 each show a second. Each call lowers the count, and the last one starts the race.
 		for(int i=0;i<startRaceTime;i++){
-			Invoke("countTime",i);
+			Invoke("countTime",i+1);
 		}
 	}
 

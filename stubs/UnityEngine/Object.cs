@@ -207,7 +207,7 @@ namespace UnityEngine
 			Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 dir = worldPosition - position;

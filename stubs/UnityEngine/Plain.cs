@@ -45,7 +45,14 @@ namespace UnityEngine
 		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f, suspensionDistance = 0.3f, mass = 1f, rpm;
 		public JointSpring suspensionSpring;
 		public WheelFrictionCurve forwardFriction, sidewaysFriction;
-		public bool GetGroundHit(out WheelHit hit) { hit = default(WheelHit); return false; }
+		// The ground the host says the wheel stands on (null: in the air).
+		[NonSerialized] public Collider ground;
+		public bool GetGroundHit(out WheelHit hit)
+		{
+			hit = ground == null ? default(WheelHit)
+				: new WheelHit { collider = ground, point = transform.position - transform.up * radius, normal = Vector3.up, forwardDir = transform.forward, sidewaysDir = transform.right };
+			return ground != null;
+		}
 	}
 
 	public static class Physics

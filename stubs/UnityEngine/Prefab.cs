@@ -214,9 +214,10 @@ namespace UnityEngine
 		}
 
 		// Unity's editor leaves a script's inspector references filled. For a null reference of a GameObject,
-		// Transform or component type: the object of the field's name in the tree; else, for one of the game's
-		// scripts, the object in the tree that carries it; else a new blank child named after the field with the
-		// component it needs. Null strings, arrays, lists and curves get Unity's defaults.
+		// Transform or component type (or a null element of an array of them not written in the text): the object
+		// of the field's name in the tree; else, for one of the game's scripts, the object in the tree that
+		// carries it; else a new blank child named after the field with the component it needs. Null strings,
+		// arrays, lists and curves get Unity's defaults.
 		static void Fill(Built b)
 		{
 			for (int i = 0; i < b.toFill.Count; i++)
@@ -232,7 +233,7 @@ namespace UnityEngine
 						if (!set && !(v is Object o && o != null)) f.SetValue(c, Resolve(b, c, ft, Names(f)));
 					}
 					else if (ft.IsArray && v == null) { if (!set) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); }
-					else if (ft.IsArray && IsRef(ft.GetElementType()))
+					else if (ft.IsArray && IsRef(ft.GetElementType()) && !set)
 					{
 						var arr = (Array)v;
 						for (int k = 0; k < arr.Length; k++)
