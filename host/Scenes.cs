@@ -43,7 +43,6 @@ RikeShowManager/models/RikerModels[5]: MeshRenderer
 RikeShowManager/models/RikerModels[6]: MeshRenderer
   material = motoPaint
 AudioManager: DalneroClass_AudioManager
-  VoiceResources = [null, null, null, null, null, null, null, null, null, null]
 DayTimerManager: DalneroClass_DayTimerManager
 Timer: DalneroClass_Timer
 VersionManager: DalneroClass_VersionManager
@@ -89,14 +88,12 @@ Loading/progressTXT: UILabel
 	// ---- Racing (race developer) ----
 	const string Racing = @"
 # The race: GameManager loads the track, the six bikes and the minimap from Resources and sets up
-# the rest. GameManager.motoCtrl's six slots are empty in Unity until Start fills them; the fill
-# rule would give each slot a live bike controller of its own, so they point at the inactive
-# placeholder motoCtrlSlot instead.
+# the rest; its six bike slots stay empty until Start fills them.
 GameManager: DalneroClass_GameManager
   mainCamera = null
   playerMoto = null
   speedEffect = null
-  motoCtrl = [@motoCtrlSlot, @motoCtrlSlot, @motoCtrlSlot, @motoCtrlSlot, @motoCtrlSlot, @motoCtrlSlot]
+  motoCtrl = [null, null, null, null, null, null]
   thisRoot = @UIRoot
   miniPoint = [@miniPoint0, @miniPoint1, @miniPoint2, @miniPoint3, @miniPoint4, @miniPoint5]
   engineAudio = @engineAudio
@@ -106,8 +103,6 @@ GameManager: DalneroClass_GameManager
   joyControlCurve = [(-1, -1), (1, 1)]
   timeExtraAddAtCount = [9, 9, 9, 9]
   timeExtraAddWithDifficult = [15, 10, 5]
-GameManager/motoCtrlSlot: DalneroClass_RikeController_
-  active = false
 GameManager/engineAudio: AudioSource
 GameManager/winAudio: AudioSource
 GameManager/failAudio: AudioSource
@@ -191,16 +186,5 @@ VersionManager: DalneroClass_VersionManager
   AllTexRole_ = [riderSuit0, riderSuit1, riderSuit2, riderSuit3, riderSuit4]
   AllTexMoto = [moto1, moto2, moto3, moto4, moto5, moto6, moto7, moto8, moto9, moto10]
 AudioManager: DalneroClass_AudioManager
-  VoiceResources = [@buttonPress, @menuMusic, @coin, @money, @sand, @sound5, @sound6, @sound7, @sound8, @raceMusic]
-AudioManager/buttonPress: AudioSource
-AudioManager/menuMusic: AudioSource
-AudioManager/coin: AudioSource
-AudioManager/money: AudioSource
-AudioManager/sand: AudioSource
-AudioManager/sound5: AudioSource
-AudioManager/sound6: AudioSource
-AudioManager/sound7: AudioSource
-AudioManager/sound8: AudioSource
-AudioManager/raceMusic: AudioSource
 ";
 }

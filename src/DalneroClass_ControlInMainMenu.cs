@@ -773,7 +773,7 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour  {
 				// On the home page the full-screen item closes first. Home-page pop-ups are
 				// handled only when no create-player screen exists, so the name entry cannot be
 				// dismissed with back. Pop-ups are closed one per press in the order daily bonus,
-				// settings, sale, exit.
+				// settings, sale, exit; with none open, back opens the exit dialog.
 				if(DalneroClass_Terrace.isFullScreenSmallShowing())
 				{
 					DalneroClass_Terrace.hideFullScreenSmall();
@@ -795,6 +795,10 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour  {
 					else if(DalneroClass_ExitGameMenu.instance!=null)
 					{
 						HideExitMenu();
+					}
+					else
+					{
+						ShowExitMenu();
 					}
 				}
 				

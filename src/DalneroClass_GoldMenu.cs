@@ -8,6 +8,7 @@ public class DalneroClass_GoldMenu :  MonoBehaviour
         [FormerlySerializedAs("btBuyGold")]public GameObject[] BtnBuyGold = new GameObject[6];
         [FormerlySerializedAs("goldValue")]public int[] GetgoldNeedValue = new int[6];    //是点击该按键传过来的金币数　不是点击该按键需要付出的真实的金币数
 		[FormerlySerializedAs("goldValueTXT")]public UILabel[] GoldValueLabel = new UILabel[6];
+		public GameObject BtnVideo;
 
 	    
 		
@@ -17,6 +18,7 @@ public class DalneroClass_GoldMenu :  MonoBehaviour
 				for(int i =0 ; i<6 ; i++){
 						UIEventListener.Get(BtnBuyGold [i]).onClick = BuyGoldBt;
 				}
+				UIEventListener.Get(BtnVideo).onClick = playVideo_Gold;
 		}
 		
 		//BUY GOLD BUTTON CLICK!(CALL BILLING.)
@@ -77,6 +79,15 @@ public class DalneroClass_GoldMenu :  MonoBehaviour
 				instance = null;
 				
 		}
+        // The platform's answer when the video asked for here has been watched: the reward the notice
+        // announces for this store.
+        private void WatchVideoSuccess()
+        {
+            DalneroClass_GameData_.currentGold += 1;
+            DalneroClass_GameData_.setGold(DalneroClass_GameData_.currentGold);
+            DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = true;
+            DalneroClass_MainMenuManagerMenu.instance.showPopWindow();
+        }
         private void playVideo_Gold(GameObject obj)
         {
             DalneroClass_AudioManager.instance.play(AudioType.Button_Press);

@@ -110,6 +110,9 @@ using UnityEngine.Serialization;
 				if (DalneroClass_DayTimerManager.Instance.IsShowBonus() && DalneroClass_DayTimerManager.Instance.GetDayBonus() != -1 && DalneroClass_GameData_.readHadPassTutorial(0)) {
 					instance.dalneroFunc_showDailyBonusMenu();
 				}
+				if (DalneroClass_GameData_.isOnSale && !DalneroClass_GameData_.hasBuySale && DalneroClass_GameData_.readHadPassTutorial(0)) {
+					dalneroFunc_showSaleMenu();
+				}
 			} else {
 				setState(DalneroClass_WholeData.GameState_, false);
 			}

@@ -9,6 +9,7 @@ using UnityEngine.Serialization;
 		public int[] MoneyValue = new int[6];
 		[FormerlySerializedAsAttribute("moneyValueTXT")]
 		public UILabel[] MoneyValueLabel = new UILabel[6];
+		public GameObject BtnVideo;
 		
 
 		void  Awake (){
@@ -18,6 +19,7 @@ using UnityEngine.Serialization;
 				UIEventListener.Get(this.BuyMoneyBtn[num]).onClick = new UIEventListener.VoidDelegate(this.buyMoney);
 				num++;
 			}
+			UIEventListener.Get(this.BtnVideo).onClick = this.PlayButtonVideo;
 		}
 		
 
@@ -67,6 +69,16 @@ using UnityEngine.Serialization;
 
 		private void  OnDestroy (){
 			instance = null;
+		}
+		
+
+		// The platform's answer when the video asked for here has been watched: the reward the notice
+		// announces for this store.
+		private void  WatchVideoSuccess (){
+			DalneroClass_GameData_.currentMoney += 100;
+			DalneroClass_GameData_.setMoney(DalneroClass_GameData_.currentMoney);
+			DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = true;
+			DalneroClass_MainMenuManagerMenu.instance.showPopWindow();
 		}
 		
 

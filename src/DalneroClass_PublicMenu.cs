@@ -49,10 +49,10 @@ public class DalneroClass_PublicMenu : MonoBehaviour
     void Awake()
     {
         instance = this;
-        // Only achievement and back are wired; buyGold and buyMoney are never hooked to the gold
-        // and money buttons here.
         UIEventListener.Get(dalneroVib_AchieveBtn.gameObject).onClick = dalneroFunc_PressaChieveBtn;
         UIEventListener.Get(dalneroVib_BackBtn.gameObject).onClick = back;
+        UIEventListener.Get(dalneroVib_GoldBtn.gameObject).onClick = buyGold;
+        UIEventListener.Get(dalneroVib_MoneyButton.gameObject).onClick = buyMoney;
     }
 
     /// <summary>

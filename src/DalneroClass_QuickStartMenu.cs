@@ -34,6 +34,11 @@ public class DalneroClass_QuickStartMenu : MonoBehaviour
 		instance = this;
 
         UIEventListener.Get(dalneroVib_NextBtn).onClick = btnNext;
+		// Only the tracks TrackData holds can be picked, though the list names nine.
+		for(int i = 0; i<DalneroClass_TrackData.All_Track.Length; i++)
+		{
+			UIEventListener.Get(dalneroVib_TrackBtn[i]).onClick = selectTrack;
+		}
 	}
 	
 	public void dalneroFunc_QuickGameHide()

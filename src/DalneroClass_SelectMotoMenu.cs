@@ -120,6 +120,7 @@ using Object = UnityEngine.Object;
         UIEventListener.Get(btPrevious.gameObject).onClick = changeMoto;
         UIEventListener.Get(btNext.gameObject).onClick = changeMoto;
         UIEventListener.Get(btBuy.gameObject).onClick = buyMoto;
+        UIEventListener.Get(btfreegold.gameObject).onClick = FreeGoldEvent;
 
         UIEventListener.Get(btUpgradeSpeed.gameObject).onClick = upgradeSpeed;
         UIEventListener.Get(btUpgradeAcc.gameObject).onClick = upgradeAcceleration;
@@ -270,6 +271,7 @@ using Object = UnityEngine.Object;
         {
             if (obj.name == btColor[i].name)
             {
+                DalneroClass_WholeData.CurCorlourIndex = i;
                 break;
             }
         }
@@ -421,7 +423,7 @@ using Object = UnityEngine.Object;
         btPrevious.isEnabled = false;
         btBuy.isEnabled = false;
         btFinish.isEnabled = false;
-        btBuyColor.isEnabled = true;
+        btBuyColor.isEnabled = false;
 
         for (int i = 0; i < btColor.Length; ++i)
         {
@@ -1326,13 +1328,15 @@ using Object = UnityEngine.Object;
 
     private void FreeGoldEvent(GameObject btn)
     {
+        DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
+        DalneroClass_Terrace.PlayinternalPlayReward();
     }
 
     private void WatchVideoSuccess()
     {
         // The video reward grants 100 gold and 10000 money. Both are written to storage through
         // their setters and the public menu counters are refreshed, but saveData is not called
-        // here.
+        // here. The reward notice then shows until its OK.
         DalneroClass_GameData_.currentGold += 100;
         DalneroClass_GameData_.currentMoney += 10000;
         DalneroClass_GameData_.setMoney(DalneroClass_GameData_.currentMoney);
@@ -1341,6 +1345,8 @@ using Object = UnityEngine.Object;
         {
             DalneroClass_PublicMenu.instance.refreshMoneyAndGold();
         }
+        DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = true;
+        DalneroClass_MainMenuManagerMenu.instance.showPopWindow();
     }
 
     private void startGame(GameObject obj)
@@ -1420,16 +1426,16 @@ using Object = UnityEngine.Object;
                 // Upgrade achievement tiers: 5 gives 0, 10 gives 1, 20 gives 2, 40 gives 3, and 50
                 // or more gives 4. The per-stat upgrade handlers use the same ladder.
                 if (DalneroClass_GameData_.upgradeNum>=50)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 4;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 4;
                 else if (DalneroClass_GameData_.upgradeNum >=40)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 3;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 3;
                 else if (DalneroClass_GameData_.upgradeNum >=20)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 2;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 2;
                 else if (DalneroClass_GameData_.upgradeNum >=10)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 1;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >=5)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(7, DalneroClass_GameData_.canGetAchievementIndex[7]);
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
+                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
 
                 DalneroClass_GameData_.saveData();
 
@@ -1445,7 +1451,7 @@ using Object = UnityEngine.Object;
             }
             else
             {
-                DalneroClass_HandelSDK.showToast("Money is not enough!");
+                DalneroClass_HandelSDK.showToast("Gold is not enough!");
             }
         }
     }
@@ -1467,21 +1473,23 @@ using Object = UnityEngine.Object;
 
                 DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = true;
                 DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId]);
+                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_Timer.instance.StartCountTime();
+                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
 
                 // Each per-stat upgrade counts as one toward the upgrade achievement.
                 ++DalneroClass_GameData_.upgradeNum;
                 DalneroClass_GameData_.setUpgradeNum(DalneroClass_GameData_.upgradeNum);
                 if (DalneroClass_GameData_.upgradeNum >= 50)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 4;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 4;
                 else if (DalneroClass_GameData_.upgradeNum >= 40)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 3;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 3;
                 else if (DalneroClass_GameData_.upgradeNum >= 20)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 2;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 2;
                 else if (DalneroClass_GameData_.upgradeNum >= 10)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 1;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >= 5)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(7, DalneroClass_GameData_.canGetAchievementIndex[7]);
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
+                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
                 DalneroClass_GameData_.saveData();
 
                 finishUpgradeSpeed();
@@ -1511,17 +1519,18 @@ using Object = UnityEngine.Object;
                 DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
 
                 ++DalneroClass_GameData_.upgradeNum;
+                DalneroClass_GameData_.setUpgradeNum(DalneroClass_GameData_.upgradeNum);
                 if (DalneroClass_GameData_.upgradeNum >= 50)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 4;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 4;
                 else if (DalneroClass_GameData_.upgradeNum >= 40)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 3;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 3;
                 else if (DalneroClass_GameData_.upgradeNum >= 20)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 2;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 2;
                 else if (DalneroClass_GameData_.upgradeNum >= 10)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 1;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >= 5)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(7, DalneroClass_GameData_.canGetAchievementIndex[7]);
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
+                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
                 DalneroClass_GameData_.saveData();
 
                 refreshMotoAttribute_Acceleration();
@@ -1552,18 +1561,19 @@ using Object = UnityEngine.Object;
                 DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
 
                 ++DalneroClass_GameData_.upgradeNum;
+                DalneroClass_GameData_.setUpgradeNum(DalneroClass_GameData_.upgradeNum);
 
                 if (DalneroClass_GameData_.upgradeNum >= 50)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 4;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 4;
                 else if (DalneroClass_GameData_.upgradeNum >= 40)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 3;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 3;
                 else if (DalneroClass_GameData_.upgradeNum >= 20)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 2;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 2;
                 else if (DalneroClass_GameData_.upgradeNum >= 10)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 1;
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >= 5)
-                    DalneroClass_GameData_.canGetAchievementIndex[7] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(7, DalneroClass_GameData_.canGetAchievementIndex[7]);
+                    DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
+                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
                 DalneroClass_GameData_.saveData();
 
                 refreshMotoAttribute_Break();

@@ -54,7 +54,7 @@ public class DalneroClass_WholeData : MonoBehaviour
     /// 游戏状态.
     /// </summary>
     [FormerlySerializedAs ("gameState")]
-    public static GameState GameState_ = GameState.NULL;
+    public static GameState GameState_ = GameState.Loading;
 
     /// <summary>
     /// 手机性能是否足够好.
