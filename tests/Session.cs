@@ -28,16 +28,26 @@ public class Session
 		return this;
 	}
 
+	static Dictionary<FieldInfo, object> initial;
+
+	// The statics as a new process has them: the first call records them, later calls put them back.
 	static void ResetStatics()
 	{
-		foreach (Type t in typeof(DalneroClass_GameManager).Assembly.GetTypes())
+		if (initial == null)
 		{
-			if (t.Namespace != null || t.Name.StartsWith("<") || t.ContainsGenericParameters) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(DalneroClass_GameManager).Assembly.GetTypes())
+			{
+				if (t.Namespace != null || t.Name.StartsWith("<") || t.ContainsGenericParameters) continue;
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
+			}
 		}
+		foreach (var pair in initial) pair.Key.SetValue(null, Copy(pair.Value));
 	}
+
+	static object Copy(object value) { return value is Array array ? array.Clone() : value; }
 
 	// Runs the commands (one a line) and returns what they printed.
 	public string Run(string commands)
