@@ -1,5 +1,5 @@
 /// <summary>
-/// Which screen or phase the game is in. WholeData starts it at NULL.
+/// Which screen or phase the game is in. WholeData starts it at Loading, for the first start.
 /// </summary>
 public enum GameState
 {
