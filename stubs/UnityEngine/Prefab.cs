@@ -337,7 +337,7 @@ namespace UnityEngine
 				case AnimationCurve curve: return new AnimationCurve((Keyframe[])curve.keys.Clone());
 			}
 			Type t = v.GetType();
-			if (t.IsValueType || (t.Attributes & TypeAttributes.Serializable) == 0) return v;
+			if (t.IsValueType || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
 			object copy = Activator.CreateInstance(t, true);
 			CopyFields(v, copy, map);
 			return copy;
