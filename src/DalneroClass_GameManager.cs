@@ -746,7 +746,7 @@ public class DalneroClass_GameManager : MonoBehaviour
     public GameObject speedEffect = null;
     #region reset the game
     public void reset(){
-        
+        CancelInvoke();
         isFailed = false;
         startRace = false;
         DalneroClass_Terrace.flurryEvent_onRetryTime(DalneroClass_WholeData.CurCheckPoint.levelID);

@@ -109,8 +109,7 @@ using UnityEngine.Serialization;
 				}
 				if (DalneroClass_DayTimerManager.Instance.IsShowBonus() && DalneroClass_DayTimerManager.Instance.GetDayBonus() != -1 && DalneroClass_GameData_.readHadPassTutorial(0)) {
 					instance.dalneroFunc_showDailyBonusMenu();
-				}
-				if (DalneroClass_GameData_.isOnSale && !DalneroClass_GameData_.hasBuySale && DalneroClass_GameData_.readHadPassTutorial(0)) {
+				} else if (DalneroClass_GameData_.isOnSale && !DalneroClass_GameData_.hasBuySale && DalneroClass_GameData_.readHadPassTutorial(0)) {
 					dalneroFunc_showSaleMenu();
 				}
 			} else {

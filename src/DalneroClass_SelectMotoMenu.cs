@@ -423,7 +423,7 @@ using Object = UnityEngine.Object;
         btPrevious.isEnabled = false;
         btBuy.isEnabled = false;
         btFinish.isEnabled = false;
-        btBuyColor.isEnabled = false;
+        btBuyColor.isEnabled = true;
 
         for (int i = 0; i < btColor.Length; ++i)
         {
@@ -451,10 +451,10 @@ using Object = UnityEngine.Object;
         btUpgradeAcc.isEnabled = true;
         btUpgradeBreak.isEnabled = true;
 
-        // A bike can only be bought once the bike before it is owned. Bike 0 has no predecessor,
-        // so its Buy button is always enabled here.
+        // A bike can only be bought once the bike before it is owned and at level 6, as refreshUI
+        // hints. Bike 0 has no predecessor, so its Buy button is always enabled here.
         if ((DalneroClass_WholeData.CurPlayerRikerId > 0)
-            && (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId - 1]))
+            && (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId - 1] || DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId - 1] < 6))
         {
             btBuy.isEnabled = false;
         }
@@ -1473,8 +1473,6 @@ using Object = UnityEngine.Object;
 
                 DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = true;
                 DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId]);
-                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_Timer.instance.StartCountTime();
-                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
 
                 // Each per-stat upgrade counts as one toward the upgrade achievement.
                 ++DalneroClass_GameData_.upgradeNum;
@@ -1627,8 +1625,7 @@ using Object = UnityEngine.Object;
 
         btStart.gameObject.SetActiveRecursively(true);
 
-        btNext.gameObject.SetActive(true);
-        btPrevious.gameObject.SetActive(true);
+        refreshArrowUI();
         zi_kuang.SetActive(true);
         // This returns from a sub-panel to the paint/upgrade choice, restoring the navigation and
         // Start hidden by ShowUpgradeUI.

@@ -78,7 +78,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 	
 	void _MusicSwitchObj(GameObject obj)
 	{
-		// The click sound plays before the music flag changes; it follows the sound switch, not this one.
+		// The click sound plays before the music flag changes, so it follows the old setting.
 		DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
 		if(DalneroClass_GameData_.isMusicOn)
 		{

@@ -86,7 +86,8 @@ namespace UnityEngine
 		public static Action QuitHandler = () => Engine.Log("application: quit");
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevelAsync(name); }
-		public static void Quit() { QuitHandler(); }
+		// As Unity does on quitting, the PlayerPrefs are written first.
+		public static void Quit() { PlayerPrefs.Save(); QuitHandler(); }
 	}
 
 	public sealed class WaitForSeconds
