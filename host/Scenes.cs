@@ -11,7 +11,7 @@ public static class Scenes
 		Engine.RegisterScene("Racing", () => Engine.BuildScene(Racing));
 	}
 
-	// ---- MainMenu (menu developer) ----
+	// ---- MainMenu ----
 	// The garage (platform, rider, the inactive display models the shown bike is copied from), the
 	// managers the menus reach through instance, and the UI root: the menu controller with the
 	// career screen (switched on when shown; its first level entry is copied for the other 39),
@@ -73,7 +73,7 @@ UIRoot/Camera/Anchor/Turtorial/txtTouchToContinue:
   active = false
 ";
 
-	// ---- Loading (race developer) ----
+	// ---- Loading ----
 	const string Loading = @"
 # The loading screen: the next track's picture, the goal of its race kind, the progress of the load.
 Loading: DalneroClass_Loading
@@ -85,7 +85,7 @@ Loading/circleSprite: UISprite
 Loading/progressTXT: UILabel
 ";
 
-	// ---- Racing (race developer) ----
+	// ---- Racing ----
 	const string Racing = @"
 # The race: GameManager loads the track, the six bikes and the minimap from Resources and sets up
 # the rest; its six bike slots stay empty until Start fills them.

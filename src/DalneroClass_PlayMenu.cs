@@ -227,6 +227,12 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		}
 		dalneroVib_RankLabel.text = DalneroClass_WholeData.RankLabeltxt[gm.getMotoRank(gm.playerLoadID) - 1] + "/" + DalneroClass_GameManager.motoNum;
 		dalneroVib_LapLabel.text = "LAP " + Mathf.Min(gm.playerMoto.hasPassedLaps + 1, DalneroClass_WholeData.LapNum) + "/" + DalneroClass_WholeData.LapNum;
+		// Heading for a bend faster than the cornering cap: the first-time brake hint.
+		DalneroClass_RikeController_ moto = gm.playerMoto;
+		if (gm.startRace && moto.isBendRoad[moto.currentTargetCursor] && moto.speed > moto.motoMaxSpeed * moto.benRoadSpeedRatio)
+		{
+			DalneroClass_TurtorialController.instance.onHintBrake();
+		}
 		if (DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.KnockOut)
 		{
 			dalneroVib_TimeLabel.text = gm.knockOutLeftTime.ToString("0");

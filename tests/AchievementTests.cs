@@ -1,4 +1,4 @@
-// Issue 9: the achievement list, run through the host's commands.
+// The achievement list, run through the host's commands.
 using UnityEngine;
 using Xunit;
 

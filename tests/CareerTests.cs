@@ -1,4 +1,4 @@
-// Issue 5: career levels and quick race, run through the host's commands.
+// Career levels and quick race, run through the host's commands.
 using UnityEngine;
 using Xunit;
 

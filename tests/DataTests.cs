@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The tables and data files the game reads (issue 3), read through the game's own loaders.
+// The tables and data files the game reads, read through the game's own loaders.
 public class DataTests
 {
 	[Fact]

@@ -1,4 +1,4 @@
-// Issue 6: the garage (bikes, paint and upgrades), run through the host's commands. Routes: CareerTests.cs.
+// The garage (bikes, paint and upgrades), run through the host's commands. Routes: CareerTests.cs.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Issue 4: the main menu's start, home page and its dialogs, run through the host's commands.
+// The main menu's start, home page and its dialogs, run through the host's commands.
 using System;
 using UnityEngine;
 using Xunit;

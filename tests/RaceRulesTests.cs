@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: race rules, pause and results. Career levels 1 (normal, 2 laps), 2 (knock-out every 25 s),
+// Race rules, pause and results. Career levels 1 (normal, 2 laps), 2 (knock-out every 25 s),
 // 4 (time trial, 1 lap), and a quick race.
 public class RaceRulesTests
 {

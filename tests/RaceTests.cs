@@ -44,7 +44,7 @@ static class Race
 	}
 }
 
-// Issue 7: loading screen, race set-up and riding.
+// Loading screen, race set-up and riding.
 public class RaceTests
 {
 	[Fact]
@@ -151,6 +151,26 @@ public class RaceTests
 		Assert.True(bike.steer > 0);
 		game.Run("tilt -0.5\nwait 0.1");
 		Assert.True(bike.steer < 0);
+		Assert.DoesNotContain("Exception", game.All);
+	}
+
+	[Fact]
+	public void HeadingForABendTooFastStopsTimeUntilTheBrakeIsPressedOncePerSave()
+	{
+		var game = Race.Start().Go();
+		const string fast = "move playerMoto -68.50 -2.40 122.05\nride playerMoto 200\nwait 0.5";
+		game.Run(fast);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(HostCommands.Find("btAddSpeed").GetComponent<UIButton>().isEnabled);
+		Assert.True(HostCommands.Find("btReduceSpeed").GetComponent<UIButton>().isEnabled);
+		game.Run("press btReduceSpeed\nwait 0.5");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(HostCommands.Find("btAddSpeed").GetComponent<UIButton>().isEnabled);
+
+		// The retried race on the same save does not show it again.
+		game.Run("release btReduceSpeed\nkey escape\nclick btReset\nwait 6\n" + fast);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(DalneroClass_TurtorialController.instance.isInTurtorial);
 		Assert.DoesNotContain("Exception", game.All);
 	}
 
