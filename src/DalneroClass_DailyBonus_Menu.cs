@@ -59,7 +59,7 @@ public class DalneroClass_DailyBonus_Menu : MonoBehaviour {
 		btnClose.isEnabled = true;
 		for (int i = 0; i < btnGet.Length; i++) 
 		{
-			btnGet [i].isEnabled = true;
+			btnGet [i].isEnabled = i == currentDay;
 		}
 	}
 

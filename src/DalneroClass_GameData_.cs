@@ -216,6 +216,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		readRaceGetMoney();
 		readHaveMotoNum();
 		readUpgradeNum();
+		readBuyColorNum();
 		readBestSpeed();
 		readHasShowMoreGame();
 		readPlayerName();
@@ -595,7 +596,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 			setLevelRank( l + 1, levelRank[ l ] );
 			setIs_Level_Unlock( l + 1, isLevelUnlock[ l ] );
 		}
-		for ( int m = 0; m < 6; m++ )
+		for ( int m = 0; m < 7; m++ )
 		{
 			setNextAchievementGetIndex( m, nextAchievementGetIndex[ m ] );
 			setCanGetAchieveNum( m, canGetAchievementIndex[ m ] );

@@ -539,7 +539,7 @@ public class DalneroClass_GameManager : MonoBehaviour
                 // A fraction is added only when two riders have the same whole count of passed
                 // points, and each rider gets it at most once per frame, thanks to
                 // hasAddFloatPart. Riders with no tie keep their whole count.
-                if (DalneroClass_PTools_.isFloatEqual(hasPassPoint[i], hasPassPoint[j]))
+                if (DalneroClass_PTools_.isFloatEqual(motoCtrl[i].hasPassedPoint, motoCtrl[j].hasPassedPoint))
                 {
                     if (!hasAddFloatPart[i])
                     {

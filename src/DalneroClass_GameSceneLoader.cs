@@ -70,7 +70,7 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
             LightmapData[] lightmapDatas = new LightmapData[1];
             if (DalneroClass_TrackData.All_Track[trackID].lightMapName.CompareTo("null") == 0)
             {
-                LightmapSettings.lightmaps[0].lightmapFar = null;
+                if (LightmapSettings.lightmaps.Length > 0) LightmapSettings.lightmaps[0].lightmapFar = null;
                 for (int i = 0; i < lightmapDatas.Length; i++)
                 {
                     LightmapData noneData = new LightmapData();

@@ -675,7 +675,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 		
 		// The rider is dropped from 1 unit above the segment and then snapped onto the road layer
 		// found within 10 units below.
-		myRigidbody.position = tempPosInReset + Vector3.up;
+		myTransform.position = tempPosInReset + Vector3.up;
 		if(Physics.Raycast(myTransform.position,-Vector3.up,out hit,10,roadLayer))
 		{
 			myTransform.position = hit.point+Vector3.up*0.1f;

@@ -33,7 +33,7 @@ using UnityEngine.Serialization;
 				if (SystemInfo.systemMemorySize >= 500 && SystemInfo.graphicsMemorySize >= 120) {
 					DalneroClass_WholeData.IsGoodDevice = true;
 				} else {
-					DalneroClass_WholeData.IsGoodDevice = true;
+					DalneroClass_WholeData.IsGoodDevice = false;
 				}
 			}
 		}

@@ -428,7 +428,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
                     }
                     else if (speed >= currentMaxSpeed)
                     {
-                        currentWheelCol.motorTorque = RikerTorque;
+                        currentWheelCol.motorTorque = 0f;
                     }
                     else
                     {
@@ -952,7 +952,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
     {
         // This projects the bike onto the current segment: cos(angle) × distance from the previous
         // waypoint. 1.745329E-2 converts degrees to radians.
-        isoToPreviousDis = Mathf.Cos(1.745329E-2f * Vector2.Angle(previousToMotodirection, targetToPreviousDirection)) * (previousToMotodirection.magnitude);
+        isoToPreviousDis = Mathf.Cos(1.745329E-2f * Vector2.Angle(previousToMotodirection, previousTotargetDirection)) * (previousToMotodirection.magnitude);
 
 
         // The lerp factor is the fraction along the segment. Vector3.Lerp clamps it to 0..1, so

@@ -6,12 +6,12 @@ public class DalneroClass_RikerChangePic : MonoBehaviour {
 
 	    string strName = renderer.material.name;
 		int index = strName.IndexOf("Shader");
-		// Reads the one digit after "Shader": "Shader3" picks AllTexMoto[2]. A non-digit falls
+		// Reads the one digit after "Shader": "Shader3" picks AllTexMoto[2]. A non-digit or 0 falls
 		// back to the first texture.
 		string tempStr = strName.Substring(index + 6, 1);
 
 	    int shaderIndex = 1;
-		if (!int.TryParse(tempStr, out shaderIndex)) {
+		if (!int.TryParse(tempStr, out shaderIndex) || shaderIndex == 0) {
 			shaderIndex = 1;
 		}
 

@@ -179,11 +179,11 @@ public class DalneroClass_TempCountTime_ : MonoBehaviour {
 				
 				Brake_Time=Time.realtimeSinceStartup-startBrakeTime;
 				
-				BrakeTimeUI.text="100--0km/h Time: "+Brake_Time.ToString("000")+"s";
+				BrakeTimeUI.text="100--0km/h Time: "+Brake_Time.ToString("0.00")+"s";
 				
 				BrakeDisGUI.text="100--0km/h distance: "+Brake_Dis.ToString("00.00")+"m";
 
-				Debug.LogWarning("100--0km/h Time: "+Brake_Time.ToString("000")+"s");
+				Debug.LogWarning("100--0km/h Time: "+Brake_Time.ToString("0.00")+"s");
 				
 				Debug.LogWarning("100--0km/h distance: "+Brake_Dis.ToString("00.00")+"m");
 			}

@@ -247,10 +247,8 @@ public class DalneroClass_TurtorialController : MonoBehaviour
             if (DalneroClass_CareerMode_Menu.instance != null) {
                 DalneroClass_CareerMode_Menu.instance.CareerDisableControl ();
             }
-            // This button is not stored in currentBt, so on exit setBtNormal gets null and the +70
-            // depth added to the NEXT button is never taken back.
-            UIButton NextButton = DalneroClass_CareerMode_Menu.instance.BtnNext.GetComponent<UIButton> ();
-            sethighLight2Button (NextButton);
+            currentBt = DalneroClass_CareerMode_Menu.instance.BtnNext.GetComponent<UIButton> ();
+            sethighLight2Button (currentBt);
             playAnimation (HighLight_Sprite.animation, highLightShareAnim);
 
             HighLight_Sprite.gameObject.SetActiveRecursively (true);
@@ -381,8 +379,7 @@ public class DalneroClass_TurtorialController : MonoBehaviour
         HighLight_Sprite.gameObject.active = false;
         Background_Obj.SetActiveRecursively (false);
         TouchToContinue_Obj.gameObject.active = false;
-        // Lowers the button depth by 16, while sethighLight2Button raised it by 70, so each
-        // finished tutorial leaves the button 54 depth levels higher than before.
+        // Lowers the button depth by the 70 that sethighLight2Button raised it.
         setBtNormal (currentBt);
         switch (type) {
         case TurtorialType.StartCareer:
@@ -515,15 +512,15 @@ public class DalneroClass_TurtorialController : MonoBehaviour
             var textLabelAll = bt.GetComponentsInChildren<UILabel> ();
 
             foreach (UISprite label in labelAll) {
-                label.depth -= 16;
+                label.depth -= 70;
             }
 
             foreach (UITexture text in textureAll) {
-                text.depth -= 16;
+                text.depth -= 70;
             }
 
             foreach (UILabel lab in textLabelAll) {
-                lab.depth -= 16;
+                lab.depth -= 70;
             }
         }
     }

@@ -96,6 +96,7 @@ public class GarageTests
 
 		game.Start().Run(Route.Home + "\nclick btCareer\nwait 1\nclick BtnNext\nwait 1");
 		Assert.Equal("71", Route.Text("goldValue"));
+		Assert.Equal(1, DalneroClass_GameData_.buyColorNum);
 		Assert.Equal(2, DalneroClass_WholeData.CurCorlourIndex);
 		Assert.True(Route.Enabled("btStart"));
 		Assert.DoesNotContain("Exception", game.All);

@@ -117,6 +117,8 @@ public class RaceTests
 	public void ThrottleBrakeTiltAndOnScreenSteeringReachTheBikeAndTheThrottleHintEndsOnItsTap()
 	{
 		var game = Race.Start(save: () => DalneroClass_WholeData.IsGravity = false);
+		UILabel gas = HostCommands.Find("btAddSpeed/label").GetComponent<UILabel>();
+		int depth = gas.depth;
 		game.Run("wait 4.5");
 		// The throttle hint stops time until the throttle is tapped.
 		Assert.Equal(0f, Time.timeScale);
@@ -124,9 +126,13 @@ public class RaceTests
 		game.Run("press btAddSpeed\nwait 0.1");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(DalneroClass_TurtorialController.instance.isInTurtorial);
+		Assert.Equal(depth, gas.depth);   // the hint's raise is taken back
 		DalneroClass_RikeController_ bike = Race.Player;
 		Assert.Equal(1f, bike.accel);
 		Assert.False(bike.brake);
+		// At the top speed the engine's torque is cut.
+		game.Run("ride playerMoto 250\nwait 0.1");
+		Assert.All(HostCommands.Find("playerMoto").GetComponentsInChildren<WheelCollider>(), w => Assert.Equal(0f, w.motorTorque));
 
 		game.Run("press btReduceSpeed\nwait 0.1");
 		Assert.Equal(1f, bike.accel);
@@ -201,6 +207,9 @@ public class RaceTests
 
 		Assert.Equal("6th/6", Race.Text("lbRank"));
 		Assert.Equal("LAP 1/2", Race.Text("lbLaps"));
+		// Ahead of the four riders that share its count of passed points, the player is second.
+		game.MoveTo("playerMoto", new Vector3(-108, -2.4f, -129));
+		Assert.Equal("2nd/6", Race.Text("lbRank"));
 		game.MoveTo("playerMoto", Race.Player.mWayPoints[3]);
 		Assert.Equal("1st/6", Race.Text("lbRank"));
 		game.Run("trigger playerMoto HalfWay\ntrigger playerMoto Terminal");
