@@ -25,22 +25,22 @@ garage: DalneroClass_Garage_
 garage/motoShowPlatform:
 garage/motoShowPlatform/rider: DalneroClass_PlayerControlInMenu_, MeshRenderer
   material = riderSuit
-RikeShowManager: DalneroClass_RikeShowManager
-RikeShowManager/models:
+MotoShowManager: DalneroClass_MotoShowManager
+MotoShowManager/models:
   active = false
-RikeShowManager/models/RikerModels[0]: MeshRenderer
+MotoShowManager/models/MotoModels[0]: MeshRenderer
   material = motoPaint
-RikeShowManager/models/RikerModels[1]: MeshRenderer
+MotoShowManager/models/MotoModels[1]: MeshRenderer
   material = motoPaint
-RikeShowManager/models/RikerModels[2]: MeshRenderer
+MotoShowManager/models/MotoModels[2]: MeshRenderer
   material = motoPaint
-RikeShowManager/models/RikerModels[3]: MeshRenderer
+MotoShowManager/models/MotoModels[3]: MeshRenderer
   material = motoPaint
-RikeShowManager/models/RikerModels[4]: MeshRenderer
+MotoShowManager/models/MotoModels[4]: MeshRenderer
   material = motoPaint
-RikeShowManager/models/RikerModels[5]: MeshRenderer
+MotoShowManager/models/MotoModels[5]: MeshRenderer
   material = motoPaint
-RikeShowManager/models/RikerModels[6]: MeshRenderer
+MotoShowManager/models/MotoModels[6]: MeshRenderer
   material = motoPaint
 AudioManager: DalneroClass_AudioManager
 DayTimerManager: DalneroClass_DayTimerManager
@@ -110,7 +110,7 @@ GameManager/failAudio: AudioSource
 # The chase camera, with the image effects.
 Main Camera: Camera, DalneroClass_SmoothFollow, DalneroClass_SmoothLookatObj, ColorCorrectionEffect, EdgeDetectEffect, GrayscaleEffect
   tag = MainCamera
-  myRikerCtrl = null
+  myMotoCtrl = null
   MinDis = 4
   MaxDis_ = 6
   MINHeight = 1.5

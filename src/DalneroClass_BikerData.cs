@@ -25,11 +25,11 @@ public class DalneroClass_BikerData : MonoBehaviour
 	/// The player's persona for each of the five paint colours (WholeData.CurCorlourIndex). Only
 	/// the country is set: the race uses the player's own name.
 	/// </summary>
-	public static DalneroClass_IllustratorInfo[] playerBiker = {
-		new DalneroClass_IllustratorInfo { countryID = 0 },
-		new DalneroClass_IllustratorInfo { countryID = 1 },
-		new DalneroClass_IllustratorInfo { countryID = 2 },
-		new DalneroClass_IllustratorInfo { countryID = 3 },
-		new DalneroClass_IllustratorInfo { countryID = 4 },
+	public static DalneroClass_AIInfo[] playerBiker = {
+		new DalneroClass_AIInfo { countryID = 0 },
+		new DalneroClass_AIInfo { countryID = 1 },
+		new DalneroClass_AIInfo { countryID = 2 },
+		new DalneroClass_AIInfo { countryID = 3 },
+		new DalneroClass_AIInfo { countryID = 4 },
 	};
 }

@@ -3,7 +3,7 @@ using UnityEngine.Serialization;
 using System.Collections.Generic;
 
 /// <summary>
-/// Skid marks of the player's rear wheel. RikeController_ starts a mark when braking at speed, adds
+/// Skid marks of the player's rear wheel. MotoController_ starts a mark when braking at speed, adds
 /// a cross-section every markSectionLength metres (counting markSectionCount itself) and stops it
 /// on release. Each mark is a strip mesh of its own; reset removes them all.
 /// </summary>

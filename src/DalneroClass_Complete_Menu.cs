@@ -300,8 +300,8 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				
 				// getMotoRank is 1-based, so rank - 1 selects the row. Only ranks 1 to 3 of the
 				// six riders fill rows.
-				PlayerRankNames[DalneroClass_GameManager.instance.getMotoRank(i)-1].text = DalneroClass_GameSceneLoader.AiRikerInfo[i].name;
-				RankPlayers_Flag[DalneroClass_GameManager.instance.getMotoRank(i)-1].mainTexture = Resources.Load("UITexture/" + DalneroClass_BikerData.countryFlagName[DalneroClass_GameSceneLoader.AiRikerInfo[i].countryID]) as Texture;
+				PlayerRankNames[DalneroClass_GameManager.instance.getMotoRank(i)-1].text = DalneroClass_GameSceneLoader.AiMotoInfo[i].name;
+				RankPlayers_Flag[DalneroClass_GameManager.instance.getMotoRank(i)-1].mainTexture = Resources.Load("UITexture/" + DalneroClass_BikerData.countryFlagName[DalneroClass_GameSceneLoader.AiMotoInfo[i].countryID]) as Texture;
 				
 				// The player's own row hides the flag and shows the name in green. Other rows are
 				// reset to white.

@@ -132,7 +132,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 			MOTO_COLOR_INDEX[ i ] = "motocolorindex" + i.ToString();
 			// Seeds each bike's colour with its default. ReadMotoColorCurIndex later replaces it
 			// with any stored value.
-			motoColorIndex[ i ] = DalneroClass_WholeData.RikerDefaultColourIndex[ i ];
+			motoColorIndex[ i ] = DalneroClass_WholeData.MotoDefaultColourIndex[ i ];
 		}
 		for ( int j = 0; j < 5; j++ )
 		{
@@ -145,7 +145,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 			// Marks the default colour of bikes 0 to 4 as owned and writes that to PlayerPrefs on
 			// every startup. The value reaches disk through the saveData() call at the end of
 			// init.
-			setIsMotoColorBeBuy( DalneroClass_WholeData.RikerDefaultColourIndex[ j ], true );
+			setIsMotoColorBeBuy( DalneroClass_WholeData.MotoDefaultColourIndex[ j ], true );
 		}
 		for ( int k = 0; k < 40; k++ )
 		{
@@ -483,7 +483,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		}
 		// Out-of-range ids return 0 without touching the array. Missing keys fall back to the
 		// bike's default colour.
-		return motoColorIndex[ motoID ] = PlayerPrefs.GetInt( MOTO_COLOR_INDEX[ motoID ], DalneroClass_WholeData.RikerDefaultColourIndex[ motoID ] );
+		return motoColorIndex[ motoID ] = PlayerPrefs.GetInt( MOTO_COLOR_INDEX[ motoID ], DalneroClass_WholeData.MotoDefaultColourIndex[ motoID ] );
 	}
 
 	public static int ReadCurMotoLevel( int motoID )

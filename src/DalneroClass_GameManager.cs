@@ -33,7 +33,7 @@ public class DalneroClass_GameManager : MonoBehaviour
     public bool loadAI = true;
 
     #region speed&pos calculate in run MODE
-    public DalneroClass_RikeController_[] motoCtrl=new DalneroClass_RikeController_[motoNum];
+    public DalneroClass_MotoController_[] motoCtrl=new DalneroClass_MotoController_[motoNum];
     Transform[] motoTransform = new Transform[motoNum];
     float[] hasPassPoint = new float[motoNum];
     public int[] rank = new int[motoNum];
@@ -145,7 +145,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         aiID = generateAIid();
         //if is timetrail,ai is the same as player.
         if(DalneroClass_WholeData.Cur_PlayMethod==PlayMethod.TimeTrail){
-            aiID = DalneroClass_WholeData.CurPlayerRikerId;
+            aiID = DalneroClass_WholeData.CurPlayerMotoId;
         }
         isFailed = false;
         if (DalneroClass_WholeData.Cur_RaceType == RaceType.Normal)
@@ -179,7 +179,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         else
         {
             trackID = DalneroClass_WholeData.CurTrack_Id;
-            playerMotoID = DalneroClass_WholeData.CurPlayerRikerId;
+            playerMotoID = DalneroClass_WholeData.CurPlayerMotoId;
             aiMotoID = new int[motoNum];
             for (int i = 0; i < aiMotoID.Length; i++)
             {
@@ -245,20 +245,20 @@ public class DalneroClass_GameManager : MonoBehaviour
 
                 if (loadAI)
                 {
-                    motoTransform[i] = DalneroClass_GameSceneLoader.AiRiker[i].transform;
+                    motoTransform[i] = DalneroClass_GameSceneLoader.AiMoto[i].transform;
 
-                    motoCtrl[i] = motoTransform[i].GetComponent<DalneroClass_RikeController_>();
+                    motoCtrl[i] = motoTransform[i].GetComponent<DalneroClass_MotoController_>();
                     motoCtrl[i].currentLoadID = i;
                     
-                    DalneroClass_RikerManager_ r = motoTransform[i].GetComponent<DalneroClass_RikerManager_>() ;
-                    motoCtrl[i].dalneroFunc_setRikerIndex(aiID,true);
+                    DalneroClass_MotoManager_ r = motoTransform[i].GetComponent<DalneroClass_MotoManager_>() ;
+                    motoCtrl[i].dalneroFunc_setMotoIndex(aiID,true);
                     // aiTorque and aiMaxSpeed come from whichever AI was set up last. They are the
                     // base values for every later torque and speed change.
-                    aiTorque= motoCtrl[i].RikerTorque;
+                    aiTorque= motoCtrl[i].MotoTorque;
                     aiMaxSpeed = motoCtrl[i].motoMaxSpeed;
                     r.colorIndex = colorIndex[i];
                     r.init();
-                    DalneroClass_IllustratorManager illMana = motoCtrl[i].GetComponent<DalneroClass_IllustratorManager>();
+                    DalneroClass_AIManager illMana = motoCtrl[i].GetComponent<DalneroClass_AIManager>();
                     // Only load IDs 0 and 1 get speed changes. The ratio is 0.2 only at difficulty
                     // 3 and above.
                     if (i<2)
@@ -279,15 +279,15 @@ public class DalneroClass_GameManager : MonoBehaviour
             else//player
             {
 
-                DalneroClass_RikerManager_ r = DalneroClass_GameSceneLoader.playerRiker.transform.GetComponent<DalneroClass_RikerManager_>() ;
+                DalneroClass_MotoManager_ r = DalneroClass_GameSceneLoader.playerMoto.transform.GetComponent<DalneroClass_MotoManager_>() ;
 
                
-                motoTransform[i] = DalneroClass_GameSceneLoader.AiRiker[i].transform;
+                motoTransform[i] = DalneroClass_GameSceneLoader.AiMoto[i].transform;
                 
-                motoCtrl[i] = motoTransform[i].GetComponent<DalneroClass_RikeController_>();
+                motoCtrl[i] = motoTransform[i].GetComponent<DalneroClass_MotoController_>();
                 motoCtrl[i].currentLoadID = i;
                 playerLoadID = i;
-                motoCtrl[i].dalneroFunc_setRikerIndex(DalneroClass_WholeData.CurPlayerRikerId,false);
+                motoCtrl[i].dalneroFunc_setMotoIndex(DalneroClass_WholeData.CurPlayerMotoId,false);
 
 
                 playerMoto= motoCtrl[i];
@@ -307,7 +307,7 @@ public class DalneroClass_GameManager : MonoBehaviour
                     // so the sum is one full lap.
                     distance_way+=Vector3.Distance(ways[0],ways[way_num-1]);
                     float average_distance=distance_way/4;
-                    float speed_with_kmph = DalneroClass_RikerData.GetCurRikerValue(aiID,0,1);
+                    float speed_with_kmph = DalneroClass_MotoData.GetCurMotoValue(aiID,0,1);
                     
                     // Dividing by four and then by a speed gives a reference time, and the 3.6
                     // factor converts a km/h value to m/s. For example, a 2000 m lap gives 500,
@@ -338,7 +338,7 @@ public class DalneroClass_GameManager : MonoBehaviour
                     // bonus picked by difficulty - 1, and a value that depends on the player's
                     // bike level. Difficulty must be 1 to 3, or the index is out of range.
                     timeTrailTimeLeft = timeRewardInTimeTrail + timeExtraAddAtCount[0] +
-                        timeExtraAddWithDifficult[difficulty - 1]+DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId,1,DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId]);
+                        timeExtraAddWithDifficult[difficulty - 1]+DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId,1,DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId]);
                         
                 }
                 else
@@ -357,7 +357,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         // matches motoNum/2 as used in reset.
         for (int i = 0; i <7/2; i++)
         {
-            motoCtrl[i].RikerTorque =  aiTorque * aiTorqueRatio[i];
+            motoCtrl[i].MotoTorque =  aiTorque * aiTorqueRatio[i];
         }
         changeLastTwoAITorque();
         #endregion classing
@@ -454,8 +454,8 @@ public class DalneroClass_GameManager : MonoBehaviour
 	
 		
 		
-        motoCtrl[3].RikerTorque = aiTorque * 1.2f;
-        motoCtrl[4].RikerTorque = aiTorque * 1.1f;
+        motoCtrl[3].MotoTorque = aiTorque * 1.2f;
+        motoCtrl[4].MotoTorque = aiTorque * 1.1f;
 		motoCtrl[3].motoMaxSpeed=aiMaxSpeed*2.0f;
         motoCtrl[4].motoMaxSpeed=aiMaxSpeed*2.0f;
 
@@ -465,8 +465,8 @@ public class DalneroClass_GameManager : MonoBehaviour
     {
 		
 		
-        motoCtrl[3].RikerTorque = aiTorque * 0.9f;
-        motoCtrl[4].RikerTorque = aiTorque * 0.9f;
+        motoCtrl[3].MotoTorque = aiTorque * 0.9f;
+        motoCtrl[4].MotoTorque = aiTorque * 0.9f;
 		motoCtrl[3].motoMaxSpeed=aiMaxSpeed;
         motoCtrl[4].motoMaxSpeed=aiMaxSpeed;
     }
@@ -498,7 +498,7 @@ public class DalneroClass_GameManager : MonoBehaviour
 	/// </summary>
 	int generateAIid(){
 		int curLevelId = DalneroClass_WholeData.CurCheckPoint.levelID;
-		int aiId=DalneroClass_WholeData.CurPlayerRikerId;
+		int aiId=DalneroClass_WholeData.CurPlayerMotoId;
 		if (curLevelId <= 4)
 		{
 			aiId = 0;
@@ -667,8 +667,8 @@ public class DalneroClass_GameManager : MonoBehaviour
                                 }
                                 else
                                 {
-                                    DalneroClass_PlayMenu.instance.showOutFlag(DalneroClass_GameSceneLoader.AiRikerInfo[i].name);
-                                    DalneroClass_GameSceneLoader.AiRiker[i].SetActiveRecursively(false);
+                                    DalneroClass_PlayMenu.instance.showOutFlag(DalneroClass_GameSceneLoader.AiMotoInfo[i].name);
+                                    DalneroClass_GameSceneLoader.AiMoto[i].SetActiveRecursively(false);
                                     // Only an AI removal lowers the rank that goes out next. With
                                     // six riders the ranks removed are 6, 5, 4, 3 and 2, and the
                                     // race ends once 2 has gone.
@@ -732,7 +732,7 @@ public class DalneroClass_GameManager : MonoBehaviour
 
     #endregion
     [HideInInspector]
-    public DalneroClass_RikeController_ playerMoto;
+    public DalneroClass_MotoController_ playerMoto;
     #region busniess_check
     
     #endregion
@@ -755,8 +755,8 @@ public class DalneroClass_GameManager : MonoBehaviour
 		
         for (int i = 0; i < DalneroClass_TrackData.All_Track[trackID].motoNum; i++)
         {
-            DalneroClass_GameSceneLoader.AiRiker[i].SetActiveRecursively(true);
-            motoTransform[i].GetComponent<DalneroClass_RikerManager_>().reset();
+            DalneroClass_GameSceneLoader.AiMoto[i].SetActiveRecursively(true);
+            motoTransform[i].GetComponent<DalneroClass_MotoManager_>().reset();
         }
         DalneroClass_SmallMap.instance.reset();
         cameraFollow.reset();
@@ -772,7 +772,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         aiTorqueRatio = new float[] { 1.2f, 1.1f, 1.0f };
         for (int i = 0; i < motoNum / 2; i++)
         {
-            motoCtrl[i].RikerTorque = aiTorque * aiTorqueRatio[i];
+            motoCtrl[i].MotoTorque = aiTorque * aiTorqueRatio[i];
         }
         changeLastTwoAITorque();
         #endregion
@@ -826,7 +826,7 @@ public class DalneroClass_GameManager : MonoBehaviour
                 DalneroClass_TimeFlagTrack_.instance.ShowTimeFlag_(DalneroClass_TimeFlagTrack_.instance.currentIndex);
             }
             // This repeats the start-up sum so a retry in time trial gets the same allowance.
-            timeTrailTimeLeft =timeRewardInTimeTrail+ timeExtraAddAtCount[0]+ timeExtraAddWithDifficult[difficulty-1]+DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId,1,DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId]);
+            timeTrailTimeLeft =timeRewardInTimeTrail+ timeExtraAddAtCount[0]+ timeExtraAddWithDifficult[difficulty-1]+DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId,1,DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId]);
             
         }
 

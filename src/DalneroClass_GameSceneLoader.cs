@@ -4,16 +4,16 @@ using UnityEngine.Serialization;
 public class DalneroClass_GameSceneLoader : MonoBehaviour {
 		
 		//Record the illutrator's information (AI info).
-		[FormerlySerializedAs("aiInfo")]public static DalneroClass_IllustratorInfo[] AiRikerInfo;
+		[FormerlySerializedAs("aiInfo")]public static DalneroClass_AIInfo[] AiMotoInfo;
 		
 		//Record the all illutrator's GameObject (LevelManager will use.)
-		[FormerlySerializedAs("aiMoto")]public static GameObject[] AiRiker;
+		[FormerlySerializedAs("aiMoto")]public static GameObject[] AiMoto;
 	
 		//Record the track if you are play now.
 		[FormerlySerializedAs("currentTrack")]public static GameObject CurrentTrackObj;
 
 		//Record the player's GameObject.
-		[FormerlySerializedAs("playerMoto")]public static GameObject playerRiker;// set to staic for UI get this to check if falling.
+		[FormerlySerializedAs("playerMoto")]public static GameObject playerMoto;// set to staic for UI get this to check if falling.
 	
 		private static string[] nameList = new string[6];
 		
@@ -123,53 +123,53 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 		}
 		
 		//Load all motolist's gameObject.
-		private static void loadRiker(int playerMotoID, int[] aiMotoID, int trackID){
+		private static void loadMoto(int playerMotoID, int[] aiMotoID, int trackID){
 				generateAiInfo();    //build illutrator info
 
-			  //Prepare riker gameObject.
+			  //Prepare moto gameObject.
 			  int motoNum            = DalneroClass_TrackData. All_Track[trackID].motoNum;
-			  AiRikerInfo            = new DalneroClass_IllustratorInfo[6];
-			  AiRiker                = new GameObject[6];
+			  AiMotoInfo            = new DalneroClass_AIInfo[6];
+			  AiMoto                = new GameObject[6];
 			
 				for(int i =0 ; i< motoNum ; i++){
 						if(DalneroClass_TrackData.All_Track[trackID].isAI[i]){
 								if(DalneroClass_GameManager.instance != null){   //check if loda ai moto
 											 if(DalneroClass_GameManager.instance.loadAI){
-													AiRiker[i]  = (GameObject)GameObject.Instantiate(Resources.Load("moto/"+DalneroClass_RikerData.Allriker[ aiMotoID[i] ].name));
-													AiRiker[i].name = "AIMoto";
-													AiRiker[i].transform.position = DalneroClass_TrackData.All_Track[trackID].motoPos[i];
-													AiRiker[i].transform.eulerAngles = DalneroClass_TrackData.All_Track[trackID].motoAngle[i];
+													AiMoto[i]  = (GameObject)GameObject.Instantiate(Resources.Load("moto/"+DalneroClass_MotoData.AllMoto[ aiMotoID[i] ].name));
+													AiMoto[i].name = "AIMoto";
+													AiMoto[i].transform.position = DalneroClass_TrackData.All_Track[trackID].motoPos[i];
+													AiMoto[i].transform.eulerAngles = DalneroClass_TrackData.All_Track[trackID].motoAngle[i];
 													
-													DalneroClass_IllustratorManager aiD = AiRiker[i].GetComponent<DalneroClass_IllustratorManager>();
+													DalneroClass_AIManager aiD = AiMoto[i].GetComponent<DalneroClass_AIManager>();
 													if(aiD != null) {
 															aiD.curRoad = DalneroClass_TrackData.All_Track[trackID].curRoad[i];
 													}//if
                            
-													AiRikerInfo[i].name = nameList[i];
+													AiMotoInfo[i].name = nameList[i];
 											        int country = Random.Range(0, DalneroClass_BikerData.countryName.Length);
-											        AiRikerInfo[i].country = DalneroClass_BikerData.countryName[country];
-											        AiRikerInfo[i].countryID  = country;
+											        AiMotoInfo[i].country = DalneroClass_BikerData.countryName[country];
+											        AiMotoInfo[i].countryID  = country;
 											     }
 								}//if
-						}else{    //load player riker
-								playerRiker  = (GameObject)GameObject.Instantiate(Resources.Load("moto/"+DalneroClass_RikerData.Allriker[playerMotoID].name));
-								playerRiker.name = "playerMoto";
+						}else{    //load player moto
+								playerMoto  = (GameObject)GameObject.Instantiate(Resources.Load("moto/"+DalneroClass_MotoData.AllMoto[playerMotoID].name));
+								playerMoto.name = "playerMoto";
 								//set the  arrow render
-								Transform[] trans = playerRiker.GetComponentsInChildren<Transform>();
+								Transform[] trans = playerMoto.GetComponentsInChildren<Transform>();
 								for(int j=0; j< trans.Length; j++){
 										trans[j].gameObject.layer = LayerMask.NameToLayer("PlayerMoto");
 								}//for
-								playerRiker.GetComponent<DalneroClass_RikeController_>().isAI = false;
-								DalneroClass_IllustratorManager playerD  = playerRiker.GetComponent<DalneroClass_IllustratorManager>();
+								playerMoto.GetComponent<DalneroClass_MotoController_>().isAI = false;
+								DalneroClass_AIManager playerD  = playerMoto.GetComponent<DalneroClass_AIManager>();
 								if(playerD !=null){
 										playerD.enabled = false;
 								}
 								
-								playerRiker.transform.position = DalneroClass_TrackData.All_Track[trackID].motoPos[i];
-								playerRiker.transform.eulerAngles = DalneroClass_TrackData.All_Track[trackID].motoAngle[i];
-								AiRiker[i] = playerRiker;
-								AiRikerInfo[i].name = DalneroClass_GameData_.playerName;
-								AiRikerInfo[i].country = DalneroClass_BikerData.countryName[DalneroClass_BikerData.playerBiker[ DalneroClass_WholeData.CurCorlourIndex ].countryID ];
+								playerMoto.transform.position = DalneroClass_TrackData.All_Track[trackID].motoPos[i];
+								playerMoto.transform.eulerAngles = DalneroClass_TrackData.All_Track[trackID].motoAngle[i];
+								AiMoto[i] = playerMoto;
+								AiMotoInfo[i].name = DalneroClass_GameData_.playerName;
+								AiMotoInfo[i].country = DalneroClass_BikerData.countryName[DalneroClass_BikerData.playerBiker[ DalneroClass_WholeData.CurCorlourIndex ].countryID ];
 						}//else
 				 
 				}//for	
@@ -187,7 +187,7 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 			   if( isGoodDevice){      
 			        loadHighLoad(trackID);
 			   }
-			   loadRiker(playerMotoID,aiMotoID,trackID);
+			   loadMoto(playerMotoID,aiMotoID,trackID);
 			
 			//LightMap&Light Probe.
 			   loadLightMap_num(trackID);

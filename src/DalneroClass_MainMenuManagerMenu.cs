@@ -15,9 +15,9 @@ using UnityEngine.Serialization;
 		[FormerlySerializedAsAttribute("cameraTransSpeed")]
 		public float dalneroVib_CamTransSpeed = 10f;
 		[FormerlySerializedAsAttribute("motoToCenter")]
-		public bool dalneroVib_RikerToCenter;
+		public bool dalneroVib_MotoToCenter;
 		[FormerlySerializedAsAttribute("motoToLeft")]
-		public bool dalneroVib_RikerToLeft;
+		public bool dalneroVib_MotoToLeft;
 		[FormerlySerializedAsAttribute("thisRoot")]
 		public UIRoot dalneroVib_thisUIRoot;
 		public static DalneroClass_MainMenuManagerMenu instance;
@@ -72,7 +72,7 @@ using UnityEngine.Serialization;
 				DalneroClass_MainMenuManagerMenu.dalneroVib_InithasGlobal = true;
 				DalneroClass_AchieveData_.init();
 				DalneroClass_LevelsData.init();
-				DalneroClass_RikerData.init();
+				DalneroClass_MotoData.init();
 				DalneroClass_GameData_.init();
 				DalneroClass_LevelsData.dalneroFunc_GetLevels();
 			}
@@ -298,7 +298,7 @@ using UnityEngine.Serialization;
 				DalneroClass_GameData_.hasLogSecondDayData = true;
 				DalneroClass_GameData_.setHasLogSecondDayData(DalneroClass_GameData_.hasLogSecondDayData);
 			}
-			DalneroClass_RikeShowManager.instance.showRiker(DalneroClass_WholeData.CurPlayerRikerId);
+			DalneroClass_MotoShowManager.instance.showMoto(DalneroClass_WholeData.CurPlayerMotoId);
 			DalneroClass_GameData_.saveData();
 			DalneroClass_AchieveData_.getAchievementData();
 			DalneroClass_Terrace.hideFeatureView();
@@ -306,19 +306,19 @@ using UnityEngine.Serialization;
 		
 
 		private void  Update (){
-			if (this.dalneroVib_RikerToCenter) {
+			if (this.dalneroVib_MotoToCenter) {
 				this.dalneroVib_mainCamera.transform.position = Vector3.Lerp(this.dalneroVib_mainCamera.transform.position, this.dalneroVib_camRefitPos, Time.deltaTime * this.dalneroVib_CamTransSpeed * this.timeFactor);
 				this.timeFactor += 0.05f;
 				this.timeFactor = Mathf.Clamp01(this.timeFactor);
 				if (Vector3.Distance(this.dalneroVib_mainCamera.transform.position, this.dalneroVib_camRefitPos) < 0.1f) {
-					this.dalneroVib_RikerToCenter = false;
+					this.dalneroVib_MotoToCenter = false;
 				}
-			} else if (this.dalneroVib_RikerToLeft) {
+			} else if (this.dalneroVib_MotoToLeft) {
 				this.dalneroVib_mainCamera.transform.position = Vector3.Lerp(this.dalneroVib_mainCamera.transform.position, this.dalneroVib_camNormalPos, Time.deltaTime * this.dalneroVib_CamTransSpeed * this.timeFactor);
 				this.timeFactor += 0.05f;
 				this.timeFactor = Mathf.Clamp01(this.timeFactor);
 				if (Vector3.Distance(this.dalneroVib_mainCamera.transform.position, this.dalneroVib_camNormalPos) < 0.1f) {
-					this.dalneroVib_RikerToLeft = false;
+					this.dalneroVib_MotoToLeft = false;
 				}
 			}
 		}

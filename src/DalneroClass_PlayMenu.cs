@@ -4,7 +4,7 @@ using UnityEngine.Serialization;
 /// <summary>
 /// The race HUD and the player's input. Throttle and brake are held on their buttons; steering comes
 /// from the tilt (GravityManager) or, with gravity control off, from the held left and right buttons.
-/// The inputs are statics read by the player's RikerManager_ and by the camera roll.
+/// The inputs are statics read by the player's MotoManager_ and by the camera roll.
 /// </summary>
 public class DalneroClass_PlayMenu : MonoBehaviour
 {
@@ -228,7 +228,7 @@ public class DalneroClass_PlayMenu : MonoBehaviour
 		dalneroVib_RankLabel.text = DalneroClass_WholeData.RankLabeltxt[gm.getMotoRank(gm.playerLoadID) - 1] + "/" + DalneroClass_GameManager.motoNum;
 		dalneroVib_LapLabel.text = "LAP " + Mathf.Min(gm.playerMoto.hasPassedLaps + 1, DalneroClass_WholeData.LapNum) + "/" + DalneroClass_WholeData.LapNum;
 		// Heading for a bend faster than the cornering cap: the first-time brake hint.
-		DalneroClass_RikeController_ moto = gm.playerMoto;
+		DalneroClass_MotoController_ moto = gm.playerMoto;
 		if (gm.startRace && moto.isBendRoad[moto.currentTargetCursor] && moto.speed > moto.motoMaxSpeed * moto.benRoadSpeedRatio)
 		{
 			DalneroClass_TurtorialController.instance.onHintBrake();

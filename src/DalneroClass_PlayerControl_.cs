@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Serialization;
 
 /// <summary>
-/// The rider on a bike. RikerManager_ plays his riding clips on this object's Animation; here he
+/// The rider on a bike. MotoManager_ plays his riding clips on this object's Animation; here he
 /// gets his suit, is thrown off in a crash and sits back on the seat when the bike rides again.
 /// </summary>
 public class DalneroClass_PlayerControl_ : MonoBehaviour

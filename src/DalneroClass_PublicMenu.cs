@@ -23,7 +23,7 @@ public class DalneroClass_PublicMenu : MonoBehaviour
     [FormerlySerializedAs("quickGameIcon")]
     public GameObject dalneroVib_quickGamePic;
     [FormerlySerializedAs("selectMotoIcon")]
-    public GameObject dalneroVib_selectRikerPic;
+    public GameObject dalneroVib_selectMotoPic;
     [FormerlySerializedAs("storeIcon")]
     public GameObject dalneroVib_storeSprite;
     [FormerlySerializedAs("achievementIcon")]
@@ -99,7 +99,7 @@ public class DalneroClass_PublicMenu : MonoBehaviour
             }
             else
             {
-                Destroy(DalneroClass_RikeShowManager.instance.CurrentRiker);
+                Destroy(DalneroClass_MotoShowManager.instance.CurrentMoto);
 				DalneroClass_MainMenuManagerMenu.instance.setState(GameState.CareerUI);
             }
         }
@@ -226,7 +226,7 @@ public class DalneroClass_PublicMenu : MonoBehaviour
                     dalneroVib_quickGamePic.SetActiveRecursively(true);
                     break;
                 case GameState.SelectMoto:
-                    dalneroVib_selectRikerPic.SetActiveRecursively(true);
+                    dalneroVib_selectMotoPic.SetActiveRecursively(true);
                     break;
             }
 

@@ -19,7 +19,7 @@ public class DalneroClass_QuickStartMenu : MonoBehaviour
 	[FormerlySerializedAs("scroll")]
 	public Transform dalneroVib_Thescroll;
 	[FormerlySerializedAs("myscrollview")]
-	public DalneroClass_crollView dalneroVib_myscrollview_cs;
+	public DalneroClass_ScrollView dalneroVib_myscrollview_cs;
 	[FormerlySerializedAs("btTrack")]
 	public GameObject[] dalneroVib_TrackBtn = new GameObject[9];
 	[FormerlySerializedAs("NextBtn")]

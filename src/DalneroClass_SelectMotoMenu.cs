@@ -174,9 +174,9 @@ using Object = UnityEngine.Object;
             // makes it available on every bike, while motoColorIndex records the choice per bike.
             DalneroClass_GameData_.isMotoColorBuy[DalneroClass_WholeData.CurCorlourIndex] = true;
             DalneroClass_GameData_.setIsMotoColorBeBuy(DalneroClass_WholeData.CurCorlourIndex, true);
-            DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_WholeData.CurCorlourIndex;
+            DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_WholeData.CurCorlourIndex;
 
-            DalneroClass_GameData_.setMotoColorIndex(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_WholeData.CurCorlourIndex);
+            DalneroClass_GameData_.setMotoColorIndex(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.CurCorlourIndex);
 
             ++DalneroClass_GameData_.buyColorNum;
             DalneroClass_GameData_.setBuyColorIndex(DalneroClass_GameData_.buyColorNum);
@@ -227,8 +227,8 @@ using Object = UnityEngine.Object;
                 DalneroClass_PublicMenu.instance.refreshMoneyAndGold();
             }
             
-            DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId] = true;
-            DalneroClass_GameData_.setIsMotoBeBuy(DalneroClass_WholeData.CurPlayerRikerId, true);
+            DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId] = true;
+            DalneroClass_GameData_.setIsMotoBeBuy(DalneroClass_WholeData.CurPlayerMotoId, true);
 
             DalneroClass_GameData_.hasMotoNum++;
             DalneroClass_GameData_.setHasMotoNum(DalneroClass_GameData_.hasMotoNum);
@@ -281,8 +281,8 @@ using Object = UnityEngine.Object;
 
         if (DalneroClass_GameData_.isMotoColorBuy[DalneroClass_WholeData.CurCorlourIndex])
         {
-            DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_WholeData.CurCorlourIndex;
-            DalneroClass_GameData_.setMotoColorIndex(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_WholeData.CurCorlourIndex);
+            DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_WholeData.CurCorlourIndex;
+            DalneroClass_GameData_.setMotoColorIndex(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.CurCorlourIndex);
             DalneroClass_GameData_.saveData();
         }
     }
@@ -295,9 +295,9 @@ using Object = UnityEngine.Object;
         // buttons must therefore keep different names.
         if (obj.name.CompareTo(btPrevious.name) == 0)
         {
-            if (DalneroClass_WholeData.CurPlayerRikerId > 0)
+            if (DalneroClass_WholeData.CurPlayerMotoId > 0)
             {
-                --DalneroClass_WholeData.CurPlayerRikerId;
+                --DalneroClass_WholeData.CurPlayerMotoId;
 
                 fromPos = highLight.position;
                 isChangingMoto = true;
@@ -307,9 +307,9 @@ using Object = UnityEngine.Object;
         {
             // Bike ids run from 0 to 6, matching the seven entries in motoNameStr and motoStarStr.
             // refreshArrowUI hides the arrow at each end using the same bounds.
-            if (DalneroClass_WholeData.CurPlayerRikerId < 6)
+            if (DalneroClass_WholeData.CurPlayerMotoId < 6)
             {
-                ++DalneroClass_WholeData.CurPlayerRikerId;
+                ++DalneroClass_WholeData.CurPlayerMotoId;
 
                 fromPos = highLight.position;
                 isChangingMoto = true;
@@ -318,29 +318,29 @@ using Object = UnityEngine.Object;
 
         // Browsing to an owned bike also makes it the player's current bike and saves it. Browsing
         // to a locked bike leaves the current bike unchanged.
-        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
-            DalneroClass_GameData_.currentPlayerMoto = DalneroClass_WholeData.CurPlayerRikerId;
+            DalneroClass_GameData_.currentPlayerMoto = DalneroClass_WholeData.CurPlayerMotoId;
             DalneroClass_GameData_.setCurrentPlayerMotoID(DalneroClass_GameData_.currentPlayerMoto);
             DalneroClass_GameData_.saveData();
         }
         // Each bike remembers its own paint index, which is restored here before the colour and
         // the UI are refreshed.
-        DalneroClass_WholeData.CurCorlourIndex = DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerRikerId];
+        DalneroClass_WholeData.CurCorlourIndex = DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerMotoId];
 
         refreshArrowUI();
         refreshUI();
         refreshMotoAttribute();
 
-        DalneroClass_RikeShowManager.instance.HideCurRiker();
-        DalneroClass_RikeShowManager.instance.showRiker(DalneroClass_WholeData.CurPlayerRikerId);
+        DalneroClass_MotoShowManager.instance.HideCurMoto();
+        DalneroClass_MotoShowManager.instance.showMoto(DalneroClass_WholeData.CurPlayerMotoId);
 
         refreshCurrentColor();
 
         // fromPos was captured before the id changed, and t is reset here. If the id did not
         // change at an end of the list, the highlight lerps onto its own shadow position and does
         // not move.
-        targetPos = shadow[DalneroClass_WholeData.CurPlayerRikerId].position;
+        targetPos = shadow[DalneroClass_WholeData.CurPlayerMotoId].position;
         t = 0;
 
         DalneroClass_TurtorialController.instance.onButtonClick();
@@ -369,7 +369,7 @@ using Object = UnityEngine.Object;
             DalneroClass_PublicMenu.instance.dalneroFunc_AddControl();
         }
         // The quick-unlock hint shows for one second after buying bike 1 only.
-        if (DalneroClass_WholeData.CurPlayerRikerId == 1)
+        if (DalneroClass_WholeData.CurPlayerMotoId == 1)
         {
             hintUnlockQuick.SetActiveRecursively(true);
             Invoke("hideHintQuick", 1.0f);
@@ -453,8 +453,8 @@ using Object = UnityEngine.Object;
 
         // A bike can only be bought once the bike before it is owned and at level 6, as refreshUI
         // hints. Bike 0 has no predecessor, so its Buy button is always enabled here.
-        if ((DalneroClass_WholeData.CurPlayerRikerId > 0)
-            && (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId - 1] || DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId - 1] < 6))
+        if ((DalneroClass_WholeData.CurPlayerMotoId > 0)
+            && (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId - 1] || DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId - 1] < 6))
         {
             btBuy.isEnabled = false;
         }
@@ -479,16 +479,16 @@ using Object = UnityEngine.Object;
         {
             // The finished state is written both to motoLevel and to the per-stat PlayerPrefs
             // keys, so a reload in Awake sees level 6 for all three stats.
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerRikerId, 6);
-            AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] = 6;
-            AllAcc[DalneroClass_WholeData.CurPlayerRikerId] = 6;
-            AllBreak[DalneroClass_WholeData.CurPlayerRikerId] = 6;
-            PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerRikerId, 6);
-            PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerRikerId, 6);
-            PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerRikerId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
+            AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] = 6;
+            AllAcc[DalneroClass_WholeData.CurPlayerMotoId] = 6;
+            AllBreak[DalneroClass_WholeData.CurPlayerMotoId] = 6;
+            PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId, 6);
+            PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId, 6);
+            PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId, 6);
 
-            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = false;
-            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, false);
+            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = false;
+            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, false);
             DalneroClass_GameData_.saveData();
 
             refreshMotoAttribute();
@@ -509,24 +509,24 @@ using Object = UnityEngine.Object;
             // On the first per-stat upgrade, the stored value is still 0. The new level therefore
             // starts from the bike's motoLevel plus one, not from 1. After that, each upgrade adds
             // one to the stored level.
-            if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 0)
+            if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0)
             {
-                SpeedLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId];
+                SpeedLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId];
                 SpeedLevel++;
-                AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] = SpeedLevel;
-                PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerRikerId, SpeedLevel);
+                AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] = SpeedLevel;
+                PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId, SpeedLevel);
 
             }
             else
             {
-                SpeedLevel = AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] + 1;
-                AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] = SpeedLevel;
-                PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerRikerId, SpeedLevel);
+                SpeedLevel = AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 1;
+                AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] = SpeedLevel;
+                PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId, SpeedLevel);
 
             }
 
-            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = false;
-            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, false);
+            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = false;
+            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, false);
             DalneroClass_GameData_.saveData();
 
             refreshMotoAttribute_Speed();
@@ -548,23 +548,23 @@ using Object = UnityEngine.Object;
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         if (DalneroClass_GameData_.currentGold >= motoFinishUpCost)
         {
-            if (AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 0)
+            if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0)
             {
-                AccLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId];
+                AccLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId];
                 AccLevel++;
-                AllAcc[DalneroClass_WholeData.CurPlayerRikerId] = AccLevel;
-                PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerRikerId, AccLevel);
+                AllAcc[DalneroClass_WholeData.CurPlayerMotoId] = AccLevel;
+                PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId, AccLevel);
                 
             }
             else
             {
-                AccLevel = AllAcc[DalneroClass_WholeData.CurPlayerRikerId] + 1;
-                AllAcc[DalneroClass_WholeData.CurPlayerRikerId] = AccLevel;
-                PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerRikerId, AccLevel);
+                AccLevel = AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1;
+                AllAcc[DalneroClass_WholeData.CurPlayerMotoId] = AccLevel;
+                PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId, AccLevel);
 
             }
-            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = false;
-            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, false);
+            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = false;
+            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, false);
             DalneroClass_GameData_.saveData();
 
             refreshAcc();
@@ -584,23 +584,23 @@ using Object = UnityEngine.Object;
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         if (DalneroClass_GameData_.currentGold >= motoFinishUpCost)
         {
-            if (AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 0)
+            if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0)
             {
-                BreakLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId];
+                BreakLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId];
                 BreakLevel++;
-                AllBreak[DalneroClass_WholeData.CurPlayerRikerId] = BreakLevel;
-                PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerRikerId, BreakLevel);
+                AllBreak[DalneroClass_WholeData.CurPlayerMotoId] = BreakLevel;
+                PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId, BreakLevel);
                
             }
             else
             {
-                BreakLevel = AllBreak[DalneroClass_WholeData.CurPlayerRikerId] + 1;
-                AllBreak[DalneroClass_WholeData.CurPlayerRikerId] = BreakLevel;
-                PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerRikerId, BreakLevel);
+                BreakLevel = AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 1;
+                AllBreak[DalneroClass_WholeData.CurPlayerMotoId] = BreakLevel;
+                PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId, BreakLevel);
 
             }
-            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = false;
-            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, false);
+            DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = false;
+            DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, false);
             DalneroClass_GameData_.saveData();
 
             refreshMotoAttribute_Break();
@@ -631,7 +631,7 @@ using Object = UnityEngine.Object;
     {
         // The hint to buy the second bike fires only while bike 1 is selected and still locked,
         // and the first bike has reached level 6.
-        if(DalneroClass_WholeData.CurPlayerRikerId == 1 && 
+        if(DalneroClass_WholeData.CurPlayerMotoId == 1 && 
             !DalneroClass_GameData_.isMotoBuy[1] &&
            DalneroClass_GameData_.motoLevel[0] >= 6)
         {
@@ -645,8 +645,8 @@ using Object = UnityEngine.Object;
         // bike 0 once that bike is maxed and bike 1 is still locked.
         if(DalneroClass_PopWindowMenu.instance == null && 
             !DalneroClass_ControlInMainMenu.instance.isDisplayPopWindow &&
-            DalneroClass_WholeData.CurPlayerRikerId == 0 && 
-            DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] >= 6 &&
+            DalneroClass_WholeData.CurPlayerMotoId == 0 && 
+            DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] >= 6 &&
             !DalneroClass_GameData_.isMotoBuy[1])
         {
             DalneroClass_TurtorialController.instance.onHintNextMoto();
@@ -673,12 +673,12 @@ using Object = UnityEngine.Object;
     /// </summary>
     private void refreshArrowUI()
     {
-        if (DalneroClass_WholeData.CurPlayerRikerId <= 0)
+        if (DalneroClass_WholeData.CurPlayerMotoId <= 0)
         {
             btPrevious.gameObject.SetActiveRecursively(false);
             btNext.gameObject.SetActiveRecursively(true);
         }
-        else if (DalneroClass_WholeData.CurPlayerRikerId >= 6)
+        else if (DalneroClass_WholeData.CurPlayerMotoId >= 6)
         {
             btPrevious.gameObject.SetActiveRecursively(true);
             btNext.gameObject.SetActiveRecursively(false);
@@ -696,13 +696,13 @@ using Object = UnityEngine.Object;
     /// </summary>
     public void refreshCurrentColor()
     {
-        DalneroClass_RikeShowManager.instance.refreshMotoColor();
+        DalneroClass_MotoShowManager.instance.refreshMotoColor();
 
         colorHighLight.localPosition = btBuyPos[DalneroClass_WholeData.CurCorlourIndex];
 
         // Colours can only be bought for an owned bike. For a locked bike, the buy-colour button
         // stays hidden whatever colour is selected.
-        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             if (DalneroClass_GameData_.isMotoColorBuy[DalneroClass_WholeData.CurCorlourIndex])
             {
@@ -729,7 +729,7 @@ using Object = UnityEngine.Object;
     private void refreshMotoAttribute()
     {
         #region if
-        if(!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if(!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             progressBarSpeedLevelUp.gameObject.SetActiveRecursively(false);
             progressBarBrakeDisLevelUp.gameObject.SetActiveRecursively(false);
@@ -745,33 +745,33 @@ using Object = UnityEngine.Object;
         // The bar's preview level is motoLevel plus 5, capped at 6. For example, motoLevel 0 gives
         // 5, and any motoLevel of 1 or more gives 6. So a bike at level 0 previews level 5, and
         // every other bike previews the maximum.
-        int level = (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] + 5);
+        int level = (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] + 5);
         if (level >= 6)
         {
             level = 6;
         }
 
 
-        float maxValue = DalneroClass_RikerData.getMaxValue(9, 0);
+        float maxValue = DalneroClass_MotoData.getMaxValue(9, 0);
 
         // The displayed speed uses whichever is higher, the per-stat level in AllSpeed or the
         // whole-bike motoLevel. This way a bike finished with the combined upgrade still shows
         // level 6 even if its per-stat entry is lower.
-        float curValue = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] > DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] ? AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] : DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId]);
+        float curValue = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] > DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] ? AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] : DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId]);
 
-        float lastRate = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 0, level) / maxValue;
+        float lastRate = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, level) / maxValue;
         float curRate = curValue / maxValue;
 
         progressBarSpeed.value = curRate;
         progressBarSpeedLevelUp.value = lastRate;
 
-        float baseValue_2 = DalneroClass_RikerData.GetBase_Value(DalneroClass_WholeData.CurPlayerRikerId, 1);
+        float baseValue_2 = DalneroClass_MotoData.GetBase_Value(DalneroClass_WholeData.CurPlayerMotoId, 1);
 
-        float curValue_2 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 1, AllAcc[DalneroClass_WholeData.CurPlayerRikerId] > DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] ? AllAcc[DalneroClass_WholeData.CurPlayerRikerId] : DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId]);
+        float curValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] > DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] ? AllAcc[DalneroClass_WholeData.CurPlayerMotoId] : DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId]);
 
-        float lastChangeValue_2 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 1, level);
+        float lastChangeValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, level);
 
-        float mmm = DalneroClass_RikerData.getMaxValue(9, 1);
+        float mmm = DalneroClass_MotoData.getMaxValue(9, 1);
 
         // Acceleration time is better when it is smaller, so the rate is inverted against the base
         // value. For example, base 10, current 6 and max 3 give (10 - 6 + 3) / 10 = 0.7. A lower
@@ -782,12 +782,12 @@ using Object = UnityEngine.Object;
         progressBarSpeedTime.value = curRate_2;
         progressBarSpeedTimeLevelUp.value = lastRate_2;
 
-        float baseValue_3 = DalneroClass_RikerData.GetBase_Value(DalneroClass_WholeData.CurPlayerRikerId, 3);
+        float baseValue_3 = DalneroClass_MotoData.GetBase_Value(DalneroClass_WholeData.CurPlayerMotoId, 3);
 
-        float curValue_3 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 3, AllBreak[DalneroClass_WholeData.CurPlayerRikerId] > DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] ? AllBreak[DalneroClass_WholeData.CurPlayerRikerId] : DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId]);
+        float curValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, AllBreak[DalneroClass_WholeData.CurPlayerMotoId] > DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] ? AllBreak[DalneroClass_WholeData.CurPlayerMotoId] : DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId]);
 
-        float lastChangeValue_3 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 3, level);
-        float maxValue_3 = DalneroClass_RikerData.getMaxValue(9, 3);
+        float lastChangeValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, level);
+        float maxValue_3 = DalneroClass_MotoData.getMaxValue(9, 3);
 
         // Braking distance uses the same inversion as acceleration: a shorter distance gives a
         // fuller bar. The acceleration and braking bars are scaled against the bike's own base
@@ -815,7 +815,7 @@ using Object = UnityEngine.Object;
     private void refreshMotoAttribute_Speed()
     {
         #region if
-        if (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             progressBarSpeedLevelUp.gameObject.SetActiveRecursively(false);
             progressBarBrakeDisLevelUp.gameObject.SetActiveRecursively(false);
@@ -830,20 +830,20 @@ using Object = UnityEngine.Object;
         // A stored 0 means the stat was never upgraded on its own and counts as level 1, so the
         // next level is 2. Otherwise the next level is the stored level plus one. Examples: 0
         // gives 2, 3 gives 4, and 6 gives 7, which is then capped to 6.
-        int SpeedLevel = (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId]==0) ? AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] + 2 : AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] + 1;
+        int SpeedLevel = (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId]==0) ? AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 1;
         if (SpeedLevel > 6)
         {
             SpeedLevel = 6;
         }
 
 
-        float maxValue = DalneroClass_RikerData.getMaxValue(9, 0);
+        float maxValue = DalneroClass_MotoData.getMaxValue(9, 0);
 
         // The current value treats a stored 0 as level 1, and the next value treats it as level 2.
         // This matches the level text below, which shows "Level1" for 0.
-        float curValue = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? 1 : AllSpeed[DalneroClass_WholeData.CurPlayerRikerId]);
-        float nextCurValue = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? 2 : AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] + 1);
-        float lastRate = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 0, SpeedLevel) / maxValue;
+        float curValue = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 1 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId]);
+        float nextCurValue = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 1);
+        float lastRate = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, SpeedLevel) / maxValue;
         float curRate = curValue / maxValue;
 
         SpeedSlider.value = curRate;
@@ -852,7 +852,7 @@ using Object = UnityEngine.Object;
 
         // At level 6, the cost label reads "MAX", and both its gold icon and the next-level
         // preview are hidden.
-        if(AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if(AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             motoUpgradeSpeedCostTXT.text = "MAX";
             motoUpgradeSpeedCostTXT.parent.transform.FindChild("goldPic").gameObject.SetActive(false);
@@ -866,19 +866,19 @@ using Object = UnityEngine.Object;
         // Once all three stats reach 6, the bike is treated as fully upgraded. motoLevel is set to
         // 6 and the combined upgrade button is hidden. The same check is repeated in the
         // acceleration and braking refreshes.
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             btUpgrade.gameObject.SetActive(false);
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerRikerId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
         }
 
 
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 0)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0)
         {
             this.speedLable.text = "Level" + Convert.ToString(1);
         }
         else
-            this.speedLable.text = "Level" + Convert.ToString(AllSpeed[DalneroClass_WholeData.CurPlayerRikerId]);
+            this.speedLable.text = "Level" + Convert.ToString(AllSpeed[DalneroClass_WholeData.CurPlayerMotoId]);
         
 
         rightSpeed.text= (nextCurValue * 1.5f).ToString("0") + "km/h";
@@ -888,7 +888,7 @@ using Object = UnityEngine.Object;
     private void refreshMotoAttribute_Acceleration()
     {
         #region if
-        if (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             progressBarSpeedLevelUp.gameObject.SetActiveRecursively(false);
             progressBarBrakeDisLevelUp.gameObject.SetActiveRecursively(false);
@@ -901,20 +901,20 @@ using Object = UnityEngine.Object;
         #endregion
 
 
-        int SpeedLevel = (AllAcc[DalneroClass_WholeData.CurPlayerRikerId]==0) ? AllAcc[DalneroClass_WholeData.CurPlayerRikerId] + 2 : AllAcc[DalneroClass_WholeData.CurPlayerRikerId] + 1;
+        int SpeedLevel = (AllAcc[DalneroClass_WholeData.CurPlayerMotoId]==0) ? AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1;
         if (SpeedLevel > 6)
         {
             SpeedLevel = 6;
         }
 
 
-        float baseValue_2 = DalneroClass_RikerData.GetBase_Value(DalneroClass_WholeData.CurPlayerRikerId, 1);
+        float baseValue_2 = DalneroClass_MotoData.GetBase_Value(DalneroClass_WholeData.CurPlayerMotoId, 1);
 
-        float curValue_2 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 1, AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? 1 : AllAcc[DalneroClass_WholeData.CurPlayerRikerId]);
-        float nextCurValue_2 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 1, AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? 2 : AllAcc[DalneroClass_WholeData.CurPlayerRikerId] + 1);
-        float lastChangeValue_2 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 1, SpeedLevel);
+        float curValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 1 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId]);
+        float nextCurValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1);
+        float lastChangeValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, SpeedLevel);
           
-        float mmm = DalneroClass_RikerData.getMaxValue(9, 1);
+        float mmm = DalneroClass_MotoData.getMaxValue(9, 1);
 
         float lastRate_2 = (baseValue_2 - curValue_2 + mmm) / baseValue_2;
         float curRate_2 = (baseValue_2 - lastChangeValue_2 + mmm) / baseValue_2;
@@ -927,7 +927,7 @@ using Object = UnityEngine.Object;
         // format followed by "s".
         AccLable.text = curValue_2.ToString("0.00");
 
-        if (AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             motoUpgradeAccCostTXT.text = "MAX";
             motoUpgradeAccCostTXT.parent.transform.FindChild("goldPic").gameObject.SetActive(false);
@@ -937,19 +937,19 @@ using Object = UnityEngine.Object;
         {
             motoUpgradeAccCostTXT.text = motoUpgradeAccCost.ToString();
         }
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             btUpgrade.gameObject.SetActive(false);
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerRikerId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
         }
 
 
-        if (AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 0)
+        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0)
         {
             this.accLable.text = "Level" + Convert.ToString(1);
         }
         else
-            this.accLable.text = "Level" + Convert.ToString(AllAcc[DalneroClass_WholeData.CurPlayerRikerId]);
+            this.accLable.text = "Level" + Convert.ToString(AllAcc[DalneroClass_WholeData.CurPlayerMotoId]);
         
         rightAcc.text = nextCurValue_2.ToString("0.00") +"s";
     }
@@ -957,7 +957,7 @@ using Object = UnityEngine.Object;
     private void refreshMotoAttribute_Break()
     {
         #region if
-        if (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             progressBarSpeedLevelUp.gameObject.SetActiveRecursively(false);
             progressBarBrakeDisLevelUp.gameObject.SetActiveRecursively(false);
@@ -970,7 +970,7 @@ using Object = UnityEngine.Object;
         #endregion
 
 
-        int Level = (AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 0) ? AllBreak[DalneroClass_WholeData.CurPlayerRikerId] + 2 : AllBreak[DalneroClass_WholeData.CurPlayerRikerId] + 1;
+        int Level = (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0) ? AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 1;
         if (Level > 6)
         {
             Level = 6;
@@ -978,12 +978,12 @@ using Object = UnityEngine.Object;
 
        
 
-        float baseValue_3 = DalneroClass_RikerData.GetBase_Value(DalneroClass_WholeData.CurPlayerRikerId, 3);
+        float baseValue_3 = DalneroClass_MotoData.GetBase_Value(DalneroClass_WholeData.CurPlayerMotoId, 3);
 
-        float curValue_3 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 3, AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? 1 : AllBreak[DalneroClass_WholeData.CurPlayerRikerId]);
-        float nextCurValue_3 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 3, AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? 2 : AllBreak[DalneroClass_WholeData.CurPlayerRikerId] + 1);
-        float lastChangeValue_3 = DalneroClass_RikerData.GetCurRikerValue(DalneroClass_WholeData.CurPlayerRikerId, 3, Level);
-        float maxValue_3 = DalneroClass_RikerData.getMaxValue(9, 3);
+        float curValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 1 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId]);
+        float nextCurValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 1);
+        float lastChangeValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, Level);
+        float maxValue_3 = DalneroClass_MotoData.getMaxValue(9, 3);
 
         float lastRate_3 = (baseValue_3 - lastChangeValue_3 + maxValue_3) / baseValue_3;
         float curRate_3 = (baseValue_3 - curValue_3 + maxValue_3) / baseValue_3;
@@ -993,7 +993,7 @@ using Object = UnityEngine.Object;
         // Braking distance is shown as 100 minus the stored value with one decimal place. The
         // next-level preview appends "m".
         BreakLable.text = (100 - curValue_3).ToString("0.0");
-        if (AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             motoUpgradeBreakCostTXT.text = "MAX";
             motoUpgradeBreakCostTXT.parent.transform.FindChild("goldPic").gameObject.SetActive(false);
@@ -1003,19 +1003,19 @@ using Object = UnityEngine.Object;
         {
             motoUpgradeBreakCostTXT.text = motoUpgradeBreakCost.ToString();
         }
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             btUpgrade.gameObject.SetActive(false);
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerRikerId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
         }
 
 
-        if (AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 0)
+        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0)
         {
             this.breakLable.text = "Level" + Convert.ToString(1);
         }
         else
-            this.breakLable.text = "Level" + Convert.ToString(AllBreak[DalneroClass_WholeData.CurPlayerRikerId]);
+            this.breakLable.text = "Level" + Convert.ToString(AllBreak[DalneroClass_WholeData.CurPlayerMotoId]);
         rightBreak.text= (100 - nextCurValue_3).ToString("0.0")+"m";
     }
 
@@ -1025,14 +1025,14 @@ using Object = UnityEngine.Object;
     /// </summary>
     private void refreshUI()
     {
-        motoName.text = motoNameStr[DalneroClass_WholeData.CurPlayerRikerId];
-        motoStarStrPic.spriteName = motoStarStr[DalneroClass_WholeData.CurPlayerRikerId];
+        motoName.text = motoNameStr[DalneroClass_WholeData.CurPlayerMotoId];
+        motoStarStrPic.spriteName = motoStarStr[DalneroClass_WholeData.CurPlayerMotoId];
         
 
         hintUnlockQuick.SetActiveRecursively(false);
 
         PaintAndUpgrad.SetActive(false);
-        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             hintUpgradePrevious.SetActiveRecursively(false);
             unlockObj.SetActiveRecursively(false);
@@ -1054,7 +1054,7 @@ using Object = UnityEngine.Object;
                 PaintAndUpgrad.SetActive(true);
             }
 
-            if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] >= 6)
+            if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
             {
 
                 btUpgrade.gameObject.SetActiveRecursively(false);
@@ -1067,7 +1067,7 @@ using Object = UnityEngine.Object;
             }
             else
             {
-                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId])
+                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId])
                 {
 
                     btUpgrade.gameObject.SetActiveRecursively(false);
@@ -1088,7 +1088,7 @@ using Object = UnityEngine.Object;
               
                     // The combined upgrade is priced at level 6 for the current bike. Its gold
                     // price is this value divided by 100.
-                    motoUpgradeCost = DalneroClass_RikerData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerRikerId, 6);
+                    motoUpgradeCost = DalneroClass_MotoData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerMotoId, 6);
                     motoUpgradeCostTXT.text = (motoUpgradeCost / 100).ToString();
 
                     btUpgradeSpeed.gameObject.SetActive(true);
@@ -1142,7 +1142,7 @@ using Object = UnityEngine.Object;
 
             // The purchase price is read by index into motoValue. Bike 0 costs 0, and each later
             // bike costs 5000 more than the one before, starting at 10000 for bike 1.
-            motoBuyCost = motoValue[DalneroClass_WholeData.CurPlayerRikerId];
+            motoBuyCost = motoValue[DalneroClass_WholeData.CurPlayerMotoId];
 
             btStart.gameObject.SetActiveRecursively(false);
             btUpgrade.gameObject.SetActiveRecursively(false);
@@ -1159,8 +1159,8 @@ using Object = UnityEngine.Object;
             upgradeTime.gameObject.SetActiveRecursively(false);
 
             //show hintUpgradePrevious and disable btBuy
-            if ((DalneroClass_WholeData.CurPlayerRikerId > 0)
-                && (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId - 1] < 6))
+            if ((DalneroClass_WholeData.CurPlayerMotoId > 0)
+                && (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId - 1] < 6))
             {
                 hintUpgradePrevious.SetActiveRecursively(true);
                 btBuy.isEnabled = false;
@@ -1181,19 +1181,19 @@ using Object = UnityEngine.Object;
     {
         hintUnlockQuick.SetActiveRecursively(false);
 
-        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             hintUpgradePrevious.SetActiveRecursively(false);
             unlockObj.SetActiveRecursively(false);
             motoBack.SetActiveRecursively(true);
 
-            if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] >= 6)
+            if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
             {
                 btUpgradeSpeed.gameObject.SetActive(true);
             }
             else
             {
-                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId])
+                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId])
                 {
                     btUpgradeSpeed.gameObject.SetActive(true);
                 }
@@ -1202,7 +1202,7 @@ using Object = UnityEngine.Object;
                     // The price is for the next level, using the same rule as the display: stored
                     // 0 prices level 2, otherwise stored plus one. This cost is only recalculated
                     // here, so upgradeSpeed charges whatever this last computed.
-                    motoUpgradeSpeedCost = DalneroClass_RikerData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerRikerId,AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] + 2 : AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] + 1);
+                    motoUpgradeSpeedCost = DalneroClass_MotoData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerMotoId,AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 1);
                     motoUpgradeSpeedCostTXT.text = motoUpgradeSpeedCost.ToString();
 
                     btUpgradeSpeed.gameObject.SetActive(true);
@@ -1218,25 +1218,25 @@ using Object = UnityEngine.Object;
     {
         hintUnlockQuick.SetActiveRecursively(false);
 
-        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             hintUpgradePrevious.SetActiveRecursively(false);
             unlockObj.SetActiveRecursively(false);
             motoBack.SetActiveRecursively(true);
 
-            if (AllAcc[DalneroClass_WholeData.CurPlayerRikerId] >= 6)
+            if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
             {
                 btUpgradeAcc.gameObject.SetActive(true);
             }
             else
             {
-                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId])
+                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId])
                 {
                     btUpgradeAcc.gameObject.SetActive(true);
                 }
                 else
                 {
-                    motoUpgradeAccCost = DalneroClass_RikerData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerRikerId, AllAcc[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? AllAcc[DalneroClass_WholeData.CurPlayerRikerId] + 2 : AllAcc[DalneroClass_WholeData.CurPlayerRikerId] + 1);
+                    motoUpgradeAccCost = DalneroClass_MotoData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerMotoId, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1);
                     motoUpgradeAccCostTXT.text = motoUpgradeAccCost.ToString();
 
                     btUpgradeAcc.gameObject.SetActive(true);
@@ -1252,26 +1252,26 @@ using Object = UnityEngine.Object;
     {
         hintUnlockQuick.SetActiveRecursively(false);
 
-        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerRikerId])
+        if (DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId])
         {
             hintUpgradePrevious.SetActiveRecursively(false);
             unlockObj.SetActiveRecursively(false);
             motoBack.SetActiveRecursively(true);
 
    
-            if (AllBreak[DalneroClass_WholeData.CurPlayerRikerId] >= 6)
+            if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
             {
                 btUpgradeBreak.gameObject.SetActive(true);
             }
             else
             {
-                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId])
+                if (DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId])
                 {
                     btUpgradeBreak.gameObject.SetActive(true);
                 }
                 else
                 {
-                    motoUpgradeBreakCost = DalneroClass_RikerData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerRikerId, AllBreak[DalneroClass_WholeData.CurPlayerRikerId] == 0 ? AllBreak[DalneroClass_WholeData.CurPlayerRikerId] + 2 : AllBreak[DalneroClass_WholeData.CurPlayerRikerId] + 1);
+                    motoUpgradeBreakCost = DalneroClass_MotoData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerMotoId, AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 1);
                     motoUpgradeBreakCostTXT.text = motoUpgradeBreakCost.ToString();
 
                     btUpgradeBreak.gameObject.SetActive(true);
@@ -1294,10 +1294,10 @@ using Object = UnityEngine.Object;
 
         DalneroClass_GameData_.setCurrentPlayerMotoID(DalneroClass_GameData_.currentPlayerMoto);
 
-        DalneroClass_WholeData.CurCorlourIndex = DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerRikerId];
-        DalneroClass_RikeShowManager.instance.showRiker(DalneroClass_WholeData.CurPlayerRikerId);
+        DalneroClass_WholeData.CurCorlourIndex = DalneroClass_GameData_.motoColorIndex[DalneroClass_WholeData.CurPlayerMotoId];
+        DalneroClass_MotoShowManager.instance.showMoto(DalneroClass_WholeData.CurPlayerMotoId);
         refreshCurrentColor();
-        highLight.transform.position = shadow[DalneroClass_WholeData.CurPlayerRikerId].position;
+        highLight.transform.position = shadow[DalneroClass_WholeData.CurPlayerMotoId].position;
 
         refreshMotoAttribute();
 
@@ -1355,7 +1355,7 @@ using Object = UnityEngine.Object;
 
         // The browsed bike is stored as the current bike and saved before the racing scene loads.
         // The race always uses the bike on screen.
-        DalneroClass_GameData_.setCurrentPlayerMotoID(DalneroClass_WholeData.CurPlayerRikerId);
+        DalneroClass_GameData_.setCurrentPlayerMotoID(DalneroClass_WholeData.CurPlayerMotoId);
         DalneroClass_GameData_.saveData();
         DalneroClass_TurtorialController.instance.onButtonClick();
         DalneroClass_Loading.loadLevel("Racing");
@@ -1407,7 +1407,7 @@ using Object = UnityEngine.Object;
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         DalneroClass_TurtorialController.instance.onButtonClick();
         // The combined upgrade does nothing once the bike's motoLevel is 6.
-        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] < 6)
+        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] < 6)
         {
             // The combined upgrade costs gold equal to motoUpgradeCost divided by 100 with integer
             // division. For example, 2550 costs 25. This must match the value shown at the
@@ -1417,10 +1417,10 @@ using Object = UnityEngine.Object;
                 DalneroClass_GameData_.currentGold -= motoUpgradeCost / 100;
                 DalneroClass_GameData_.setGold(DalneroClass_GameData_.currentGold);
                 
-                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = true;
-                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId]);
-                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_Timer.instance.StartCountTime();
-                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
+                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = true;
+                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId]);
+                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_Timer.instance.StartCountTime();
+                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerMotoId]);
 
                 DalneroClass_GameData_.setUpgradeNum(DalneroClass_GameData_.upgradeNum+15);
                 // Upgrade achievement tiers: 5 gives 0, 10 gives 1, 20 gives 2, 40 gives 3, and 50
@@ -1464,15 +1464,15 @@ using Object = UnityEngine.Object;
 
         // A per-stat upgrade does nothing once that stat is at 6. This matches the "MAX" label
         // shown in the refresh.
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerRikerId] < 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] < 6)
         {
             if (DalneroClass_GameData_.currentMoney >= motoUpgradeSpeedCost)
             {
                 DalneroClass_GameData_.currentMoney -= motoUpgradeSpeedCost;
                 DalneroClass_GameData_.setMoney(DalneroClass_GameData_.currentMoney);
 
-                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = true;
-                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId]);
+                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = true;
+                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId]);
 
                 // Each per-stat upgrade counts as one toward the upgrade achievement.
                 ++DalneroClass_GameData_.upgradeNum;
@@ -1504,17 +1504,17 @@ using Object = UnityEngine.Object;
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         DalneroClass_TurtorialController.instance.onButtonClick();
-        if (AllAcc[DalneroClass_WholeData.CurPlayerRikerId] < 6)
+        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] < 6)
         {
             if (DalneroClass_GameData_.currentMoney >= motoUpgradeAccCost)
             {
                 DalneroClass_GameData_.currentMoney -= motoUpgradeAccCost;
                 DalneroClass_GameData_.setMoney(DalneroClass_GameData_.currentMoney);
 
-                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = true;
-                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId]);
-                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_Timer.instance.StartCountTime();
-                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
+                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = true;
+                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId]);
+                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_Timer.instance.StartCountTime();
+                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerMotoId]);
 
                 ++DalneroClass_GameData_.upgradeNum;
                 DalneroClass_GameData_.setUpgradeNum(DalneroClass_GameData_.upgradeNum);
@@ -1546,17 +1546,17 @@ using Object = UnityEngine.Object;
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         DalneroClass_TurtorialController.instance.onButtonClick();
-        if (AllBreak[DalneroClass_WholeData.CurPlayerRikerId] < 6)
+        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] < 6)
         {
             if (DalneroClass_GameData_.currentMoney >= motoUpgradeBreakCost)
             {
                 DalneroClass_GameData_.currentMoney -= motoUpgradeBreakCost;
                 DalneroClass_GameData_.setMoney(DalneroClass_GameData_.currentMoney);
 
-                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId] = true;
-                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerRikerId]);
-                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId] = DalneroClass_Timer.instance.StartCountTime();
-                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerRikerId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerRikerId]);
+                DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = true;
+                DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId]);
+                DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_Timer.instance.StartCountTime();
+                DalneroClass_GameData_.setStartUpgradeTime(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_GameData_.startUpgradeTime[DalneroClass_WholeData.CurPlayerMotoId]);
 
                 ++DalneroClass_GameData_.upgradeNum;
                 DalneroClass_GameData_.setUpgradeNum(DalneroClass_GameData_.upgradeNum);
@@ -1610,7 +1610,7 @@ using Object = UnityEngine.Object;
 
         // If the bike is already at level 6, the combined upgrade button stays hidden inside the
         // per-stat panel.
-        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId] == 6)
+        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] == 6)
         {
             btUpgrade.gameObject.SetActive(false);
         }

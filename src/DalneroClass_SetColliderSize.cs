@@ -11,7 +11,7 @@ public class DalneroClass_SetColliderSize : MonoBehaviour {
 	/// The motor.
 	/// </summary>
 	[FormerlySerializedAs("motor")]
-	public Transform Riker;
+	public Transform Moto;
 	
 	/// <summary>
 	/// The box col.
@@ -42,7 +42,7 @@ public class DalneroClass_SetColliderSize : MonoBehaviour {
 		if(DalneroClass_GameManager.instance.startRace)
 		{
 			// Only yaw is copied, so the collider stays upright while the bike leans or pitches.
-			myTransform.eulerAngles=new Vector3(0,Riker.eulerAngles.y,0);
+			myTransform.eulerAngles=new Vector3(0,Moto.eulerAngles.y,0);
 			// Pins this object to its parent's origin every physics step, undoing any drift.
 			myTransform.localPosition=Vector3.zero;	
 		}

@@ -23,7 +23,7 @@ public class DalneroClass_Shadow : MonoBehaviour {
 	public void init()
 	{
 		// init must run before the first Update, or playerMoto is still null there.
-		playerMoto=DalneroClass_GameSceneLoader.playerRiker.transform;
+		playerMoto=DalneroClass_GameSceneLoader.playerMoto.transform;
 		
 		transform.position=playerMoto.position+Vector3.up*3;
         transform.eulerAngles = new Vector3(90, playerMoto.eulerAngles.y, 0);

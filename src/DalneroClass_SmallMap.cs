@@ -80,10 +80,10 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 		miniPoint=DalneroClass_GameManager.instance.miniPoint;
 		
 		moto=new Transform[6];
-		// Exactly six riders are assumed; miniPoint and AiRiker need at least six entries each.
+		// Exactly six riders are assumed; miniPoint and AiMoto need at least six entries each.
 		for(int i=0;i<6;i++)
 		{
-			moto[i]=DalneroClass_GameSceneLoader.AiRiker[i].transform;
+			moto[i]=DalneroClass_GameSceneLoader.AiMoto[i].transform;
 
 			miniPoint[i].gameObject.SetActiveRecursively(true);
 			

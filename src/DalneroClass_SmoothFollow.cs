@@ -70,7 +70,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 	
 	//ctrl moto
 	[FormerlySerializedAs("myCtrl")]
-	public DalneroClass_RikeController_ myRikerCtrl;
+	public DalneroClass_MotoController_ myMotoCtrl;
 	
 	float t;
 	
@@ -146,9 +146,9 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 	
 	public void init()
 	{
-		target_Follow=DalneroClass_GameSceneLoader.playerRiker.transform;
+		target_Follow=DalneroClass_GameSceneLoader.playerMoto.transform;
 		
-		myRikerCtrl=target_Follow.GetComponent<DalneroClass_RikeController_>();
+		myMotoCtrl=target_Follow.GetComponent<DalneroClass_MotoController_>();
 		
 		InitPos();
 	}
@@ -216,11 +216,11 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 	
 		if(target_Follow!=null)
 		{
-			if(myRikerCtrl==null)
+			if(myMotoCtrl==null)
 			{
 				// Tries again every frame until a controller is found, logging each failed
 				// attempt.
-				myRikerCtrl=target_Follow.GetComponent<DalneroClass_RikeController_>();
+				myMotoCtrl=target_Follow.GetComponent<DalneroClass_MotoController_>();
 				Debug.Log("there is no moto controller!");
 			}
 			else
@@ -429,7 +429,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 	{		
 		// A motoMaxSpeed of zero makes this a divide by zero; Clamp01 keeps t within 0..1
 		// otherwise.
-		t=Mathf.Clamp01(myRikerCtrl.speed/myRikerCtrl.motoMaxSpeed);
+		t=Mathf.Clamp01(myMotoCtrl.speed/myMotoCtrl.motoMaxSpeed);
 	}
 
 	public void shake()
@@ -450,7 +450,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 		// On a test track init may not run, so target_Follow must be set in the scene.
 		if(DalneroClass_GameManager.instance.testTrackLength)
 		{
-			myRikerCtrl=target_Follow.GetComponent<DalneroClass_RikeController_>();
+			myMotoCtrl=target_Follow.GetComponent<DalneroClass_MotoController_>();
 			
 			InitPos();
 		}

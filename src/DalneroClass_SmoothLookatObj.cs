@@ -40,7 +40,7 @@ public class DalneroClass_SmoothLookatObj : MonoBehaviour {
 	public void init()
 	{
 		// Needs a child named "cameraLookTarget" on the player.
-		target_Follow=DalneroClass_GameSceneLoader.playerRiker.transform.FindChild("cameraLookTarget");
+		target_Follow=DalneroClass_GameSceneLoader.playerMoto.transform.FindChild("cameraLookTarget");
 		
 		transform.LookAt(target_Follow);
 	}

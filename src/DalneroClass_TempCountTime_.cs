@@ -7,7 +7,7 @@ using UnityEngine.Serialization;
 /// </summary>
 public class DalneroClass_TempCountTime_ : MonoBehaviour {
 	
-	private DalneroClass_RikeController_ moto;
+	private DalneroClass_MotoController_ moto;
 	
 	/// <summary>
 	/// The add speed_ time.
@@ -84,7 +84,7 @@ public class DalneroClass_TempCountTime_ : MonoBehaviour {
 	public void init()
 	{
 		// Needs an object named "playerMoto" in the scene; Update then reads speed from it.
-		moto=GameObject.Find("playerMoto").GetComponent<DalneroClass_RikeController_>();
+		moto=GameObject.Find("playerMoto").GetComponent<DalneroClass_MotoController_>();
 		
 		Debug.Log(moto);
 		

@@ -30,7 +30,7 @@ public class DalneroClass_WholeData : MonoBehaviour
     /// 玩家目前选择的Moto属性
     /// </summary>
     [FormerlySerializedAs ("currentPlayerMotoID")]
-    public static int CurPlayerRikerId = 0;
+    public static int CurPlayerMotoId = 0;
 
     /// <summary>
     /// 当前玩法.
@@ -82,7 +82,7 @@ public class DalneroClass_WholeData : MonoBehaviour
     /// Bikes的颜色.
     /// </summary>
     [FormerlySerializedAs ("motoColor")]
-    public static Color[] RikerColor = new[]
+    public static Color[] MotoColor = new[]
     {
         new Color (1f, 1f, 1f, 1f), new Color (1f, 1f, 1f, 1f), new Color (1f, 1f, 1f, 1f),
         new Color (1f, 1f, 1f, 1f), new Color (1f, 1f, 1f, 1f)
@@ -92,25 +92,25 @@ public class DalneroClass_WholeData : MonoBehaviour
     /// 摩托的默认颜色索引.
     /// </summary>
     [FormerlySerializedAs ("motoDefaultColorIndex")]
-    public static int[] RikerDefaultColourIndex = new int[PlayerRikerNum];
+    public static int[] MotoDefaultColourIndex = new int[PlayerMotoNum];
 
     /// <summary>
     /// 玩家摩托数
     /// </summary>
     [FormerlySerializedAs ("playerMotoNum")]
-    public const int PlayerRikerNum = 10;
+    public const int PlayerMotoNum = 10;
 
     /// <summary>
     /// 颜色卡片数
     /// </summary>
     [FormerlySerializedAs ("motoColorNum")]
-    public const int RikerColourCount = 5;
+    public const int MotoColourCount = 5;
 
     /// <summary>
     /// BIKE的levels的数量.
     /// </summary>
     [FormerlySerializedAs ("motoMaxLevel")]
-    public const int RikerMax_Lv = 6;
+    public const int MotoMax_Lv = 6;
 
     /// <summary>
     /// 旗杆数量
@@ -171,11 +171,11 @@ public class DalneroClass_WholeData : MonoBehaviour
         // Copies saved settings into the session values. This must run after the save data is
         // loaded, or it copies default values.
         CurTrack_Id = DalneroClass_GameData_.currentTrack;
-        CurPlayerRikerId = DalneroClass_GameData_.currentPlayerMoto;
+        CurPlayerMotoId = DalneroClass_GameData_.currentPlayerMoto;
         IsGravity = DalneroClass_GameData_.isGravityControl;
-        // Takes the color index for the current bike, so CurPlayerRikerId must be a valid index
-        // into motoColorIndex (presumably 0 to PlayerRikerNum - 1, that is 0 to 9).
-        CurCorlourIndex = DalneroClass_GameData_.motoColorIndex[CurPlayerRikerId];
+        // Takes the color index for the current bike, so CurPlayerMotoId must be a valid index
+        // into motoColorIndex (presumably 0 to PlayerMotoNum - 1, that is 0 to 9).
+        CurCorlourIndex = DalneroClass_GameData_.motoColorIndex[CurPlayerMotoId];
     }
 #endregion
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Which wheels DalneroClass_RikeController_ drives.
+/// Which wheels DalneroClass_MotoController_ drives.
 /// </summary>
 public enum WheelDriver
 {

@@ -28,11 +28,11 @@ public class DataTests
 	{
 		foreach (TrackInfo track in DalneroClass_TrackData.All_Track)
 		{
-			int count = DalneroClass_IllustratorPathtRead.getWayPointsCount("M" + track.wayPointName);
+			int count = DalneroClass_AIPathRead.getWayPointsCount("M" + track.wayPointName);
 			Assert.True(count >= 3, track.wayPointName);
 			foreach (string lane in new[] { "L", "R" })
-				Assert.Equal(count, DalneroClass_IllustratorPathtRead.getWayPointsCount(lane + track.wayPointName));
-			Vector3[] points = DalneroClass_IllustratorPathtRead.getWayPoints("M" + track.wayPointName);
+				Assert.Equal(count, DalneroClass_AIPathRead.getWayPointsCount(lane + track.wayPointName));
+			Vector3[] points = DalneroClass_AIPathRead.getWayPoints("M" + track.wayPointName);
 			Vector3 grid = track.motoPos[0];
 			// The grid lies between the last point and the first: the loop closes over the start.
 			Assert.True(Vector3.Distance(grid, points[0]) + Vector3.Distance(grid, points[count - 1])

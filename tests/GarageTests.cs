@@ -23,7 +23,7 @@ public class GarageTests
 		float bar = Moto.progressBarSpeed.value;
 
 		game.Run("click btNext\nwait 1\nclick btNext\nwait 1\nclick btNext\nwait 1\nclick btNext\nwait 1\nclick btNext\nwait 1");
-		Assert.Equal(6, DalneroClass_WholeData.CurPlayerRikerId);
+		Assert.Equal(6, DalneroClass_WholeData.CurPlayerMotoId);
 		Assert.Equal("GSX1300R", Route.Text("motoName"));
 		Assert.Equal("S", Moto.motoStarStrPic.spriteName);
 		Assert.Equal("35000", Route.Text("motoBuyValue"));
@@ -145,7 +145,7 @@ public class GarageTests
 		string output = game.Run("click btStart\nwait 3");
 		Assert.True(output.IndexOf("scene: Loading") < output.IndexOf("scene: Racing"));
 		Assert.Equal(1, PlayerPrefs.GetInt("currentPlayerMoto"));
-		Assert.Equal(1, DalneroClass_WholeData.CurPlayerRikerId);
+		Assert.Equal(1, DalneroClass_WholeData.CurPlayerMotoId);
 		Assert.DoesNotContain("Exception", game.All);
 	}
 

@@ -39,8 +39,8 @@ public class MainMenuTests
 		Assert.DoesNotContain("FakeLoading/ProgressLabel", home);
 		Assert.Contains("UIHomePage(Clone)/btCareer [button", home);
 		Assert.Equal(40, DalneroClass_LevelsData.dalneroVib_levels.Length);
-		GameObject bike = DalneroClass_RikeShowManager.instance.CurrentRiker;
-		Assert.Equal(DalneroClass_RikerData.Allriker[0].name, bike.name);
+		GameObject bike = DalneroClass_MotoShowManager.instance.CurrentMoto;
+		Assert.Equal(DalneroClass_MotoData.AllMoto[0].name, bike.name);
 		Assert.Same(HostCommands.Find("garage").transform, bike.transform.parent.parent);
 
 		game.Run("type inputField Rider\nclick btCreate");
@@ -49,7 +49,7 @@ public class MainMenuTests
 		Assert.Contains("UIHomePage(Clone)/btCareer [button]", home);
 		Assert.DoesNotContain("UICreatePlayer", home);
 		Assert.Equal("Rider", DalneroClass_GameData_.playerName);
-		Assert.NotNull(DalneroClass_RikeShowManager.instance.CurrentRiker);
+		Assert.NotNull(DalneroClass_MotoShowManager.instance.CurrentMoto);
 		Assert.DoesNotContain("Exception", game.All);
 	}
 

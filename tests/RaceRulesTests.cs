@@ -37,8 +37,8 @@ public class RaceRulesTests
 			game.Run("wait 1");
 			int i = Enumerable.Range(0, 6).Single(r => Race.Manager.hasKnockOut[r] && !before[r]);
 			Assert.NotEqual(Race.Manager.playerLoadID, i);
-			Assert.False(DalneroClass_GameSceneLoader.AiRiker[i].activeSelf);
-			Assert.Equal(DalneroClass_GameSceneLoader.AiRikerInfo[i].name + " OUT", Race.Text("lbOutFlag"));
+			Assert.False(DalneroClass_GameSceneLoader.AiMoto[i].activeSelf);
+			Assert.Equal(DalneroClass_GameSceneLoader.AiMotoInfo[i].name + " OUT", Race.Text("lbOutFlag"));
 			Assert.Equal(n == 5, Race.Manager.hasComplete);
 		}
 		Assert.False(Race.Manager.isFailed);
@@ -52,7 +52,7 @@ public class RaceRulesTests
 		DalneroClass_GameManager gm = Race.Manager;
 		DalneroClass_TimeFlagTrack_ flags = DalneroClass_TimeFlagTrack_.instance;
 		float allowance = gm.timeRewardInTimeTrail + gm.timeExtraAddAtCount[0] + gm.timeExtraAddWithDifficult[gm.difficulty - 1]
-			+ DalneroClass_RikerData.GetCurRikerValue(0, 1, DalneroClass_GameData_.motoLevel[0]);
+			+ DalneroClass_MotoData.GetCurMotoValue(0, 1, DalneroClass_GameData_.motoLevel[0]);
 		Assert.True(gm.timeRewardInTimeTrail > 0);
 		Assert.InRange(allowance - gm.timeTrailTimeLeft, 0f, 0.1f);
 		Assert.Equal(new[] { true, false, false, false }, flags.TimeFlags_.Select(f => f.activeSelf));
@@ -77,8 +77,8 @@ public class RaceRulesTests
 	public void AHardContactCrashesTheBikeTheScreenGoesBlackAndTheBikeRidesOnFromTheTrack()
 	{
 		var game = Race.Start().Go();
-		DalneroClass_RikeController_ bike = Race.Player;
-		Transform rider = bike.GetComponent<DalneroClass_RikerManager_>().playerCtrl_.transform;
+		DalneroClass_MotoController_ bike = Race.Player;
+		Transform rider = bike.GetComponent<DalneroClass_MotoManager_>().playerCtrl_.transform;
 		Vector3 seat = rider.localPosition;
 		game.Run("press btAddSpeed\ncrash playerMoto 0 0 -20");
 		Assert.True(bike.isCrash);
@@ -173,8 +173,8 @@ public class RaceRulesTests
 		{
 			string row = rank == 2 ? "second" : "third";
 			int ai = Enumerable.Range(0, 5).First(i => Race.Manager.getMotoRank(i) == rank);
-			Assert.Equal(DalneroClass_GameSceneLoader.AiRikerInfo[ai].name, Race.Text(row + "/name"));
-			Assert.Equal(DalneroClass_BikerData.countryFlagName[DalneroClass_GameSceneLoader.AiRikerInfo[ai].countryID],
+			Assert.Equal(DalneroClass_GameSceneLoader.AiMotoInfo[ai].name, Race.Text(row + "/name"));
+			Assert.Equal(DalneroClass_BikerData.countryFlagName[DalneroClass_GameSceneLoader.AiMotoInfo[ai].countryID],
 				HostCommands.Find(row + "/flag").GetComponent<UITexture>().mainTexture.name);
 			Assert.Matches("^00:0[0-9]:[0-5][0-9]$", Race.Text(row + "/score"));
 		}
@@ -233,7 +233,7 @@ public class RaceRulesTests
 		game.Run("trigger playerMoto Terminal\ntrigger playerMoto Terminal");
 		Assert.Equal(1, Race.Player.hasPassedLaps);
 
-		DalneroClass_RikeController_ ai = Race.Manager.motoCtrl[0];
+		DalneroClass_MotoController_ ai = Race.Manager.motoCtrl[0];
 		game.Run("trigger AIMoto HalfWay\ntrigger AIMoto Terminal\ntrigger AIMoto HalfWay\ntrigger AIMoto Terminal");
 		Assert.True(ai.hasCompleteRace);
 		float time = ai.hasPassedTime;

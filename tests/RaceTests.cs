@@ -33,7 +33,7 @@ static class Race
 	}
 
 	public static DalneroClass_GameManager Manager { get { return DalneroClass_GameManager.instance; } }
-	public static DalneroClass_RikeController_ Player { get { return Manager.playerMoto; } }
+	public static DalneroClass_MotoController_ Player { get { return Manager.playerMoto; } }
 	public static string Text(string name) { return HostCommands.Find(name).GetComponent<UILabel>().text; }
 	public static bool Shown(string name) { return HostCommands.Find(name).activeInHierarchy; }
 
@@ -67,15 +67,15 @@ public class RaceTests
 		var game = Race.Start();
 		TrackInfo track = DalneroClass_TrackData.All_Track[0];
 		Assert.Equal("SpeedwayForAGT(Clone)", DalneroClass_GameSceneLoader.CurrentTrackObj.name);
-		GameObject[] bikes = DalneroClass_GameSceneLoader.AiRiker;
+		GameObject[] bikes = DalneroClass_GameSceneLoader.AiMoto;
 		for (int i = 0; i < 6; i++)
 		{
 			Assert.Equal(i < 5 ? "AIMoto" : "playerMoto", bikes[i].name);
-			Assert.Equal(i < 5, bikes[i].GetComponent<DalneroClass_RikeController_>().isAI);
+			Assert.Equal(i < 5, bikes[i].GetComponent<DalneroClass_MotoController_>().isAI);
 			Assert.Equal(track.motoPos[i], bikes[i].transform.position);
-			Assert.Same(bikes[i].GetComponent<DalneroClass_RikeController_>(), Race.Manager.motoCtrl[i]);
+			Assert.Same(bikes[i].GetComponent<DalneroClass_MotoController_>(), Race.Manager.motoCtrl[i]);
 		}
-		DalneroClass_IllustratorInfo[] info = DalneroClass_GameSceneLoader.AiRikerInfo;
+		DalneroClass_AIInfo[] info = DalneroClass_GameSceneLoader.AiMotoInfo;
 		Assert.Equal(5, info.Take(5).Select(r => r.name).Distinct().Count());
 		Assert.All(info.Take(5), r => Assert.Contains(r.name, DalneroClass_BikerData.aiNameList));
 		Assert.All(info.Take(5), r => Assert.Equal(DalneroClass_BikerData.countryName[r.countryID], r.country));
@@ -127,7 +127,7 @@ public class RaceTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(DalneroClass_TurtorialController.instance.isInTurtorial);
 		Assert.Equal(depth, gas.depth);   // the hint's raise is taken back
-		DalneroClass_RikeController_ bike = Race.Player;
+		DalneroClass_MotoController_ bike = Race.Player;
 		Assert.Equal(1f, bike.accel);
 		Assert.False(bike.brake);
 		// At the top speed the engine's torque is cut.
@@ -187,15 +187,15 @@ public class RaceTests
 		TrackInfo track = DalneroClass_TrackData.All_Track[0];
 		for (int i = 0; i < 5; i++)
 		{
-			DalneroClass_RikeController_ bike = Race.Manager.motoCtrl[i];
-			DalneroClass_IllustratorManager ai = bike.GetComponent<DalneroClass_IllustratorManager>();
+			DalneroClass_MotoController_ bike = Race.Manager.motoCtrl[i];
+			DalneroClass_AIManager ai = bike.GetComponent<DalneroClass_AIManager>();
 			Assert.Equal(track.curRoad[i], ai.curRoad);
 			Assert.Equal(1f, bike.accel);
 			Assert.Equal(ai.steerIndex, bike.steer);
 			Assert.False(bike.brake);
 		}
 		// The first AI rides the left lane: set beside its next left waypoint, it steers towards it.
-		DalneroClass_RikeController_ first = Race.Manager.motoCtrl[0];
+		DalneroClass_MotoController_ first = Race.Manager.motoCtrl[0];
 		Vector3 target = first.lWayPoints[first.currentTargetCursor];
 		game.MoveTo("AIMoto", target + new Vector3(40, 0, -30));
 		Assert.Equal(-1f, first.steer);

@@ -4,7 +4,7 @@ using UnityEngine;
 
 using UnityEngine.Serialization;
 
-public class DalneroClass_IllustratorManager : MonoBehaviour {
+public class DalneroClass_AIManager : MonoBehaviour {
 
 		[HideInInspector][FormerlySerializedAs("steer")]
 		public float steerIndex = 0;
@@ -19,7 +19,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 	private Vector3[] lWayPoints;
 	private Vector3[] rWayPoints;
 	[HideInInspector]
-	public DalneroClass_RikeController_ motoCtrl;
+	public DalneroClass_MotoController_ motoCtrl;
 	[FormerlySerializedAs("brakeLayer")]
 	public LayerMask brake_Layer;
 	
@@ -176,7 +176,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 					tempPreviousInOA = getPreviousPoint();
 					// The pass ends once the chosen lane's segment from the previous to the target
 					// point is occupied too, so the next step can look forward again.
-					if(ExistRiker(tempPreviousInOA+Vector3.up*0.5f,tempTargetInOA+Vector3.up*0.5f)){
+					if(ExistMoto(tempPreviousInOA+Vector3.up*0.5f,tempTargetInOA+Vector3.up*0.5f)){
 						isChangeRoad = false;
 					}
 				}
@@ -298,7 +298,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 		switch(curRoad)
 		{
 		case CurrentRoad.Right:
-			if(!ExistRiker(mWayPoints[previousPoint]+Vector3.up*0.5f,mWayPoints[currentTargetCursor]+Vector3.up*0.5f))
+			if(!ExistMoto(mWayPoints[previousPoint]+Vector3.up*0.5f,mWayPoints[currentTargetCursor]+Vector3.up*0.5f))
 			{
 				cannotChangeRoad = false;
 				curRoad = CurrentRoad.Mid;
@@ -309,14 +309,14 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 			break;
 		case CurrentRoad.Mid:
 			
-			if(!ExistRiker(lWayPoints[previousPoint]+Vector3.up*0.5f,lWayPoints[currentTargetCursor]+Vector3.up*0.5f))
+			if(!ExistMoto(lWayPoints[previousPoint]+Vector3.up*0.5f,lWayPoints[currentTargetCursor]+Vector3.up*0.5f))
 			{
 				cannotChangeRoad = false;
 				curRoad = CurrentRoad.Left;
 			}
 			else
 			{
-				if(!ExistRiker(rWayPoints[previousPoint]+Vector3.up*0.5f,rWayPoints[currentTargetCursor]+Vector3.up*0.5f))
+				if(!ExistMoto(rWayPoints[previousPoint]+Vector3.up*0.5f,rWayPoints[currentTargetCursor]+Vector3.up*0.5f))
 				{
 					cannotChangeRoad = false;
 					curRoad = CurrentRoad.Right;
@@ -328,7 +328,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 			
 			break;
 		case CurrentRoad.Left:
-			if(!ExistRiker(mWayPoints[previousPoint]+Vector3.up*0.5f,mWayPoints[currentTargetCursor]+Vector3.up*0.5f))
+			if(!ExistMoto(mWayPoints[previousPoint]+Vector3.up*0.5f,mWayPoints[currentTargetCursor]+Vector3.up*0.5f))
 			{
 				cannotChangeRoad = false;
 				curRoad = CurrentRoad.Mid;
@@ -342,7 +342,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 	
 	Vector3 direction;
 	float distance;
-	private bool ExistRiker(Vector3 origin,Vector3 dest)
+	private bool ExistMoto(Vector3 origin,Vector3 dest)
 	{
 		direction = dest-origin;
 		// The extra unit lets the ray reach a rider sitting right on the destination waypoint.
@@ -360,7 +360,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 			// The cursors must be refreshed before the local target is computed, and both before
 			// the reset checks, which use them.
 			getTargetCursor();
-			setTargetPointPosInRiker();
+			setTargetPointPosInMoto();
 			if(ISneedResetAI())
 			{
 				resetAIPos();
@@ -471,19 +471,19 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 				switch(tempRoad)
 				{
 				case CurrentRoad.Right:
-					if(!ExistRiker(rWayPoints[previousPoint]+Vector3.up*0.5f,rWayPoints[currentTargetCursor]+Vector3.up*0.5f)){
+					if(!ExistMoto(rWayPoints[previousPoint]+Vector3.up*0.5f,rWayPoints[currentTargetCursor]+Vector3.up*0.5f)){
 					curRoad = tempRoad;
 					}
 					
 					break;
 				case CurrentRoad.Mid:
-					if(!ExistRiker(mWayPoints[previousPoint]+Vector3.up*0.5f,mWayPoints[currentTargetCursor]+Vector3.up*0.5f)){
+					if(!ExistMoto(mWayPoints[previousPoint]+Vector3.up*0.5f,mWayPoints[currentTargetCursor]+Vector3.up*0.5f)){
 					curRoad = tempRoad;
 					}
 					
 					break;
 				case CurrentRoad.Left:
-					if(!ExistRiker(lWayPoints[previousPoint]+Vector3.up*0.5f,lWayPoints[currentTargetCursor]+Vector3.up*0.5f)){
+					if(!ExistMoto(lWayPoints[previousPoint]+Vector3.up*0.5f,lWayPoints[currentTargetCursor]+Vector3.up*0.5f)){
 					curRoad = tempRoad;
 					}
 					
@@ -585,7 +585,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 		renders = myTransform.GetComponentsInChildren<MeshRenderer>();
 		if(motoCtrl == null)
 		{
-			motoCtrl = transform.GetComponent<DalneroClass_RikeController_>();
+			motoCtrl = transform.GetComponent<DalneroClass_MotoController_>();
 		}
 		getTargetCursor();
 		mWayPoints = motoCtrl.mWayPoints;
@@ -700,7 +700,7 @@ public class DalneroClass_IllustratorManager : MonoBehaviour {
 		notBrake = false;
 	}
 	
-	private void setTargetPointPosInRiker()
+	private void setTargetPointPosInMoto()
 	{
 		tempWayPoint = getCurWayTarget();
 		tempPos = boxCol.InverseTransformPoint(tempWayPoint);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Serialization;
 
-public class DalneroClass_crollView : MonoBehaviour
+public class DalneroClass_ScrollView : MonoBehaviour
 {
 	/// <summary>
 	/// 用于滑动显示的滚动区域

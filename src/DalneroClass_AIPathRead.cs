@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 
 
-public class DalneroClass_IllustratorPathtRead : MonoBehaviour {
+public class DalneroClass_AIPathRead : MonoBehaviour {
 	
 	
 	

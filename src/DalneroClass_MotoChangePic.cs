@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DalneroClass_RikerChangePic : MonoBehaviour {
+public class DalneroClass_MotoChangePic : MonoBehaviour {
 
 	void Start () {
 

@@ -1,8 +1,8 @@
 /// <summary>
-/// A rider of a race (GameSceneLoader.AiRikerInfo) or a player persona
+/// A rider of a race (GameSceneLoader.AiMotoInfo) or a player persona
 /// (DalneroClass_BikerData.playerBiker). A struct, so a new array holds usable entries.
 /// </summary>
-public struct DalneroClass_IllustratorInfo
+public struct DalneroClass_AIInfo
 {
 	public string name;
 	public string country;

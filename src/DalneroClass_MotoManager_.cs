@@ -1,19 +1,19 @@
 using UnityEngine;
 using UnityEngine.Serialization;
 
-public class DalneroClass_RikerManager_ : MonoBehaviour 
+public class DalneroClass_MotoManager_ : MonoBehaviour 
 {
 
-	[HideInInspector,FormerlySerializedAs("motoCtrl")]public DalneroClass_RikeController_ RikerCtrl;//摩托车控制器
-	[FormerlySerializedAs("motoCol"),HideInInspector]public DalneroClass_RikerCollider RikerCol;//摩托车碰撞
-	[FormerlySerializedAs("motoAI"),HideInInspector]public DalneroClass_IllustratorManager RikerAI;//摩托车AI
+	[HideInInspector,FormerlySerializedAs("motoCtrl")]public DalneroClass_MotoController_ MotoCtrl;//摩托车控制器
+	[FormerlySerializedAs("motoCol"),HideInInspector]public DalneroClass_MotoCollider MotoCol;//摩托车碰撞
+	[FormerlySerializedAs("motoAI"),HideInInspector]public DalneroClass_AIManager MotoAI;//摩托车AI
 	[FormerlySerializedAs("playerCtrl")]public DalneroClass_PlayerControl_ playerCtrl_;//Player
 	private Transform player;
 	[FormerlySerializedAs("freezeCol")]public DalneroClass_SetColliderSize FreezeColl;//冻结碰撞
 	[FormerlySerializedAs("rendersObj")]public GameObject[] Renders_Obj;//渲染
-	[FormerlySerializedAs("boli")]public GameObject RikerBoli;//玻璃
-	[FormerlySerializedAs("wheels")]public GameObject[] RikerWheels;//轮子
-	[FormerlySerializedAs("motoBody")]public GameObject RikerBody;//车体
+	[FormerlySerializedAs("boli")]public GameObject MotoBoli;//玻璃
+	[FormerlySerializedAs("wheels")]public GameObject[] MotoWheels;//轮子
+	[FormerlySerializedAs("motoBody")]public GameObject MotoBody;//车体
 	private string[] animationName = new string[]{"qibu","tingche","youzhuan","zuozhuan","daoche_you","daoche_zuo","guding","tingche_zhanli","jiasu","jiansu"};//动作
 	
 	[FormerlySerializedAs("crashAnimationTime")]public float crashAnimation_Time = 2.0f;//碰撞动作时间
@@ -37,13 +37,13 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	//解析动作
 	private void animationControl() 
 	{
-		if (RikerCtrl.speed > 2.0f) 
+		if (MotoCtrl.speed > 2.0f) 
 		{
-			if (RikerCtrl.currentGear > 0) 
+			if (MotoCtrl.currentGear > 0) 
 			{
-				if (RikerCtrl.speed > 50) 
+				if (MotoCtrl.speed > 50) 
 				{
-					if (RikerCtrl.steer > 0.05f) 
+					if (MotoCtrl.steer > 0.05f) 
 					{
 						if (playerAnimState != PlayerState.TurnRight) 
 						{
@@ -51,7 +51,7 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 							playerAnimState = PlayerState.TurnRight;
 						}	
 					}
-					else if (RikerCtrl.steer < -0.05f) 
+					else if (MotoCtrl.steer < -0.05f) 
 					{
 						if (playerAnimState != PlayerState.TurnLeft) 
 						{
@@ -98,11 +98,11 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 					}
 				}
 			}
-			else if (RikerCtrl.speed > 1.0f) 
+			else if (MotoCtrl.speed > 1.0f) 
 			{
 				if (playerAnimState != PlayerState.Back) 
 				{
-					if (RikerCtrl.steer > 0) 
+					if (MotoCtrl.steer > 0) 
 					{
 						player.animation.CrossFade(animationName[4], 0.5f);
 					}
@@ -136,20 +136,20 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	{
 		FreezeColl.enabled = false;
 		FreezeColl.SetBoxCollider_Size(true);
-		RikerCtrl.rigidbody.velocity = Vector3.zero;
-		RikerCtrl.dalneroFunc_resetRikerTrolData();
-		RikerCtrl.dalneroFunc_SetAngularDrag();
-		RikerCtrl.dalneroFunc_SetMassCenter();
-		RikerCtrl.enabled = false;
+		MotoCtrl.rigidbody.velocity = Vector3.zero;
+		MotoCtrl.dalneroFunc_resetMotoCtrlData();
+		MotoCtrl.dalneroFunc_SetAngularDrag();
+		MotoCtrl.dalneroFunc_SetMassCenter();
+		MotoCtrl.enabled = false;
 		DalneroClass_AudioManager.instance.stop(AudioType.Shatu);	
 
-		if(RikerCtrl.Engine_Audio!=null)
+		if(MotoCtrl.Engine_Audio!=null)
 		{
-			RikerCtrl.Engine_Audio.Stop();
+			MotoCtrl.Engine_Audio.Stop();
 		}
-		if (RikerCtrl.isAI) 
+		if (MotoCtrl.isAI) 
 		{
-			RikerAI.enabled = false;
+			MotoAI.enabled = false;
 		}
 		else 
 		{
@@ -164,7 +164,7 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	{
 		if (DalneroClass_GameManager.instance.testTrackLength || DalneroClass_GameManager.instance.startRace) 
 		{
-			if (!RikerCtrl.isCrash) 
+			if (!MotoCtrl.isCrash) 
 			{
 				setMotoCtrlData();
 				animationControl();
@@ -175,39 +175,39 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	//获取车控制器信息
 	private void setMotoCtrlData() 
 	{
-		RikerCtrl.steer = 0;
-		RikerCtrl.accel = 0;
-		RikerCtrl.brake = false;
+		MotoCtrl.steer = 0;
+		MotoCtrl.accel = 0;
+		MotoCtrl.brake = false;
 		
-		if (!RikerCtrl.isAI)
+		if (!MotoCtrl.isAI)
 		 {	
 			if (DalneroClass_WholeData.IsGravity) 
 			{
-				RikerCtrl.steer = DalneroClass_GameManager.instance.gravityControlCurve.Evaluate(DalneroClass_PlayMenu.dalneroVib_direRatio);
+				MotoCtrl.steer = DalneroClass_GameManager.instance.gravityControlCurve.Evaluate(DalneroClass_PlayMenu.dalneroVib_direRatio);
 			}
 			else 
 			{
-				RikerCtrl.steer = DalneroClass_GameManager.instance.joyControlCurve.Evaluate(DalneroClass_PlayMenu.dalneroVib_direRatio);
+				MotoCtrl.steer = DalneroClass_GameManager.instance.joyControlCurve.Evaluate(DalneroClass_PlayMenu.dalneroVib_direRatio);
 			}
-			RikerCtrl.accel = DalneroClass_PlayMenu.dalneroVib_RatioSpeed;
-			RikerCtrl.brake = DalneroClass_PlayMenu.isHasBrake;
+			MotoCtrl.accel = DalneroClass_PlayMenu.dalneroVib_RatioSpeed;
+			MotoCtrl.brake = DalneroClass_PlayMenu.isHasBrake;
 			
-			if (DalneroClass_PlayMenu.instance.dalneroVib_isReducedSpeed && RikerCtrl.currentGear > 0) 
+			if (DalneroClass_PlayMenu.instance.dalneroVib_isReducedSpeed && MotoCtrl.currentGear > 0) 
 			{
-				RikerCtrl.brake = true;
+				MotoCtrl.brake = true;
 			}
 		}
 		else 
 		{
-			if (RikerAI == null) 
+			if (MotoAI == null) 
 			{
-				RikerAI = GetComponent<DalneroClass_IllustratorManager>();
+				MotoAI = GetComponent<DalneroClass_AIManager>();
 			}
 			else 
 			{
-				RikerCtrl.steer = RikerAI.steerIndex;
-				RikerCtrl.accel = RikerAI.accelIndex;
-				RikerCtrl.brake = RikerAI.isCanBrake;
+				MotoCtrl.steer = MotoAI.steerIndex;
+				MotoCtrl.accel = MotoAI.accelIndex;
+				MotoCtrl.brake = MotoAI.isCanBrake;
 			}
 		}
 	}
@@ -215,10 +215,10 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	//开关车体
 	private void hideBody() 
 	{
-		RikerBody.gameObject.SetActiveRecursively(false);
+		MotoBody.gameObject.SetActiveRecursively(false);
 		playerCtrl_.dalneroVib_MeshPlayer.gameObject.active = false;
 		
-		if (!RikerCtrl.isAI) 
+		if (!MotoCtrl.isAI) 
 		{	
 			if (DalneroClass_Shadow.instance != null)
 			{
@@ -229,9 +229,9 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	
 	private void activeBody() 
 	{
-		RikerBody.gameObject.SetActiveRecursively(true);
+		MotoBody.gameObject.SetActiveRecursively(true);
 		playerCtrl_.dalneroVib_MeshPlayer.gameObject.active = true;
-		if (!RikerCtrl.isAI) 
+		if (!MotoCtrl.isAI) 
 		{
 			if (DalneroClass_Shadow.instance != null)
 			{
@@ -253,21 +253,21 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	
 	public void init() 
 	{
-		RikerCtrl = transform.GetComponent<DalneroClass_RikeController_>();	
-		RikerCol = transform.GetComponent<DalneroClass_RikerCollider>();
-		RikerCol.RikerCtrl = RikerCtrl;
-		if (RikerCtrl != null) 
+		MotoCtrl = transform.GetComponent<DalneroClass_MotoController_>();	
+		MotoCol = transform.GetComponent<DalneroClass_MotoCollider>();
+		MotoCol.MotoCtrl = MotoCtrl;
+		if (MotoCtrl != null) 
 		{	
-			RikerCtrl.init();		
-			if (RikerCtrl.isAI) 
+			MotoCtrl.init();		
+			if (MotoCtrl.isAI) 
 			{
-				RikerAI =transform.GetComponent<DalneroClass_IllustratorManager>();
-				RikerAI.motoCtrl = RikerCtrl;
-				RikerAI.init();
+				MotoAI =transform.GetComponent<DalneroClass_AIManager>();
+				MotoAI.motoCtrl = MotoCtrl;
+				MotoAI.init();
 			}
 		}
 		
-		if(!RikerCtrl.isAI) colorIndex=4;
+		if(!MotoCtrl.isAI) colorIndex=4;
 		playerCtrl_.dalneroFunc_setTexture(colorIndex); 
 		
 		if (DalneroClass_WholeData.IsGoodDevice) 
@@ -284,10 +284,10 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 			
 			
 			//设置玻璃材质
-			if(RikerBoli!=null)
+			if(MotoBoli!=null)
 			{
 				Material boliMat = Resources.Load("materials/boli") as Material;
-				RikerBoli.renderer.material = boliMat;
+				MotoBoli.renderer.material = boliMat;
 			}
 		}
 
@@ -324,21 +324,21 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	//重启驾驶
 	public void renewDrive() 
 	{	
-		RikerCtrl.isCrash = false;
+		MotoCtrl.isCrash = false;
 		FreezeColl.SetBoxCollider_Size(false);
 		player.animation.enabled = true;
 		playerCtrl_.dalneroFunc_ReDrive();
 		FreezeColl.enabled = true;
-		RikerCtrl.enabled = true;
-		RikerCtrl.dalneroFunc_SetAngularDrag();
-		RikerCtrl.dalneroFunc_SetMassCenter();
-		RikerCtrl.dalneroFunc_AfterCrashReset();
-		RikerCol.IsInToCollision = false;
-		if (RikerCtrl.isAI) 
+		MotoCtrl.enabled = true;
+		MotoCtrl.dalneroFunc_SetAngularDrag();
+		MotoCtrl.dalneroFunc_SetMassCenter();
+		MotoCtrl.dalneroFunc_AfterCrashReset();
+		MotoCol.IsInToCollision = false;
+		if (MotoCtrl.isAI) 
 		{
-			if (RikerAI != null) 
+			if (MotoAI != null) 
 			{
-				RikerAI.enabled = true;
+				MotoAI.enabled = true;
 			}
 		}
 		else 
@@ -358,12 +358,12 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 	
 	public void reset() 
 	{
-		if (RikerCtrl != null) 
+		if (MotoCtrl != null) 
 		{
-			RikerCtrl.reset();
-			if ( RikerCtrl.isAI) 
+			MotoCtrl.reset();
+			if ( MotoCtrl.isAI) 
 			{
-				RikerAI.reset_AI();	
+				MotoAI.reset_AI();	
 			}
 		}
 		FreezeColl.reset();
@@ -373,20 +373,20 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 		CancelInvoke();
 
 
-		RikerCtrl.isCrash = false;
+		MotoCtrl.isCrash = false;
 		FreezeColl.SetBoxCollider_Size(false);
 		player.animation.enabled = true;
 		playerCtrl_.dalneroFunc_ReDrive();
 		FreezeColl.enabled = true;
-		RikerCtrl.enabled = true;
-		RikerCtrl.dalneroFunc_SetAngularDrag();
-		RikerCtrl.dalneroFunc_SetMassCenter();
-		RikerCol.IsInToCollision = false;
-		if (RikerCtrl.isAI) 
+		MotoCtrl.enabled = true;
+		MotoCtrl.dalneroFunc_SetAngularDrag();
+		MotoCtrl.dalneroFunc_SetMassCenter();
+		MotoCol.IsInToCollision = false;
+		if (MotoCtrl.isAI) 
 		{
-			if (RikerAI != null) 
+			if (MotoAI != null) 
 			{
-				RikerAI.enabled = true;
+				MotoAI.enabled = true;
 			}
 		}
 		else 
@@ -398,7 +398,7 @@ public class DalneroClass_RikerManager_ : MonoBehaviour
 		activeCollider();
 		activeBody();
 
-		RikerCol.IsInToCollision = false;
+		MotoCol.IsInToCollision = false;
 	}			
 	
 	private void Start () 

@@ -6,7 +6,7 @@ using UnityEngine.Serialization;
 /// then the finish), so a lap only counts after riding round, and give the player time at a
 /// time-trial flag. A hard contact throws the rider off.
 /// </summary>
-public class DalneroClass_RikerCollider : MonoBehaviour
+public class DalneroClass_MotoCollider : MonoBehaviour
 {
 	public const string HalfWayTag = "HalfWay";
 	public const string TerminalTag = "Terminal";
@@ -14,10 +14,10 @@ public class DalneroClass_RikerCollider : MonoBehaviour
 
 	[HideInInspector]
 	[FormerlySerializedAs("motoCtrl")]
-	public DalneroClass_RikeController_ RikerCtrl;
+	public DalneroClass_MotoController_ MotoCtrl;
 
 	/// <summary>
-	/// Set by a crash, cleared by RikerManager_ when the bike rides again.
+	/// Set by a crash, cleared by MotoManager_ when the bike rides again.
 	/// </summary>
 	[HideInInspector]
 	[FormerlySerializedAs("isInCollision")]
@@ -33,29 +33,29 @@ public class DalneroClass_RikerCollider : MonoBehaviour
 	{
 		if (other.CompareTag(HalfWayTag))
 		{
-			if (RikerCtrl.willPassHalfWay)
+			if (MotoCtrl.willPassHalfWay)
 			{
-				RikerCtrl.willPassHalfWay = false;
-				RikerCtrl.willPassTerminal = true;
+				MotoCtrl.willPassHalfWay = false;
+				MotoCtrl.willPassTerminal = true;
 			}
 		}
 		else if (other.CompareTag(TerminalTag))
 		{
-			if (RikerCtrl.willPassTerminal)
+			if (MotoCtrl.willPassTerminal)
 			{
-				RikerCtrl.willPassTerminal = false;
-				RikerCtrl.willPassHalfWay = true;
-				RikerCtrl.hasPassedLaps++;
+				MotoCtrl.willPassTerminal = false;
+				MotoCtrl.willPassHalfWay = true;
+				MotoCtrl.hasPassedLaps++;
 				// In knock-out the laps never end the race; a rider out is marked by GameManager.
-				if (RikerCtrl.hasPassedLaps >= DalneroClass_WholeData.LapNum && DalneroClass_WholeData.Cur_PlayMethod != PlayMethod.KnockOut)
+				if (MotoCtrl.hasPassedLaps >= DalneroClass_WholeData.LapNum && DalneroClass_WholeData.Cur_PlayMethod != PlayMethod.KnockOut)
 				{
-					RikerCtrl.hasCompleteRace = true;
+					MotoCtrl.hasCompleteRace = true;
 				}
 			}
 		}
 		else if (other.CompareTag(TimeFlagTag))
 		{
-			if (!RikerCtrl.isAI && DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.TimeTrail && DalneroClass_TimeFlagTrack_.instance != null)
+			if (!MotoCtrl.isAI && DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.TimeTrail && DalneroClass_TimeFlagTrack_.instance != null)
 			{
 				DalneroClass_TimeFlagTrack_.instance.passTimeFlag();
 			}
@@ -64,7 +64,7 @@ public class DalneroClass_RikerCollider : MonoBehaviour
 
 	void OnCollisionEnter(Collision collision)
 	{
-		if (IsInToCollision || RikerCtrl.isCrash || !DalneroClass_GameManager.instance.startRace || DalneroClass_GameManager.instance.hasComplete)
+		if (IsInToCollision || MotoCtrl.isCrash || !DalneroClass_GameManager.instance.startRace || DalneroClass_GameManager.instance.hasComplete)
 		{
 			return;
 		}
@@ -74,11 +74,11 @@ public class DalneroClass_RikerCollider : MonoBehaviour
 		}
 		IsInToCollision = true;
 		// isCrash first: crashAnimation sets the drag and the centre of mass from it.
-		RikerCtrl.isCrash = true;
-		if (!RikerCtrl.isAI)
+		MotoCtrl.isCrash = true;
+		if (!MotoCtrl.isAI)
 		{
 			DalneroClass_PlayMenu.instance.dalneroFunc_PlayMenuRemoveControl();
 		}
-		GetComponent<DalneroClass_RikerManager_>().crashAnimation(collision.relativeVelocity);
+		GetComponent<DalneroClass_MotoManager_>().crashAnimation(collision.relativeVelocity);
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using System.Collections;
 
-public class DalneroClass_RikeController_ : MonoBehaviour
+public class DalneroClass_MotoController_ : MonoBehaviour
 {
     public bool isAI = true;
     [FormerlySerializedAs("originIsAI")]
@@ -37,7 +37,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
     public float WheelRadius = 0.25f;
     //机车力矩
     [FormerlySerializedAs("motoTorque")]
-    public float RikerTorque = 200f;
+    public float MotoTorque = 200f;
     //刹车力矩
     [FormerlySerializedAs("brakeTorque")]
     public float BrakeTorque_ = 500f;
@@ -155,7 +155,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
     [HideInInspector]
     public bool hasCompleteRace;
 
-    DalneroClass_IllustratorManager thisAi;
+    DalneroClass_AIManager thisAi;
     Vector3 originPos;
     Vector3 originAngle;
 
@@ -202,7 +202,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
     }
     public void Give_Component()
     {
-        DalneroClass_IllustratorManager thisAI = GetComponent<DalneroClass_IllustratorManager>();
+        DalneroClass_AIManager thisAI = GetComponent<DalneroClass_AIManager>();
 
         thisAI.enabled = true;
         thisAI.init();
@@ -358,7 +358,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
                     curRotation = wheels[i].wheelRotationX;
                 }
 
-                CurrentTorque = RikerTorque;
+                CurrentTorque = MotoTorque;
                 ShiftCent.y = -0.25f;
 
                 // The visual wheel spin follows speed in km/h, not the collider rpm, so it still
@@ -828,10 +828,10 @@ public class DalneroClass_RikeController_ : MonoBehaviour
     {
         string AIWayPointName;
         AIWayPointName = DalneroClass_TrackData.All_Track[DalneroClass_GameManager.instance.trackID].wayPointName;
-        wayPointsCount = DalneroClass_IllustratorPathtRead.getWayPointsCount("M" + AIWayPointName);
-        mWayPoints = DalneroClass_IllustratorPathtRead.getWayPoints("M" + AIWayPointName);
-        lWayPoints = DalneroClass_IllustratorPathtRead.getWayPoints("L" + AIWayPointName);
-        rWayPoints = DalneroClass_IllustratorPathtRead.getWayPoints("R" + AIWayPointName);
+        wayPointsCount = DalneroClass_AIPathRead.getWayPointsCount("M" + AIWayPointName);
+        mWayPoints = DalneroClass_AIPathRead.getWayPoints("M" + AIWayPointName);
+        lWayPoints = DalneroClass_AIPathRead.getWayPoints("L" + AIWayPointName);
+        rWayPoints = DalneroClass_AIPathRead.getWayPoints("R" + AIWayPointName);
         isBendRoad = new bool[wayPointsCount];
 
         // A waypoint is marked as a bend when the angle between its two neighbours is below
@@ -865,7 +865,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
         OriginThisIsAI = isAI;
         hasCompleteRace = false;
 
-        thisAi = GetComponent<DalneroClass_IllustratorManager>();
+        thisAi = GetComponent<DalneroClass_AIManager>();
     }
     bool recogniseDirection()
     {
@@ -893,7 +893,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
         isAI = OriginThisIsAI;
         if (!isAI)
         {
-            GetComponent<DalneroClass_IllustratorManager>().enabled = false;
+            GetComponent<DalneroClass_AIManager>().enabled = false;
         }
         currentGear = 1;
 
@@ -979,7 +979,7 @@ public class DalneroClass_RikeController_ : MonoBehaviour
         brake = true;
         accel = 0f;
     }
-    public void dalneroFunc_resetRikerTrolData()
+    public void dalneroFunc_resetMotoCtrlData()
     {
         steer = 0f;
         accel = 0f;
@@ -1043,36 +1043,36 @@ public class DalneroClass_RikeController_ : MonoBehaviour
         }
     }
 
-    public void dalneroFunc_setRikerIndex(int motoID, bool ai)
+    public void dalneroFunc_setMotoIndex(int motoID, bool ai)
     {
         // Each stat uses the saved upgrade level, but never lower than the bike's base level from
         // motoLevel. The lookups use the player's current bike id even when motoID differs.
-        int tLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerRikerId];
+        int tLevel = DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId];
 
-        if (PlayerPrefs.GetInt("Speed" + DalneroClass_WholeData.CurPlayerRikerId) >= tLevel)
+        if (PlayerPrefs.GetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId) >= tLevel)
         {
-            motoMaxSpeed = DalneroClass_RikerData.GetCurRikerValue(motoID, 0, PlayerPrefs.GetInt("Speed" + DalneroClass_WholeData.CurPlayerRikerId));
+            motoMaxSpeed = DalneroClass_MotoData.GetCurMotoValue(motoID, 0, PlayerPrefs.GetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId));
         }
         else
         {
-            motoMaxSpeed = DalneroClass_RikerData.GetCurRikerValue(motoID, 0, tLevel);
+            motoMaxSpeed = DalneroClass_MotoData.GetCurMotoValue(motoID, 0, tLevel);
         }
-        if (PlayerPrefs.GetInt("Acc" + DalneroClass_WholeData.CurPlayerRikerId) >= tLevel)
+        if (PlayerPrefs.GetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId) >= tLevel)
         {
-            RikerTorque = DalneroClass_RikerData.GetCurRikerValue(motoID, 2, PlayerPrefs.GetInt("Acc" + DalneroClass_WholeData.CurPlayerRikerId));
+            MotoTorque = DalneroClass_MotoData.GetCurMotoValue(motoID, 2, PlayerPrefs.GetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId));
         }
         else
         {
-            RikerTorque = DalneroClass_RikerData.GetCurRikerValue(motoID, 2, tLevel);
+            MotoTorque = DalneroClass_MotoData.GetCurMotoValue(motoID, 2, tLevel);
         }
 
-        if (PlayerPrefs.GetInt("Break" + DalneroClass_WholeData.CurPlayerRikerId) >= tLevel)
+        if (PlayerPrefs.GetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId) >= tLevel)
         {
-            BrakeTorque_ = DalneroClass_RikerData.GetCurRikerValue(motoID, 4, PlayerPrefs.GetInt("Break" + DalneroClass_WholeData.CurPlayerRikerId));
+            BrakeTorque_ = DalneroClass_MotoData.GetCurMotoValue(motoID, 4, PlayerPrefs.GetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId));
         }
         else
         {
-            BrakeTorque_ = DalneroClass_RikerData.GetCurRikerValue(motoID, 4, tLevel);
+            BrakeTorque_ = DalneroClass_MotoData.GetCurMotoValue(motoID, 4, tLevel);
         }
         currentMaxSpeed = motoMaxSpeed;
     }

@@ -5,14 +5,14 @@ using UnityEngine;
 /// garage's show platform. The models stay inactive in the scene; only the copy is seen, and
 /// it is the object PublicMenu destroys when leaving the garage.
 /// </summary>
-public class DalneroClass_RikeShowManager : MonoBehaviour {
+public class DalneroClass_MotoShowManager : MonoBehaviour {
 
-	public static DalneroClass_RikeShowManager instance;
+	public static DalneroClass_MotoShowManager instance;
 
 	/// <summary>
 	/// Display model for each bike id 0 to 6.
 	/// </summary>
-	public GameObject[] RikerModels = new GameObject[7];
+	public GameObject[] MotoModels = new GameObject[7];
 
 	public Transform motoShowPlatform;
 
@@ -20,7 +20,7 @@ public class DalneroClass_RikeShowManager : MonoBehaviour {
 	/// The bike on the platform; set at run time only.
 	/// </summary>
 	[System.NonSerialized]
-	public GameObject CurrentRiker;
+	public GameObject CurrentMoto;
 
 	void Awake () {
 		instance = this;
@@ -34,24 +34,24 @@ public class DalneroClass_RikeShowManager : MonoBehaviour {
 	/// Replaces whatever bike is shown (the garage's show and the back key reach here with the
 	/// previous bike still on the platform) and paints it in the current colour.
 	/// </summary>
-	public void showRiker (int motoId)
+	public void showMoto (int motoId)
 	{
-		HideCurRiker();
-		CurrentRiker = Instantiate(RikerModels[motoId]) as GameObject;
-		CurrentRiker.name = DalneroClass_RikerData.Allriker[motoId].name;
-		CurrentRiker.transform.parent = motoShowPlatform;
-		CurrentRiker.transform.localPosition = Vector3.zero;
-		CurrentRiker.transform.localEulerAngles = Vector3.zero;
+		HideCurMoto();
+		CurrentMoto = Instantiate(MotoModels[motoId]) as GameObject;
+		CurrentMoto.name = DalneroClass_MotoData.AllMoto[motoId].name;
+		CurrentMoto.transform.parent = motoShowPlatform;
+		CurrentMoto.transform.localPosition = Vector3.zero;
+		CurrentMoto.transform.localEulerAngles = Vector3.zero;
 		refreshMotoColor();
 	}
 
-	public void HideCurRiker ()
+	public void HideCurMoto ()
 	{
 		// A bike already destroyed (PublicMenu's back) compares equal to null.
-		if (CurrentRiker != null) {
-			Destroy(CurrentRiker);
+		if (CurrentMoto != null) {
+			Destroy(CurrentMoto);
 		}
-		CurrentRiker = null;
+		CurrentMoto = null;
 	}
 
 	/// <summary>
@@ -59,7 +59,7 @@ public class DalneroClass_RikeShowManager : MonoBehaviour {
 	/// </summary>
 	public void refreshMotoColor ()
 	{
-		foreach (MeshRenderer motoRenderer in CurrentRiker.GetComponentsInChildren<MeshRenderer>()) {
+		foreach (MeshRenderer motoRenderer in CurrentMoto.GetComponentsInChildren<MeshRenderer>()) {
 			motoRenderer.material.mainTexture = DalneroClass_VersionManager.instance.AllTexMoto[DalneroClass_WholeData.CurCorlourIndex];
 		}
 	}
