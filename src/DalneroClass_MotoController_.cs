@@ -25,7 +25,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
     public float SuspensionDistance = 0.05f;
     //弹簧强度
     [FormerlySerializedAs("springs")]
-    public float Int_springs = 7000f;
+    public float Springs = 7000f;
     //缓冲器索引
     [FormerlySerializedAs("damperNum")]
     public float damperIndex = 10f;
@@ -1002,7 +1002,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
     {
         currentCol.suspensionDistance = SuspensionDistance;
         JointSpring js = currentCol.suspensionSpring;
-        js.spring = Int_springs;
+        js.spring = Springs;
         js.damper = damperIndex;
         currentCol.suspensionSpring = js;
 
