@@ -26,9 +26,9 @@ public class DalneroClass_MotoController_ : MonoBehaviour
     //弹簧强度
     [FormerlySerializedAs("springs")]
     public float Springs = 7000f;
-    //缓冲器索引
+    //缓冲器阻尼
     [FormerlySerializedAs("damperNum")]
-    public float damperIndex = 10f;
+    public float Damper = 10f;
     //是否自动计算轮胎半径
     [FormerlySerializedAs("AutomaticWheelRadius")]
     public bool ISAutomaticWheelRadius = true;
@@ -1003,7 +1003,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         currentCol.suspensionDistance = SuspensionDistance;
         JointSpring js = currentCol.suspensionSpring;
         js.spring = Springs;
-        js.damper = damperIndex;
+        js.damper = Damper;
         currentCol.suspensionSpring = js;
 
         if (!ISAutomaticWheelRadius)
