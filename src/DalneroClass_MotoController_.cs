@@ -678,18 +678,18 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         bool frontDrive__0 = curDriver == WheelDriver.Front || curDriver == WheelDriver.All;
         bool backDrive__1 = curDriver == WheelDriver.Back || curDriver == WheelDriver.All;
         wheels[0] = dalneroFunc_SetWheelIndex(WheelFront, AxleFront, MaxSteerAngle, frontDrive__0, AxleFront.localPosition.y);
-        wheels[1] = dalneroFunc_SetWheelIndex(WheelBack_Before, AxlelBack_Before, 0f, backDrive__1, AxlelBack_Before.localPosition.y);
+        wheels[1] = dalneroFunc_SetWheelIndex(WheelBack, AxleBack, 0f, backDrive__1, AxleBack.localPosition.y);
         flag = true;
         drive();
     }
     [FormerlySerializedAs("wheelFront")]
     public Transform WheelFront;
     [FormerlySerializedAs("wheelBack")]
-    public Transform WheelBack_Before;
+    public Transform WheelBack;
     [FormerlySerializedAs("axleFront")]
     public Transform AxleFront;
     [FormerlySerializedAs("axlelBack")]
-    public Transform AxlelBack_Before;
+    public Transform AxleBack;
     [FormerlySerializedAs("motoSteer")]
     public Transform BikerSteer;
 
@@ -1134,7 +1134,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         bool frontDrive__0 = curDriver == WheelDriver.Front || curDriver == WheelDriver.All;
         bool backDrive__1 = curDriver == WheelDriver.Back || curDriver == WheelDriver.All;
         wheels[0] = dalneroFunc_SetWheelIndex(WheelFront, AxleFront, MaxSteerAngle, frontDrive__0, AxleFront.localPosition.y);
-        wheels[1] = dalneroFunc_SetWheelIndex(WheelBack_Before, AxlelBack_Before, 0f, backDrive__1, AxlelBack_Before.localPosition.y);
+        wheels[1] = dalneroFunc_SetWheelIndex(WheelBack, AxleBack, 0f, backDrive__1, AxleBack.localPosition.y);
 
         if (isAI)
         {
