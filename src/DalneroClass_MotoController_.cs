@@ -839,20 +839,20 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         for (int i = 0; i < wayPointsCount; i++)
         {
             isBendRoad[i] = false;
-            int nextCount = i - 1;
-            int previousCount = i + 1;
+            int previousCount = i - 1;
+            int nextCount = i + 1;
 
-            if (nextCount < 0)
+            if (previousCount < 0)
             {
-                nextCount = wayPointsCount - 1;
+                previousCount = wayPointsCount - 1;
             }
-            if (previousCount >= wayPointsCount)
+            if (nextCount >= wayPointsCount)
             {
-                previousCount = 0;
+                nextCount = 0;
             }
 
-            Vector2 targetNext = DalneroClass_PTools_.Vector3ToVector2_ExceptY(mWayPoints[previousCount] - mWayPoints[i]);
-            Vector2 targetPre = DalneroClass_PTools_.Vector3ToVector2_ExceptY(mWayPoints[nextCount] - mWayPoints[i]);
+            Vector2 targetNext = DalneroClass_PTools_.Vector3ToVector2_ExceptY(mWayPoints[nextCount] - mWayPoints[i]);
+            Vector2 targetPre = DalneroClass_PTools_.Vector3ToVector2_ExceptY(mWayPoints[previousCount] - mWayPoints[i]);
 
             if (Vector2.Angle(targetNext, targetPre) < bendRoadAngleValue)
             {
