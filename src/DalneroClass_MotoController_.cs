@@ -208,7 +208,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         thisAI.init();
         isAI = true;
     }
-    bool flag;
+    bool wheelsReady;
     private float fixedTimeDelta;
     private float timeDelta;
     private Vector3 motorRotation;
@@ -227,7 +227,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
 
     void drive()
     {
-        if (flag)
+        if (wheelsReady)
         {
             fixedTimeDelta = Time.fixedDeltaTime;
             timeDelta = Time.deltaTime;
@@ -679,7 +679,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         bool backDrive__1 = curDriver == WheelDriver.Back || curDriver == WheelDriver.All;
         wheels[0] = dalneroFunc_SetWheelIndex(WheelFront, AxleFront, MaxSteerAngle, frontDrive__0, AxleFront.localPosition.y);
         wheels[1] = dalneroFunc_SetWheelIndex(WheelBack, AxleBack, 0f, backDrive__1, AxleBack.localPosition.y);
-        flag = true;
+        wheelsReady = true;
         drive();
     }
     [FormerlySerializedAs("wheelFront")]
@@ -877,7 +877,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
 
     public void reset()
     {
-        flag = false;
+        wheelsReady = false;
         if (isAI)
         {
             motoAngleZLerpSpeed = 0.002f;
@@ -1149,7 +1149,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         {
             Engine_Audio = DalneroClass_GameManager.instance.engineAudio;
         }
-        flag = true;
+        wheelsReady = true;
         drive();
     }
     /// <summary>
