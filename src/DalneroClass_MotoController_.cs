@@ -672,7 +672,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
     /// This rebuilds the wheels one frame later, after reset destroyed the old collider objects
     /// (Destroy takes effect at frame end). drive() stays disabled until then.
     /// </summary>
-    IEnumerator fun()
+    IEnumerator rebuildWheels()
     {
         yield return 1;
         bool frontDrive__0 = curDriver == WheelDriver.Front || curDriver == WheelDriver.All;
@@ -923,12 +923,12 @@ public class DalneroClass_MotoController_ : MonoBehaviour
         dalneroFunc_SetAngularDrag();
 
         steerRot = BikerSteer.localEulerAngles;
-        // The colliders are destroyed and recreated by fun(). The motorTorque writes below
+        // The colliders are destroyed and recreated by rebuildWheels(). The motorTorque writes below
         // therefore touch the old colliders, which are still alive this frame.
         Destroy(wheels[0].wheelCol.gameObject);
         Destroy(wheels[1].wheelCol.gameObject);
 
-        StartCoroutine(fun());
+        StartCoroutine(rebuildWheels());
 
         steer = 0;
         steer2 = 0;
