@@ -305,7 +305,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
             }
             else
             {
-                ShiftCent.z = -(accel / ((float)currentGear)) * 0.2f;
+                ShiftCent.z = -(accel / currentGear) * 0.2f;
             }
 
             // wantedRPM is a running blend: each step keeps 90% of the old value and adds 10% of
