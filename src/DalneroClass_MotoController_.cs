@@ -616,15 +616,12 @@ public class DalneroClass_MotoController_ : MonoBehaviour
                             {
                                 // Pitch is 0.5 at idle RPM and reaches 1.5 (maxPitch) at
                                 // GearUpRPM. Example: RPM 2350 with 700/4000 gives 1.0.
-                                float p = Mathf.Clamp(0.5f + (motorRPM - IdleRPM) / (GearUpRPM - IdleRPM), 0.5f, maxPitch);
-
-                                Engine_Audio.pitch = p;
+                                Engine_Audio.pitch = Mathf.Clamp(0.5f + (motorRPM - IdleRPM) / (GearUpRPM - IdleRPM), 0.5f, maxPitch);
                                 Engine_Audio.volume = Mathf.MoveTowards(Engine_Audio.volume, volumn, 0.02f);
                             }
                             else
                             {
-                                float idlePitch = Mathf.Clamp(0.5f + speed / motoMaxSpeed, 0.5f, maxPitch);
-                                Engine_Audio.pitch = idlePitch;
+                                Engine_Audio.pitch = Mathf.Clamp(0.5f + speed / motoMaxSpeed, 0.5f, maxPitch);
                             }
                         }
                         else
@@ -871,8 +868,7 @@ public class DalneroClass_MotoController_ : MonoBehaviour
     {
         // Wrong way means the bike's flat forward points against the direction from the previous
         // waypoint to the target.
-        bool dir = (Vector2.Dot(DalneroClass_PTools_.Vector3ToVector2_ExceptY(myTransform.forward), previousTotargetDirection) < 0);
-        return dir;
+        return Vector2.Dot(DalneroClass_PTools_.Vector3ToVector2_ExceptY(myTransform.forward), previousTotargetDirection) < 0;
     }
 
     public void reset()
