@@ -272,8 +272,7 @@ public class DalneroClass_MotoManager_ : MonoBehaviour
 		
 		if (DalneroClass_WholeData.IsGoodDevice) 
 		{	
-			int motoIDInt=motoAiIdx;
-			motoSpecialMat=Resources.Load("materials/motoNormalShader"+motoIDInt) as Material;
+			motoSpecialMat=Resources.Load("materials/motoNormalShader"+motoAiIdx) as Material;
 			for (int i =0; i<Renders_Obj.Length;i++)
 			{
 			Renders_Obj[i].renderer.sharedMaterial =motoSpecialMat;
