@@ -614,14 +614,14 @@ public class DalneroClass_MotoController_ : MonoBehaviour
                             }
                             if (accel > 0f)
                             {
-                                // Pitch is 0.5 at idle RPM and reaches 1.5 (maxPitch) at
+                                // Pitch is 0.5 (minPitch) at idle RPM and reaches 1.5 (maxPitch) at
                                 // GearUpRPM. Example: RPM 2350 with 700/4000 gives 1.0.
-                                Engine_Audio.pitch = Mathf.Clamp(0.5f + (motorRPM - IdleRPM) / (GearUpRPM - IdleRPM), 0.5f, maxPitch);
+                                Engine_Audio.pitch = Mathf.Clamp(minPitch + (motorRPM - IdleRPM) / (GearUpRPM - IdleRPM), minPitch, maxPitch);
                                 Engine_Audio.volume = Mathf.MoveTowards(Engine_Audio.volume, volumn, 0.02f);
                             }
                             else
                             {
-                                Engine_Audio.pitch = Mathf.Clamp(0.5f + speed / motoMaxSpeed, 0.5f, maxPitch);
+                                Engine_Audio.pitch = Mathf.Clamp(minPitch + speed / motoMaxSpeed, minPitch, maxPitch);
                             }
                         }
                         else
