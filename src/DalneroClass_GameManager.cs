@@ -133,12 +133,12 @@ public class DalneroClass_GameManager : MonoBehaviour
     /// </summary>
     private void changeAiMotoTorque()
     {
-        float firstPath = aiTorqueRatio[0];
+        float firstRatio = aiTorqueRatio[0];
         for (int i = 0; i < (aiTorqueRatio.Length - 1); i++)
         {
             aiTorqueRatio[i] = aiTorqueRatio[i + 1];
         }
-        aiTorqueRatio[aiTorqueRatio.Length - 1] = firstPath;
+        aiTorqueRatio[aiTorqueRatio.Length - 1] = firstRatio;
     }
     void Start()
     {
