@@ -977,7 +977,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         // again, so nothing is shown if it did not register itself.
         if (DalneroClass_RateMenu.instance==null)
         {
-            GameObject go = Instantiate(Resources.Load("UI/UIRate")) as GameObject;
+            Instantiate(Resources.Load("UI/UIRate"));
         }
 
         if (DalneroClass_RateMenu.instance != null)
