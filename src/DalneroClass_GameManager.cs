@@ -869,11 +869,11 @@ public class DalneroClass_GameManager : MonoBehaviour
                 cameraFollow.hasInitNormalPos = false;
 
                 //音乐响起
-                if (DalneroClass_AudioManager.instance.VoiceResources[9] != null)
+                if (DalneroClass_AudioManager.instance.VoiceResources[(int)AudioType.BackGroundMusicInPlay] != null)
                 {
                     if (DalneroClass_WholeData.IsGoodDevice)
 
-                        if (!DalneroClass_AudioManager.instance.VoiceResources[9].isPlaying)
+                        if (!DalneroClass_AudioManager.instance.VoiceResources[(int)AudioType.BackGroundMusicInPlay].isPlaying)
                         {
                             DalneroClass_AudioManager.instance.play(AudioType.BackGroundMusicInPlay);
                         }
