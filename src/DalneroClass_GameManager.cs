@@ -202,7 +202,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         for (int i = 0; i < motoNum/2; i++)
         {
             int j = 0;
-            int tmpInt = UnityEngine.Random.Range(0, 5);
+            int tmpInt = UnityEngine.Random.Range(0, DalneroClass_WholeData.MotoColourCount);
             for (j = 0; j < colorIndex.Count; j++)
             {
                 if(tmpInt == DalneroClass_WholeData.CurCorlourIndex)
