@@ -306,10 +306,10 @@ public class DalneroClass_GameManager : MonoBehaviour
                     // This adds the gap from the last waypoint back to the first, closing the loop
                     // so the sum is one full lap.
                     distance_way+=Vector3.Distance(ways[0],ways[way_num-1]);
-                    float average_distance=distance_way/4;
+                    float average_distance=distance_way/DalneroClass_WholeData.FlagNum;
                     float speed_with_kmph = DalneroClass_MotoData.GetCurMotoValue(aiID,0,1);
                     
-                    // Dividing by four and then by a speed gives a reference time, and the 3.6
+                    // Dividing by FlagNum and then by a speed gives a reference time, and the 3.6
                     // factor converts a km/h value to m/s. For example, a 2000 m lap gives 500,
                     // and at 100 km/h that is 500 / 100 * 3.6 = 18.
                     timeRewardInTimeTrail = average_distance / speed_with_kmph * 3.6f;
@@ -476,7 +476,7 @@ public class DalneroClass_GameManager : MonoBehaviour
     public int difficulty=1;
     float[] aiTorqueRatio = new float[] { 1.2f, 1.1f, 1.0f};
     List<int> colorIndex = new List<int>();
-    public float[] timeExtraAddAtCount = new float[4];
+    public float[] timeExtraAddAtCount = new float[DalneroClass_WholeData.FlagNum];
     public float[] timeExtraAddWithDifficult = new float[3];
     [HideInInspector]
     public float timeRewardInTimeTrail;
