@@ -15,13 +15,13 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 		//Record the player's GameObject.
 		[FormerlySerializedAs("playerMoto")]public static GameObject playerMoto;// set to staic for UI get this to check if falling.
 	
-		private static string[] nameList = new string[6];
+		private static string[] nameList = new string[DalneroClass_GameManager.motoNum];
 		
 		//Generate Illutratoring's information.
 		private static void  generateAiInfo (){
 				int i=0;
 				System.Collections.Generic.List<int> IDlist = new System.Collections.Generic.List<int>();
-				while (i<6) {
+				while (i<DalneroClass_GameManager.motoNum) {
 						int  nameId=  Random.Range(0,DalneroClass_BikerData.aiNameList.Length);
 						int j=0;
 						for(j =0 ;j<IDlist.Count;j++){
@@ -34,7 +34,7 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 							 i++;
 						}
 				}//while
-				for (i =0 ;i<6;i++){
+				for (i =0 ;i<DalneroClass_GameManager.motoNum;i++){
 					 nameList [i] = DalneroClass_BikerData.aiNameList[IDlist[i]];
 				}
 		}
@@ -128,8 +128,8 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 
 			  //Prepare moto gameObject.
 			  int motoNum            = DalneroClass_TrackData. All_Track[trackID].motoNum;
-			  AiMotoInfo            = new DalneroClass_AIInfo[6];
-			  AiMoto                = new GameObject[6];
+			  AiMotoInfo            = new DalneroClass_AIInfo[DalneroClass_GameManager.motoNum];
+			  AiMoto                = new GameObject[DalneroClass_GameManager.motoNum];
 			
 				for(int i =0 ; i< motoNum ; i++){
 						if(DalneroClass_TrackData.All_Track[trackID].isAI[i]){
