@@ -79,9 +79,9 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 		}
 		miniPoint=DalneroClass_GameManager.instance.miniPoint;
 		
-		moto=new Transform[6];
-		// Exactly six riders are assumed; miniPoint and AiMoto need at least six entries each.
-		for(int i=0;i<6;i++)
+		moto=new Transform[DalneroClass_GameManager.motoNum];
+		// Exactly motoNum riders are assumed; miniPoint and AiMoto need at least motoNum entries each.
+		for(int i=0;i<DalneroClass_GameManager.motoNum;i++)
 		{
 			moto[i]=DalneroClass_GameSceneLoader.AiMoto[i].transform;
 
@@ -116,7 +116,7 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 	{
 		SetPoint12Pos();
 		
-		for(int i=0;i<6;i++)
+		for(int i=0;i<DalneroClass_GameManager.motoNum;i++)
 		{
 
 			miniPoint[i].gameObject.SetActiveRecursively(true);
