@@ -104,7 +104,7 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 		// y is dropped from the offset because the markers keep their own height.
 		b=new Vector3(b.x,0,b.z);
 		
-		SetPoint12Pos();
+		SetMiniPointPos();
 		
 	}
 	
@@ -114,7 +114,7 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 	}
 	public void reset()
 	{
-		SetPoint12Pos();
+		SetMiniPointPos();
 		
 		for(int i=0;i<DalneroClass_GameManager.motoNum;i++)
 		{
@@ -125,9 +125,9 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets the point1 2 position.
+	/// Sets the mini point positions.
 	/// </summary>
-	void SetPoint12Pos()
+	void SetMiniPointPos()
 	{
 		for(int i=0;i<miniPoint.Length;i++)
 		{
@@ -153,7 +153,7 @@ public class DalneroClass_SmallMap : MonoBehaviour {
 		
 		if(DalneroClass_GameManager.instance.loadAI)
 		{
-			SetPoint12Pos();
+			SetMiniPointPos();
 		}
 	
 	}
