@@ -63,8 +63,8 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 				}//if( trackHighLoad!= "null")	
 		}
 
-         //Load track's lightMap_num. Select load by the thisTrackID's lightMapName is different "null" string.
-        private static void loadLightMap_num(int trackID)
+         //Load track's lightMap. Select load by the thisTrackID's lightMapName is different "null" string.
+        private static void loadLightMap(int trackID)
         {
 
             LightmapData[] lightmapDatas = new LightmapData[1];
@@ -190,7 +190,7 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 			   loadMoto(playerMotoID,aiMotoID,trackID);
 			
 			//LightMap&Light Probe.
-			   loadLightMap_num(trackID);
+			   loadLightMap(trackID);
                LoadThisLightProbes_(trackID);
 
 			   loadSkyBox(trackID);
