@@ -96,17 +96,13 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
        //Load track's lightProbes. Select load by the thisTrackID's lightProbes is different "null" string.
         private static void LoadThisLightProbes_(int trackID)
         {
-            LightProbes probes = new LightProbes(); 
-            
-
             if (DalneroClass_TrackData.All_Track[trackID].lightProbes.CompareTo("null")==0)
             {
-                probes = null;
-                LightmapSettings.lightProbes = probes;
+                LightmapSettings.lightProbes = null;
                 return;
             }
 
-            probes = Resources.Load("lightMap/" + DalneroClass_TrackData.All_Track[trackID].lightProbes) as LightProbes;
+            LightProbes probes = Resources.Load("lightMap/" + DalneroClass_TrackData.All_Track[trackID].lightProbes) as LightProbes;
             if (probes != null) LightmapSettings.lightProbes = probes;
             
         }
