@@ -85,9 +85,9 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
             {
                 for (int i = 0; i < lightmapDatas.Length; i++)
                 {
-                    LightmapData A = new LightmapData();
-                    A.lightmapFar = thisLightmap;
-                    lightmapDatas[i] = A;
+                    LightmapData thisData = new LightmapData();
+                    thisData.lightmapFar = thisLightmap;
+                    lightmapDatas[i] = thisData;
                 }
                 LightmapSettings.lightmaps = lightmapDatas;
             }
