@@ -28,8 +28,7 @@ using UnityEngine.Serialization;
 		private void  normaliseScale (){
 			Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
 			for (int i = 0; i < componentsInChildren.Length; i++) {
-				Transform transform = componentsInChildren[i];
-				transform.localScale = Vector3.one;
+				componentsInChildren[i].localScale = Vector3.one;
 			}
 		}
 		
