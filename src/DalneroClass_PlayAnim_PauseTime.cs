@@ -97,8 +97,7 @@ using System.Collections.Generic;
 					this.animEndDelegateList.RemoveAt(i);
 					this.animTimeFlagList.RemoveAt(i);
 				} else {
-					AnimationState animationState = this.animList[i];
-					animationState.time += num;
+					this.animList[i].time += num;
 					this.animTimeFlagList[i] -= num;
 				}
 			}
