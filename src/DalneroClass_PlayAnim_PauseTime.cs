@@ -88,7 +88,7 @@ using System.Collections.Generic;
 		
 
 		private void  Update (){
-			float num = Time.realtimeSinceStartup - this.lastRealTime;
+			float realDeltaTime = Time.realtimeSinceStartup - this.lastRealTime;
 			this.lastRealTime = Time.realtimeSinceStartup;
 			for (int i = this.animList.Count - 1; i >= 0; i--) {
 				if (this.animTimeFlagList[i] < 0f && !this.dalneroFunc_isContinuousAnim(this.animList[i])) {
@@ -97,8 +97,8 @@ using System.Collections.Generic;
 					this.animEndDelegateList.RemoveAt(i);
 					this.animTimeFlagList.RemoveAt(i);
 				} else {
-					this.animList[i].time += num;
-					this.animTimeFlagList[i] -= num;
+					this.animList[i].time += realDeltaTime;
+					this.animTimeFlagList[i] -= realDeltaTime;
 				}
 			}
 		}
