@@ -17,7 +17,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 	public float Distance_=10.0f;
 	
 	[FormerlySerializedAs("heightDamping")]
-	public float HighDamping=5.0f;
+	public float HeightDamping=5.0f;
 	
 	[FormerlySerializedAs("rotationDamping")]
 	public float RotateDamping=3.0f;
@@ -330,7 +330,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 		
 		currentRotationAngle=Mathf.LerpAngle(currentRotationAngle,wantedRotationAngle,RotateDamping*Time.deltaTime);
 		
-		currentHeight=Mathf.Lerp(currentHeight,wantedHeight,HighDamping*Time.deltaTime);
+		currentHeight=Mathf.Lerp(currentHeight,wantedHeight,HeightDamping*Time.deltaTime);
 		
 		transform.position=thisLook.target_Follow.position;	
 
@@ -358,7 +358,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 		// this lerped value.
 		currentRotationAngle=Mathf.LerpAngle(currentRotationAngle,wantedRotationAngle,0.3f*Time.deltaTime);
 
-		currentHeight=Mathf.Lerp(currentHeight,wantedHeight,HighDamping*Time.deltaTime);
+		currentHeight=Mathf.Lerp(currentHeight,wantedHeight,HeightDamping*Time.deltaTime);
 
 		currentRotation=Quaternion.Euler(0,wantedRotationAngle,0);
 
@@ -400,7 +400,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 
 		currentRotationAngle=Mathf.LerpAngle(currentRotationAngle,wantedRotationAngle,RotateDamping*Time.deltaTime);
 
-		currentHeight=Mathf.Lerp(currentHeight,wantedHeight,HighDamping*Time.deltaTime);
+		currentHeight=Mathf.Lerp(currentHeight,wantedHeight,HeightDamping*Time.deltaTime);
 
 		currentRotation=Quaternion.Euler(0,currentRotationAngle,0);
 
