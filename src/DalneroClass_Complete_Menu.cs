@@ -392,13 +392,13 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				float TimeValue = top3Time[i];
 				
 				// Splits the seconds into hours, then the remaining whole seconds into minutes
-				// (sec) and seconds (msec). For example, 3725.4 gives 1, 125, 2 and 5, shown as
+				// and seconds. For example, 3725.4 gives 1, 125, 2 and 5, shown as
 				// "01:02:05".
 				int hour = (int)(TimeValue / 3600);
-				int minute = (int)(TimeValue) - hour*3600;
-				int sec = minute/60;
-				int msec = minute%60;
-				string[] time = new string[5]{hour.ToString("00"), ":", sec.ToString("00"), ":", msec.ToString("00")};
+				int secInHour = (int)(TimeValue) - hour*3600;
+				int minute = secInHour/60;
+				int second = secInHour%60;
+				string[] time = new string[5]{hour.ToString("00"), ":", minute.ToString("00"), ":", second.ToString("00")};
 				RankPlayer_Scrores[i].text = "" + time[0] + time[1] + time[2] + time[3] + time[4];
 				if (DalneroClass_WholeData.Cur_RaceType == RaceType.Normal)
 				{
@@ -536,10 +536,10 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				tempTime = DalneroClass_GameManager.instance.motoCtrl[DalneroClass_GameManager.instance.playerLoadID].hasPassedTime;
 			}
 			int hour = (int)(tempTime / 3600);
-			int minute = ((int)tempTime) - hour*3600;
-			int sec = minute/60;
-			int msec = minute%60;
-			string[] time = new string[5]{hour.ToString("00"), ":", sec.ToString("00"), ":", msec.ToString("00")};
+			int secInHour = ((int)tempTime) - hour*3600;
+			int minute = secInHour/60;
+			int second = secInHour%60;
+			string[] time = new string[5]{hour.ToString("00"), ":", minute.ToString("00"), ":", second.ToString("00")};
 			TimeValueLabel.text = "" + time[0] + time[1] + time[2] + time[3] + time[4];
 			
 			tempDis += Time.deltaTime * DalneroClass_GameManager.instance.motoCtrl[DalneroClass_GameManager.instance.playerLoadID].distance;
@@ -568,10 +568,10 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 		PlayerPrefs.SetInt("loadID", DalneroClass_GameManager.instance.playerLoadID);
 		
 		int hour = (int)(TimeValue / 3600);
-		int minute = (int)(TimeValue) - hour*3600;
-		int sec = minute/60;
-		int msec = minute%60;
-		string[] time = new string[5]{hour.ToString("00"), ":", sec.ToString("00"), ":", msec.ToString("00")};
+		int secInHour = (int)(TimeValue) - hour*3600;
+		int minute = secInHour/60;
+		int second = secInHour%60;
+		string[] time = new string[5]{hour.ToString("00"), ":", minute.ToString("00"), ":", second.ToString("00")};
 		TimeValueLabel.text = "" + time[0] + time[1] + time[2] + time[3] + time[4];
 		
 		// -1 means no best time has been stored for this level yet. Only a lower time replaces a
