@@ -272,15 +272,15 @@ public class DalneroClass_AIManager : MonoBehaviour {
 		// A positive index means this rider is ahead of the player. The thresholds are chosen by
 		// difficulty, so difficulty must be 1 to 3.
 		float index = getPointIndexToPlayer();
-		if(index>=startReduceSpeedIndex[(int)DalneroClass_GameManager.instance.difficulty-1])
+		if(index>=startReduceSpeedIndex[DalneroClass_GameManager.instance.difficulty-1])
 		{
 			motoCtrl.currentMaxSpeed = motoCtrl.motoMaxSpeed*(1-speedChangeRatio);
 		}
-		else if(index<=startRemainSpeedIndex[(int)DalneroClass_GameManager.instance.difficulty-1]&&index>startAddSpeedIndex[(int)DalneroClass_GameManager.instance.difficulty-1])
+		else if(index<=startRemainSpeedIndex[DalneroClass_GameManager.instance.difficulty-1]&&index>startAddSpeedIndex[DalneroClass_GameManager.instance.difficulty-1])
 		{
 			motoCtrl.currentMaxSpeed = motoCtrl.motoMaxSpeed;
 		}
-		else if(index<=startAddSpeedIndex[(int)DalneroClass_GameManager.instance.difficulty-1])
+		else if(index<=startAddSpeedIndex[DalneroClass_GameManager.instance.difficulty-1])
 		{
 			motoCtrl.currentMaxSpeed = motoCtrl.motoMaxSpeed*(1+speedChangeRatio);
 		}
