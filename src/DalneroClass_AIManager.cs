@@ -348,9 +348,7 @@ public class DalneroClass_AIManager : MonoBehaviour {
 		// The extra unit lets the ray reach a rider sitting right on the destination waypoint.
 		distance = Vector3.Distance(origin,dest)+1;
 		direction.Normalize();
-		bool isExist = false;
-		isExist = Physics.Raycast(origin,direction,distance,motoLayer);
-		return isExist;
+		return Physics.Raycast(origin,direction,distance,motoLayer);
 	}
 	
 	void FixedUpdate()
