@@ -23,13 +23,11 @@ public class DalneroClass_AIPathRead : MonoBehaviour {
 		// Lines with fewer than 4 fields leave that speed at 0.
 		int count = getWayPointsCount(fileName);
 		float[] speeds = new float[count];
-		char[] ch = new char[]{'\n'};
-		string[] strs = originData.Split(ch);
+		string[] strs = originData.Split(new char[]{'\n'});
 		for(int i = 0;i<count;i++)
 		{
-			char[] ch1 = new char[]{','};
 			// The data must have at least count+1 lines, or an index exception is thrown.
-			string[] strs1 = strs[i+1].Split(ch1);
+			string[] strs1 = strs[i+1].Split(new char[]{','});
 			if(strs1.Length>=4)
 			{
 				speeds[i] = float.Parse(strs1[3]);
@@ -76,16 +74,12 @@ public class DalneroClass_AIPathRead : MonoBehaviour {
 		int count = getWayPointsCount(fileName);
 		
 		wayPoints = new Vector3[count];
-		char[] ch = new char[]{'\n'};
-		string[] strs = originData.Split(ch);
+		string[] strs = originData.Split(new char[]{'\n'});
 		for(int i = 0;i<count;i++)
 		{
-			char[] ch1 = new char[]{','};
-			string x =strs[i+1].Split(ch1)[0];
-			char[] ch2 = new char[]{','};
-			string y =strs[i+1].Split(ch2)[1];
-			char[] ch3 = new char[]{','};
-			string z =strs[i+1].Split(ch3)[2];
+			string x =strs[i+1].Split(new char[]{','})[0];
+			string y =strs[i+1].Split(new char[]{','})[1];
+			string z =strs[i+1].Split(new char[]{','})[2];
 			wayPoints[i] = new Vector3(float.Parse(x),float.Parse(y),float.Parse(z));
 		}
 		
@@ -100,10 +94,7 @@ public class DalneroClass_AIPathRead : MonoBehaviour {
 	public static int getWayPointsCount(string fileName)
 	{
 		getOriginData(fileName);
-		char[] ch = new char[]{'\n'};
-		int cnt = int.Parse(originData.Split(ch)[0]);
-		
-		return cnt;
+		return int.Parse(originData.Split(new char[]{'\n'})[0]);
 	}
 	
 	public static void releaseOriginData()
