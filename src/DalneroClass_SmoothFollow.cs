@@ -366,9 +366,7 @@ public class DalneroClass_SmoothFollow : MonoBehaviour {
 
 		// The offset (1,0,1) rotated by the bike's yaw puts the camera diagonally ahead and to the
 		// side, about 1.41*Distance_ away.
-		Vector3 reduce=new Vector3(1,0,1);
-
-		myTransform.position+=currentRotation*reduce*Distance_;
+		myTransform.position+=currentRotation*new Vector3(1,0,1)*Distance_;
 
 		myTransform.position=new Vector3(myTransform.position.x,currentHeight,myTransform.position.z);
     }
