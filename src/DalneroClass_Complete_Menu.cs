@@ -80,7 +80,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 	{
 		if (DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.Normal)
 		{
-			for (int i=0;i<6;i++)
+			for (int i=0;i<DalneroClass_GameManager.motoNum;i++)
 			{
 				if (DalneroClass_GameManager.instance.getMotoRank(i) <= 3)
 				{
@@ -293,7 +293,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 	
 	void ShowTheTop_3()
 	{
-		for (int i=0;i<6;i++)
+		for (int i=0;i<DalneroClass_GameManager.motoNum;i++)
 		{
 			if (DalneroClass_GameManager.instance.getMotoRank(i) <= 3)
 			{
