@@ -206,10 +206,10 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 			if(!DalneroClass_GameManager.instance.isFailed)
 			{
 				// isLevelUnlock is indexed from zero, so index levelID is the next level. The
-				// saved setter takes the 1-based number levelID + 1. The cap of 40 stops the
+				// saved setter takes the 1-based number levelID + 1. The level-count cap stops the
 				// unlock after the last level. unlockNextLv_Success is raised only on the first
 				// unlock.
-				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] <= 3 && DalneroClass_WholeData.CurCheckPoint.levelID < 40)
+				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] <= 3 && DalneroClass_WholeData.CurCheckPoint.levelID < DalneroClass_LevelsData.dalneroVib_levelTotalNum)
 				{
 					if (!DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurCheckPoint.levelID])
 					{
@@ -222,7 +222,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 			else if (DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.KnockOut)
 			{
 				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] <= 3
-					&& DalneroClass_WholeData.CurCheckPoint.levelID < 40)
+					&& DalneroClass_WholeData.CurCheckPoint.levelID < DalneroClass_LevelsData.dalneroVib_levelTotalNum)
 				{
 					if (!DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurCheckPoint.levelID])
 					{
