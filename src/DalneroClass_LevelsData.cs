@@ -21,8 +21,8 @@ public class DalneroClass_LevelsData : MonoBehaviour
 		string [] lines = levelData.Split('\n');
 		string strLine = lines[levelID];
 		ls.levelID = levelID;
-		string strTrackID = strLine.Split(',')[2];
-		ls.raceType = int.Parse (strTrackID);
+		string strRaceType = strLine.Split(',')[2];
+		ls.raceType = int.Parse (strRaceType);
 		if (ls.raceType == 1) {
 			var strLapsInNormal = strLine.Split (',')[3];
 			ls.lapsInNormal = int.Parse (strLapsInNormal);
@@ -39,8 +39,8 @@ public class DalneroClass_LevelsData : MonoBehaviour
 		var strDifficulty = strLine.Split (',')[7];
 		var difficulty = int.Parse (strDifficulty);
 		ls.difficulty = difficulty;
-		var strTrackID_local = strLine.Split (',')[1];
-		var trackID = int.Parse (strTrackID_local);
+		var strTrackID = strLine.Split (',')[1];
+		var trackID = int.Parse (strTrackID);
 		ls.trackID = trackID;
 		
 		return ls;
