@@ -34,14 +34,11 @@ public class DalneroClass_LevelsData : MonoBehaviour
 			ls.lapsInTimeTrail = int.Parse (strLapsInTimeTrail);
 		}
 		var strRewardMoney = strLine.Split (',')[6];
-		var rewardMoney = int.Parse (strRewardMoney);
-		ls.rewardMoney = rewardMoney;
+		ls.rewardMoney = int.Parse (strRewardMoney);
 		var strDifficulty = strLine.Split (',')[7];
-		var difficulty = int.Parse (strDifficulty);
-		ls.difficulty = difficulty;
+		ls.difficulty = int.Parse (strDifficulty);
 		var strTrackID = strLine.Split (',')[1];
-		var trackID = int.Parse (strTrackID);
-		ls.trackID = trackID;
+		ls.trackID = int.Parse (strTrackID);
 		
 		return ls;
 	}
@@ -51,8 +48,7 @@ public class DalneroClass_LevelsData : MonoBehaviour
 	/// dalneroVib_levels[0].levelID is 1. Missing lines or non-numeric fields throw.
 	/// </summary>
 	public static void dalneroFunc_GetLevels(){
-		int totalCount = dalneroVib_levelTotalNum;
-		dalneroVib_levels = new LevelStruct[totalCount];
+		dalneroVib_levels = new LevelStruct[dalneroVib_levelTotalNum];
 		int startIndex = 1;
 		for (int i = startIndex; i <= dalneroVib_levelTotalNum; i++) {
 			dalneroVib_levels[i - startIndex].levelID = i;
@@ -78,13 +74,11 @@ public class DalneroClass_LevelsData : MonoBehaviour
 			}
 			
 			var strRewardMoney = strLine.Split (',')[6];
-			var rewardMoney = int.Parse (strRewardMoney);
-			dalneroVib_levels[i - startIndex].rewardMoney = rewardMoney;
+			dalneroVib_levels[i - startIndex].rewardMoney = int.Parse (strRewardMoney);
 			
 			
 			var strDifficulty = strLine.Split (',')[7];
-			var difficulty = int.Parse (strDifficulty);
-			dalneroVib_levels[i - startIndex].difficulty = difficulty;
+			dalneroVib_levels[i - startIndex].difficulty = int.Parse (strDifficulty);
 
 		}
 	}
