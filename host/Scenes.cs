@@ -77,7 +77,7 @@ UIRoot/Camera/Anchor/Turtorial/txtTouchToContinue:
 	const string Loading = @"
 # The loading screen: the next track's picture, the goal of its race kind, the progress of the load.
 Loading: DalneroClass_Loading
-  dalneroVib_rotateSpeedIndex = 180
+  dalneroVib_rotateSpeed = 180
   AllTrackTextures = [agt, mountain, indiana, br01, italy, br02, holland, japan, malaysia]
 Loading/currentTrack: UITexture
 Loading/description: UILabel

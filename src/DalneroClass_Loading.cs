@@ -21,7 +21,7 @@ public class DalneroClass_Loading : MonoBehaviour {
 	[FormerlySerializedAs("hasGet100")]	public static bool 					dalneroVib_haveGet100;
 	[FormerlySerializedAs("progressTXT")]	public UILabel				dalneroVib_progressTeXT;
 	[FormerlySerializedAs("circleSprite")]	public Transform 			dalneroVib_CircleSprite;
-	[FormerlySerializedAs("rotateSpeed")]	public float 				dalneroVib_rotateSpeedIndex;
+	[FormerlySerializedAs("rotateSpeed")]	public float 				dalneroVib_rotateSpeed;
 	[FormerlySerializedAs("description")]	public UILabel				dalneroVib_Description;
 	[FormerlySerializedAs("currentTrack")]	public UITexture			dalneroVib_CurrentTrack;
 	public Texture[] AllTrackTextures;
@@ -96,7 +96,7 @@ public class DalneroClass_Loading : MonoBehaviour {
 	void Update () {
 		// Progress runs 0 to 1, so 0.456 shows as 45% after truncation.
 		dalneroVib_progressValue = (int) (asynOp.progress * 100);
-		dalneroVib_CircleSprite.localEulerAngles = new Vector3 (0, 0, (dalneroVib_CircleSprite.localEulerAngles.z - dalneroVib_rotateSpeedIndex*Time.deltaTime));
+		dalneroVib_CircleSprite.localEulerAngles = new Vector3 (0, 0, (dalneroVib_CircleSprite.localEulerAngles.z - dalneroVib_rotateSpeed*Time.deltaTime));
 		dalneroVib_progressTeXT.text = dalneroVib_progressValue.ToString()+"%";
 	}
 }
