@@ -18,7 +18,7 @@ public class DalneroClass_PopWindowMenu : MonoBehaviour
     [FormerlySerializedAs("btOK")]
     public UIButton bsohoVib_OKBtn;
     [FormerlySerializedAs("title")]
-    public GameObject dalneroVib_titleString;
+    public GameObject dalneroVib_title;
     [FormerlySerializedAs("iconCoin")]
     public GameObject dalneroVib_IconCoin;
     [FormerlySerializedAs("iconMoney")]
@@ -167,7 +167,7 @@ public class DalneroClass_PopWindowMenu : MonoBehaviour
         // then money, then reward.
         if (DalneroClass_ControlInMainMenu.instance.IsShowNotEnoughGold_Pop)
         {
-            dalneroVib_titleString.SetActiveRecursively(false);
+            dalneroVib_title.SetActiveRecursively(false);
             dalneroVib_DescriptionTxt.text = "Gold not enough,\nsure to buy?";
             dalneroVib_IconCoin.SetActiveRecursively(true);
             dalneroVib_MoneyPic.SetActiveRecursively(false);
@@ -177,7 +177,7 @@ public class DalneroClass_PopWindowMenu : MonoBehaviour
         }
         else if (DalneroClass_ControlInMainMenu.instance.IsShowNotEnoughMoney_Pop)
         {
-            dalneroVib_titleString.SetActiveRecursively(false);
+            dalneroVib_title.SetActiveRecursively(false);
             dalneroVib_DescriptionTxt.text = "Money not enough,\nsure to buy?";
             dalneroVib_IconCoin.SetActiveRecursively(false);
             dalneroVib_MoneyPic.SetActiveRecursively(true);
@@ -187,7 +187,7 @@ public class DalneroClass_PopWindowMenu : MonoBehaviour
         }
         else if (DalneroClass_ControlInMainMenu.instance.isShowRewardVoice)
         {
-            dalneroVib_titleString.SetActiveRecursively(true);
+            dalneroVib_title.SetActiveRecursively(true);
             // Reward text follows whichever store menu is open, matching the order ok uses to hand
             // back control.
             if (DalneroClass_MoneyMenu.instance != null)
