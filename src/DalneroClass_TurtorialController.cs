@@ -507,16 +507,16 @@ public class DalneroClass_TurtorialController : MonoBehaviour
     /// </summary>
     private void setBtNormal (UIButton bt) {
         if (bt != null) {
-            var labelAll = bt.GetComponentsInChildren<UISprite> ();
+            var spriteAll = bt.GetComponentsInChildren<UISprite> ();
             var textureAll = bt.GetComponentsInChildren<UITexture> ();
             var textLabelAll = bt.GetComponentsInChildren<UILabel> ();
 
-            foreach (UISprite label in labelAll) {
-                label.depth -= 70;
+            foreach (UISprite sprite in spriteAll) {
+                sprite.depth -= 70;
             }
 
-            foreach (UITexture text in textureAll) {
-                text.depth -= 70;
+            foreach (UITexture texture in textureAll) {
+                texture.depth -= 70;
             }
 
             foreach (UILabel lab in textLabelAll) {
@@ -557,16 +557,16 @@ public class DalneroClass_TurtorialController : MonoBehaviour
             HighLight_Sprite.width  = (int) HighLightSize_V2[(int) CurTurtorialType].x;
             HighLight_Sprite.height = (int) HighLightSize_V2[(int) CurTurtorialType].y;
 
-            var labelAll = bt.GetComponentsInChildren<UISprite> ();
+            var spriteAll = bt.GetComponentsInChildren<UISprite> ();
             var textureAll = bt.GetComponentsInChildren<UITexture> ();
             var textLabelAll = bt.GetComponentsInChildren<UILabel> ();
 
-            foreach (UISprite label in labelAll) {
-                label.depth += 70;
+            foreach (UISprite sprite in spriteAll) {
+                sprite.depth += 70;
             }
 
-            foreach (UITexture text in textureAll) {
-                text.depth += 70;
+            foreach (UITexture texture in textureAll) {
+                texture.depth += 70;
             }
 
             foreach (UILabel lab in textLabelAll) {
