@@ -536,16 +536,16 @@ public class DalneroClass_TurtorialController : MonoBehaviour
     /// </summary>
     private void sethighLight2Button (UIButton bt) {
         if (bt != null) {
-            var temp = Vector2.one;
+            var rootScale = Vector2.one;
 
             // The main menu's UI root is tried first and the in-game root second; if neither
             // exists the scale stays (1, 1).
             if (DalneroClass_MainMenuManagerMenu.instance != null) {
-                temp = new Vector2 (DalneroClass_MainMenuManagerMenu.instance.dalneroVib_thisUIRoot.transform.localScale.x,
+                rootScale = new Vector2 (DalneroClass_MainMenuManagerMenu.instance.dalneroVib_thisUIRoot.transform.localScale.x,
                                     DalneroClass_MainMenuManagerMenu.instance.dalneroVib_thisUIRoot.transform.localScale.y);
             }
             else if (DalneroClass_GameManager.instance != null) {
-                temp = new Vector2 (DalneroClass_GameManager.instance.thisRoot.transform.localScale.x, DalneroClass_GameManager.instance.thisRoot.transform.localScale.y);
+                rootScale = new Vector2 (DalneroClass_GameManager.instance.thisRoot.transform.localScale.x, DalneroClass_GameManager.instance.thisRoot.transform.localScale.y);
             }
 
             // The button is turned on so the player can still press it while the rest of the menu
@@ -553,7 +553,7 @@ public class DalneroClass_TurtorialController : MonoBehaviour
             bt.isEnabled = true;
             HighLight_Sprite.gameObject.SetActiveRecursively (true);
             HighLight_Sprite.transform.position = bt.transform.position
-                + new Vector3 (HghLightPosOffsetToBt[(int) CurTurtorialType].x * temp.x, HghLightPosOffsetToBt[(int) CurTurtorialType].y * temp.y, 0);
+                + new Vector3 (HghLightPosOffsetToBt[(int) CurTurtorialType].x * rootScale.x, HghLightPosOffsetToBt[(int) CurTurtorialType].y * rootScale.y, 0);
             HighLight_Sprite.width  = (int) HighLightSize_V2[(int) CurTurtorialType].x;
             HighLight_Sprite.height = (int) HighLightSize_V2[(int) CurTurtorialType].y;
 
