@@ -66,7 +66,7 @@ public class DalneroClass_TurtorialController : MonoBehaviour
     /// </summary>
     public Vector3 descriptionUpPos;
     /// <summary>
-    /// Alternative positions for the description panel; the shown code never reads them.
+    /// Alternative positions for the description panel; the scripts never read them.
     /// </summary>
     public Vector3 descriptionMiddlePos;
     public Vector3 descriptionDownPos;
