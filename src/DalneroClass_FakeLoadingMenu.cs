@@ -68,8 +68,7 @@ public class DalneroClass_FakeLoadingMenu : MonoBehaviour
 	
 	private void SetTrackSize()
 	{
-		Texture tempTex=GetTrackTex(DalneroClass_WholeData.CurTrack_Id);
-		CurrentTrack_Texture.mainTexture=tempTex;
+		CurrentTrack_Texture.mainTexture=GetTrackTex(DalneroClass_WholeData.CurTrack_Id);
 		// The texture is always drawn at 512x256, whatever the source size.
 		CurrentTrack_Texture.width=512;
 		CurrentTrack_Texture.height=256;

@@ -37,8 +37,7 @@ public class DalneroClass_Loading : MonoBehaviour {
 	}
 	
 	private void setTrackTexture(){
-		Texture tTrack = GetTrackTex (DalneroClass_WholeData.CurTrack_Id);
-		dalneroVib_CurrentTrack.mainTexture = tTrack;
+		dalneroVib_CurrentTrack.mainTexture = GetTrackTex (DalneroClass_WholeData.CurTrack_Id);
 
 		// Sizes follow the same track order as trackTextureName, so trackTextureSize needs an
 		// entry for every track ID.
