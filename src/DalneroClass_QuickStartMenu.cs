@@ -21,7 +21,7 @@ public class DalneroClass_QuickStartMenu : MonoBehaviour
 	[FormerlySerializedAs("myscrollview")]
 	public DalneroClass_ScrollView dalneroVib_myscrollview_cs;
 	[FormerlySerializedAs("btTrack")]
-	public GameObject[] dalneroVib_TrackBtn = new GameObject[9];
+	public GameObject[] dalneroVib_TrackBtn = new GameObject[DalneroClass_WholeData.Max_TrackCount];
 	[FormerlySerializedAs("NextBtn")]
 	public GameObject dalneroVib_NextBtn;
 
@@ -96,7 +96,7 @@ public class DalneroClass_QuickStartMenu : MonoBehaviour
 		DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
 
 		// Matched by name, so track buttons need distinct names; the index becomes the track id.
-		for(int i = 0; i<9; i++)
+		for(int i = 0; i<DalneroClass_WholeData.Max_TrackCount; i++)
 		{
 			if (obj.name.CompareTo(dalneroVib_TrackBtn[i].name) == 0)
 			{
