@@ -70,7 +70,7 @@ public class DalneroClass_TrackData : MonoBehaviour
             // The lane pattern repeats every three slots: Left, Mid, then the enum's default value
             // (its first member, whose value is zero). Starting slots 0 and 3, 1 and 4, and 2 and
             // 5 therefore share a lane.
-            var allRaod = new CurrentRoad[]
+            var lanes = new CurrentRoad[]
             {
                 CurrentRoad.Left,
                 CurrentRoad.Mid,
@@ -108,7 +108,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                                  {
                                      true, true, true, true, true, false, false, false
                                  },
-                                 allRaod);
+                                 lanes);
         }
 #endregion
 
@@ -138,7 +138,7 @@ public class DalneroClass_TrackData : MonoBehaviour
 
             // Same three-slot lane pattern as the other tracks, so each grid position always maps
             // to the same lane on every track.
-            var alllaneStatu = new CurrentRoad[]
+            var lanes = new CurrentRoad[]
             {
                 CurrentRoad.Left,
                 CurrentRoad.Mid,
@@ -174,7 +174,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                                  {
                                      true, true, true, true, true, false, false, false
                                  },
-                                 alllaneStatu);
+                                 lanes);
         }
 
         //印第安纳跑道.
@@ -201,7 +201,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                 Vector3.zero,
             };
             // Repeats the shared Left, Mid, default lane pattern.
-            var allRaodStatu = new CurrentRoad[]
+            var lanes = new CurrentRoad[]
             {
                 CurrentRoad.Left,
                 CurrentRoad.Mid,
@@ -238,7 +238,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                                  {
                                      true, true, true, true, true, false, false, false
                                  },
-                                 allRaodStatu);
+                                 lanes);
         }
 #endregion
 
@@ -267,7 +267,7 @@ public class DalneroClass_TrackData : MonoBehaviour
             };
 
             // Repeats the shared lane pattern.
-            var alllaneStatu = new CurrentRoad[]
+            var lanes = new CurrentRoad[]
             {
                 CurrentRoad.Left,
                 CurrentRoad.Mid,
@@ -303,7 +303,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                                  {
                                      true, true, true, true, true, false, false, false
                                  },
-                                 alllaneStatu);
+                                 lanes);
         }
 #endregion
 
@@ -331,7 +331,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                 new Vector3 (0, 270, 0),
             };
             // Repeats the shared lane pattern.
-            var alllaneStatu = new CurrentRoad[]
+            var lanes = new CurrentRoad[]
             {
                 CurrentRoad.Left,
                 CurrentRoad.Mid,
@@ -367,7 +367,7 @@ public class DalneroClass_TrackData : MonoBehaviour
                                  {
                                      true, true, true, true, true, false, false, false
                                  },
-                                 alllaneStatu);
+                                 lanes);
         }
 #endregion
     }
