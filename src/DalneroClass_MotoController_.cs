@@ -1199,11 +1199,11 @@ public class DalneroClass_MotoController_ : MonoBehaviour
                         DalneroClass_ParticleManager.instance.dalneroVib_DustParticle.transform.eulerAngles = new Vector3(dustAngle.x, myTransform.eulerAngles.y + 180f, dustAngle.z);
                     }
 
-                    if (!DalneroClass_ParticleManager.instance.dalneroVib_isPlayingDust && accel < 0f && speed > 0.1f && currentGear > 1)
+                    if (!DalneroClass_ParticleManager.instance.dalneroVib_isPlayingBrakeDust && accel < 0f && speed > 0.1f && currentGear > 1)
                     {
                         DalneroClass_ParticleManager.instance.dalneroFunc_FXplay(DalneroClass_ParticleManager.ParticleType.BrakeDust);
                     }
-                    else if (DalneroClass_ParticleManager.instance.dalneroVib_isPlayingDust)
+                    else if (DalneroClass_ParticleManager.instance.dalneroVib_isPlayingBrakeDust)
                     {
                         if (DalneroClass_PTools_.isFloatEqual(0f, accel) || speed < 0.1f)
                         {

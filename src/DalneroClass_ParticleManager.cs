@@ -8,7 +8,7 @@ using UnityEngine.Serialization;
 		[FormerlySerializedAsAttribute("dustParticle")]
 		public ParticleSystem dalneroVib_DustParticle;
 		[FormerlySerializedAsAttribute("isPlayingBrakeDust")]
-		public bool dalneroVib_isPlayingDust;
+		public bool dalneroVib_isPlayingBrakeDust;
 		[FormerlySerializedAsAttribute("isPlayingSandDust")]
 		public bool dalneroVib_isPlayingSandDust;
 		
@@ -34,10 +34,10 @@ using UnityEngine.Serialization;
 				case ParticleType.BrakeDust:
 					this.dalneroVib_DustParticle.loop = true;
 					this.dalneroVib_DustParticle.Play();
-					this.dalneroVib_isPlayingDust = true;
+					this.dalneroVib_isPlayingBrakeDust = true;
 					break;
 				case ParticleType.ChangeGearDust:
-					if (!this.dalneroVib_isPlayingDust && !this.dalneroVib_isPlayingSandDust) {
+					if (!this.dalneroVib_isPlayingBrakeDust && !this.dalneroVib_isPlayingSandDust) {
 						this.dalneroVib_DustParticle.loop = false;
 						this.dalneroVib_DustParticle.Play();
 					}
@@ -53,7 +53,7 @@ using UnityEngine.Serialization;
 		
 
 		public void  reset (){
-			this.dalneroVib_isPlayingDust = false;
+			this.dalneroVib_isPlayingBrakeDust = false;
 			this.dalneroVib_isPlayingSandDust = false;
 		}
 		
@@ -62,19 +62,19 @@ using UnityEngine.Serialization;
 			if (this.dalneroVib_DustParticle != null) {
 				switch (type) {
 				case ParticleType.BrakeDust:
-					this.dalneroVib_isPlayingDust = false;
+					this.dalneroVib_isPlayingBrakeDust = false;
 					if (!this.dalneroVib_isPlayingSandDust) {
 						this.dalneroVib_DustParticle.Stop();
 					}
 					break;
 				case ParticleType.ChangeGearDust:
-					if (!this.dalneroVib_isPlayingSandDust && !this.dalneroVib_isPlayingDust) {
+					if (!this.dalneroVib_isPlayingSandDust && !this.dalneroVib_isPlayingBrakeDust) {
 						this.dalneroVib_DustParticle.Stop();
 					}
 					break;
 				case ParticleType.SandDust:
 					this.dalneroVib_isPlayingSandDust = false;
-					if (!this.dalneroVib_isPlayingDust) {
+					if (!this.dalneroVib_isPlayingBrakeDust) {
 						this.dalneroVib_DustParticle.Stop();
 					}
 					break;
@@ -85,7 +85,7 @@ using UnityEngine.Serialization;
 
 		public void  dalneroFunc_FXstopAll (){
 			this.dalneroVib_isPlayingSandDust = false;
-			this.dalneroVib_isPlayingDust = false;
+			this.dalneroVib_isPlayingBrakeDust = false;
 			for (int i = 0; i < 3; i++) {
 				this.dalneroFunc_FXstop((ParticleType)i);
 			}
