@@ -86,7 +86,7 @@ using UnityEngine.Serialization;
 		public void  dalneroFunc_FXstopAll (){
 			this.dalneroVib_isPlayingSandDust = false;
 			this.dalneroVib_isPlayingBrakeDust = false;
-			for (int i = 0; i < 3; i++) {
+			for (int i = 0; i < dalneroVib_CountType; i++) {
 				this.dalneroFunc_FXstop((ParticleType)i);
 			}
 		}
