@@ -63,10 +63,10 @@ public class DalneroClass_SaleMenu : MonoBehaviour
 	//scale归1
 	private void normaliseScale() 
 	{
-		Transform[] tia =  transform.GetComponentsInChildren<Transform>();
-		for (int i = 0; i < tia.Length; i++) 
+		Transform[] trans =  transform.GetComponentsInChildren<Transform>();
+		for (int i = 0; i < trans.Length; i++) 
 		{
-			tia[i].localScale = Vector3.one;
+			trans[i].localScale = Vector3.one;
 		}
 	}	
 	
