@@ -916,12 +916,10 @@ using Object = UnityEngine.Object;
           
         float mmm = DalneroClass_MotoData.getMaxValue(9, 1);
 
-        float lastRate_2 = (baseValue_2 - curValue_2 + mmm) / baseValue_2;
-        float curRate_2 = (baseValue_2 - lastChangeValue_2 + mmm) / baseValue_2;
+        float curRate_2 = (baseValue_2 - curValue_2 + mmm) / baseValue_2;
+        float lastRate_2 = (baseValue_2 - lastChangeValue_2 + mmm) / baseValue_2;
 
-        // The acceleration slider shows the rate for the current level, which is computed from
-        // curValue_2.
-        AccSlider.value = lastRate_2;
+        AccSlider.value = curRate_2;
 
         // Acceleration time is shown with two decimals. The next-level preview uses the same
         // format followed by "s".
