@@ -771,13 +771,13 @@ using Object = UnityEngine.Object;
 
         float lastChangeValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, level);
 
-        float mmm = DalneroClass_MotoData.getMaxValue(9, 1);
+        float maxValue_2 = DalneroClass_MotoData.getMaxValue(9, 1);
 
         // Acceleration time is better when it is smaller, so the rate is inverted against the base
         // value. For example, base 10, current 6 and max 3 give (10 - 6 + 3) / 10 = 0.7. A lower
         // time fills more of the bar.
-        float lastRate_2 = (baseValue_2 - lastChangeValue_2 + mmm) / baseValue_2;
-        float curRate_2 = (baseValue_2 - curValue_2 + mmm) / baseValue_2;
+        float lastRate_2 = (baseValue_2 - lastChangeValue_2 + maxValue_2) / baseValue_2;
+        float curRate_2 = (baseValue_2 - curValue_2 + maxValue_2) / baseValue_2;
 
         progressBarSpeedTime.value = curRate_2;
         progressBarSpeedTimeLevelUp.value = lastRate_2;
@@ -914,10 +914,10 @@ using Object = UnityEngine.Object;
         float nextCurValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1);
         float lastChangeValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, SpeedLevel);
           
-        float mmm = DalneroClass_MotoData.getMaxValue(9, 1);
+        float maxValue_2 = DalneroClass_MotoData.getMaxValue(9, 1);
 
-        float curRate_2 = (baseValue_2 - curValue_2 + mmm) / baseValue_2;
-        float lastRate_2 = (baseValue_2 - lastChangeValue_2 + mmm) / baseValue_2;
+        float curRate_2 = (baseValue_2 - curValue_2 + maxValue_2) / baseValue_2;
+        float lastRate_2 = (baseValue_2 - lastChangeValue_2 + maxValue_2) / baseValue_2;
 
         AccSlider.value = curRate_2;
 
