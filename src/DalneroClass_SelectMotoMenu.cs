@@ -827,15 +827,6 @@ using Object = UnityEngine.Object;
         }
         #endregion
 
-        // A stored 0 means the stat was never upgraded on its own and counts as level 1, so the
-        // next level is 2. Otherwise the next level is the stored level plus one. Examples: 0
-        // gives 2, 3 gives 4, and 6 gives 7, which is then capped to 6.
-        int SpeedLevel = (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId]==0) ? AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 1;
-        if (SpeedLevel > 6)
-        {
-            SpeedLevel = 6;
-        }
-
 
         float maxValue = DalneroClass_MotoData.getMaxValue(9, 0);
 
@@ -843,7 +834,6 @@ using Object = UnityEngine.Object;
         // This matches the level text below, which shows "Level1" for 0.
         float curValue = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 1 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId]);
         float nextCurValue = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] + 1);
-        float lastRate = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 0, SpeedLevel) / maxValue;
         float curRate = curValue / maxValue;
 
         SpeedSlider.value = curRate;
@@ -901,23 +891,14 @@ using Object = UnityEngine.Object;
         #endregion
 
 
-        int SpeedLevel = (AllAcc[DalneroClass_WholeData.CurPlayerMotoId]==0) ? AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1;
-        if (SpeedLevel > 6)
-        {
-            SpeedLevel = 6;
-        }
-
-
         float baseValue_2 = DalneroClass_MotoData.GetBase_Value(DalneroClass_WholeData.CurPlayerMotoId, 1);
 
         float curValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 1 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId]);
         float nextCurValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllAcc[DalneroClass_WholeData.CurPlayerMotoId] + 1);
-        float lastChangeValue_2 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 1, SpeedLevel);
           
         float maxValue_2 = DalneroClass_MotoData.getMaxValue(9, 1);
 
         float curRate_2 = (baseValue_2 - curValue_2 + maxValue_2) / baseValue_2;
-        float lastRate_2 = (baseValue_2 - lastChangeValue_2 + maxValue_2) / baseValue_2;
 
         AccSlider.value = curRate_2;
 
@@ -968,22 +949,12 @@ using Object = UnityEngine.Object;
         #endregion
 
 
-        int Level = (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0) ? AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 2 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 1;
-        if (Level > 6)
-        {
-            Level = 6;
-        }
-
-       
-
         float baseValue_3 = DalneroClass_MotoData.GetBase_Value(DalneroClass_WholeData.CurPlayerMotoId, 3);
 
         float curValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 1 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId]);
         float nextCurValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 0 ? 2 : AllBreak[DalneroClass_WholeData.CurPlayerMotoId] + 1);
-        float lastChangeValue_3 = DalneroClass_MotoData.GetCurMotoValue(DalneroClass_WholeData.CurPlayerMotoId, 3, Level);
         float maxValue_3 = DalneroClass_MotoData.getMaxValue(9, 3);
 
-        float lastRate_3 = (baseValue_3 - lastChangeValue_3 + maxValue_3) / baseValue_3;
         float curRate_3 = (baseValue_3 - curValue_3 + maxValue_3) / baseValue_3;
 
         BreakSlider.value = curRate_3;
