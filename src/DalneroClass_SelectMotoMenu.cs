@@ -454,7 +454,7 @@ using Object = UnityEngine.Object;
         // A bike can only be bought once the bike before it is owned and at level 6, as refreshUI
         // hints. Bike 0 has no predecessor, so its Buy button is always enabled here.
         if ((DalneroClass_WholeData.CurPlayerMotoId > 0)
-            && (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId - 1] || DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId - 1] < 6))
+            && (!DalneroClass_GameData_.isMotoBuy[DalneroClass_WholeData.CurPlayerMotoId - 1] || DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId - 1] < DalneroClass_WholeData.MotoMax_Lv))
         {
             btBuy.isEnabled = false;
         }
@@ -479,13 +479,13 @@ using Object = UnityEngine.Object;
         {
             // The finished state is written both to motoLevel and to the per-stat PlayerPrefs
             // keys, so a reload in Awake sees level 6 for all three stats.
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
-            AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] = 6;
-            AllAcc[DalneroClass_WholeData.CurPlayerMotoId] = 6;
-            AllBreak[DalneroClass_WholeData.CurPlayerMotoId] = 6;
-            PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId, 6);
-            PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId, 6);
-            PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
+            AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_WholeData.MotoMax_Lv;
+            AllAcc[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_WholeData.MotoMax_Lv;
+            AllBreak[DalneroClass_WholeData.CurPlayerMotoId] = DalneroClass_WholeData.MotoMax_Lv;
+            PlayerPrefs.SetInt("Speed" + DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
+            PlayerPrefs.SetInt("Acc" + DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
+            PlayerPrefs.SetInt("Break" + DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
 
             DalneroClass_GameData_.isMotoUpgrade[DalneroClass_WholeData.CurPlayerMotoId] = false;
             DalneroClass_GameData_.setIsMotoUpgrade(DalneroClass_WholeData.CurPlayerMotoId, false);
@@ -633,7 +633,7 @@ using Object = UnityEngine.Object;
         // and the first bike has reached level 6.
         if(DalneroClass_WholeData.CurPlayerMotoId == 1 && 
             !DalneroClass_GameData_.isMotoBuy[1] &&
-           DalneroClass_GameData_.motoLevel[0] >= 6)
+           DalneroClass_GameData_.motoLevel[0] >= DalneroClass_WholeData.MotoMax_Lv)
         {
             DalneroClass_TurtorialController.instance.onHintBuySecondMoto();
         }
@@ -646,7 +646,7 @@ using Object = UnityEngine.Object;
         if(DalneroClass_PopWindowMenu.instance == null && 
             !DalneroClass_ControlInMainMenu.instance.isDisplayPopWindow &&
             DalneroClass_WholeData.CurPlayerMotoId == 0 && 
-            DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] >= 6 &&
+            DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] >= DalneroClass_WholeData.MotoMax_Lv &&
             !DalneroClass_GameData_.isMotoBuy[1])
         {
             DalneroClass_TurtorialController.instance.onHintNextMoto();
@@ -746,9 +746,9 @@ using Object = UnityEngine.Object;
         // 5, and any motoLevel of 1 or more gives 6. So a bike at level 0 previews level 5, and
         // every other bike previews the maximum.
         int level = (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] + 5);
-        if (level >= 6)
+        if (level >= DalneroClass_WholeData.MotoMax_Lv)
         {
-            level = 6;
+            level = DalneroClass_WholeData.MotoMax_Lv;
         }
 
 
@@ -842,7 +842,7 @@ using Object = UnityEngine.Object;
 
         // At level 6, the cost label reads "MAX", and both its gold icon and the next-level
         // preview are hidden.
-        if(AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if(AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             motoUpgradeSpeedCostTXT.text = "MAX";
             motoUpgradeSpeedCostTXT.parent.transform.FindChild("goldPic").gameObject.SetActive(false);
@@ -856,10 +856,10 @@ using Object = UnityEngine.Object;
         // Once all three stats reach 6, the bike is treated as fully upgraded. motoLevel is set to
         // 6 and the combined upgrade button is hidden. The same check is repeated in the
         // acceleration and braking refreshes.
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             btUpgrade.gameObject.SetActive(false);
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
         }
 
 
@@ -906,7 +906,7 @@ using Object = UnityEngine.Object;
         // format followed by "s".
         AccLable.text = curValue_2.ToString("0.00");
 
-        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             motoUpgradeAccCostTXT.text = "MAX";
             motoUpgradeAccCostTXT.parent.transform.FindChild("goldPic").gameObject.SetActive(false);
@@ -916,10 +916,10 @@ using Object = UnityEngine.Object;
         {
             motoUpgradeAccCostTXT.text = motoUpgradeAccCost.ToString();
         }
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             btUpgrade.gameObject.SetActive(false);
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
         }
 
 
@@ -962,7 +962,7 @@ using Object = UnityEngine.Object;
         // Braking distance is shown as 100 minus the stored value with one decimal place. The
         // next-level preview appends "m".
         BreakLable.text = (100 - curValue_3).ToString("0.0");
-        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             motoUpgradeBreakCostTXT.text = "MAX";
             motoUpgradeBreakCostTXT.parent.transform.FindChild("goldPic").gameObject.SetActive(false);
@@ -972,10 +972,10 @@ using Object = UnityEngine.Object;
         {
             motoUpgradeBreakCostTXT.text = motoUpgradeBreakCost.ToString();
         }
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == 6 && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv && AllAcc[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv && AllBreak[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             btUpgrade.gameObject.SetActive(false);
-            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, 6);
+            DalneroClass_GameData_.setMotoLevel(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
         }
 
 
@@ -1023,7 +1023,7 @@ using Object = UnityEngine.Object;
                 PaintAndUpgrad.SetActive(true);
             }
 
-            if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
+            if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] >= DalneroClass_WholeData.MotoMax_Lv)
             {
 
                 btUpgrade.gameObject.SetActiveRecursively(false);
@@ -1057,7 +1057,7 @@ using Object = UnityEngine.Object;
               
                     // The combined upgrade is priced at level 6 for the current bike. Its gold
                     // price is this value divided by 100.
-                    motoUpgradeCost = DalneroClass_MotoData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerMotoId, 6);
+                    motoUpgradeCost = DalneroClass_MotoData.GetUpGrade_Price(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.MotoMax_Lv);
                     motoUpgradeCostTXT.text = (motoUpgradeCost / 100).ToString();
 
                     btUpgradeSpeed.gameObject.SetActive(true);
@@ -1129,7 +1129,7 @@ using Object = UnityEngine.Object;
 
             //show hintUpgradePrevious and disable btBuy
             if ((DalneroClass_WholeData.CurPlayerMotoId > 0)
-                && (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId - 1] < 6))
+                && (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId - 1] < DalneroClass_WholeData.MotoMax_Lv))
             {
                 hintUpgradePrevious.SetActiveRecursively(true);
                 btBuy.isEnabled = false;
@@ -1156,7 +1156,7 @@ using Object = UnityEngine.Object;
             unlockObj.SetActiveRecursively(false);
             motoBack.SetActiveRecursively(true);
 
-            if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
+            if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] >= DalneroClass_WholeData.MotoMax_Lv)
             {
                 btUpgradeSpeed.gameObject.SetActive(true);
             }
@@ -1193,7 +1193,7 @@ using Object = UnityEngine.Object;
             unlockObj.SetActiveRecursively(false);
             motoBack.SetActiveRecursively(true);
 
-            if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
+            if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] >= DalneroClass_WholeData.MotoMax_Lv)
             {
                 btUpgradeAcc.gameObject.SetActive(true);
             }
@@ -1228,7 +1228,7 @@ using Object = UnityEngine.Object;
             motoBack.SetActiveRecursively(true);
 
    
-            if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] >= 6)
+            if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] >= DalneroClass_WholeData.MotoMax_Lv)
             {
                 btUpgradeBreak.gameObject.SetActive(true);
             }
@@ -1376,7 +1376,7 @@ using Object = UnityEngine.Object;
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         DalneroClass_TurtorialController.instance.onButtonClick();
         // The combined upgrade does nothing once the bike's motoLevel is 6.
-        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] < 6)
+        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] < DalneroClass_WholeData.MotoMax_Lv)
         {
             // The combined upgrade costs gold equal to motoUpgradeCost divided by 100 with integer
             // division. For example, 2550 costs 25. This must match the value shown at the
@@ -1433,7 +1433,7 @@ using Object = UnityEngine.Object;
 
         // A per-stat upgrade does nothing once that stat is at 6. This matches the "MAX" label
         // shown in the refresh.
-        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] < 6)
+        if (AllSpeed[DalneroClass_WholeData.CurPlayerMotoId] < DalneroClass_WholeData.MotoMax_Lv)
         {
             if (DalneroClass_GameData_.currentMoney >= motoUpgradeSpeedCost)
             {
@@ -1473,7 +1473,7 @@ using Object = UnityEngine.Object;
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         DalneroClass_TurtorialController.instance.onButtonClick();
-        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] < 6)
+        if (AllAcc[DalneroClass_WholeData.CurPlayerMotoId] < DalneroClass_WholeData.MotoMax_Lv)
         {
             if (DalneroClass_GameData_.currentMoney >= motoUpgradeAccCost)
             {
@@ -1515,7 +1515,7 @@ using Object = UnityEngine.Object;
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
         DalneroClass_TurtorialController.instance.onButtonClick();
-        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] < 6)
+        if (AllBreak[DalneroClass_WholeData.CurPlayerMotoId] < DalneroClass_WholeData.MotoMax_Lv)
         {
             if (DalneroClass_GameData_.currentMoney >= motoUpgradeBreakCost)
             {
@@ -1579,7 +1579,7 @@ using Object = UnityEngine.Object;
 
         // If the bike is already at level 6, the combined upgrade button stays hidden inside the
         // per-stat panel.
-        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] == 6)
+        if (DalneroClass_GameData_.motoLevel[DalneroClass_WholeData.CurPlayerMotoId] == DalneroClass_WholeData.MotoMax_Lv)
         {
             btUpgrade.gameObject.SetActive(false);
         }
