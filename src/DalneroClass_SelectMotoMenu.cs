@@ -102,8 +102,8 @@ using Object = UnityEngine.Object;
     [SerializeField] public GameObject hintUpgradePrevious;
 
     [SerializeField] public UIButton btBuyColor;
-    [SerializeField] public UIButton[] btColor = new UIButton[5];
-    [SerializeField] public Vector3[] btBuyPos = new Vector3[5];
+    [SerializeField] public UIButton[] btColor = new UIButton[DalneroClass_WholeData.MotoColourCount];
+    [SerializeField] public Vector3[] btBuyPos = new Vector3[DalneroClass_WholeData.MotoColourCount];
     [SerializeField] public Transform colorHighLight;
     public int colorCost = 29;
     public UISprite motoStarStrPic;
@@ -126,7 +126,7 @@ using Object = UnityEngine.Object;
         UIEventListener.Get(btUpgradeAcc.gameObject).onClick = upgradeAcceleration;
         UIEventListener.Get(btUpgradeBreak.gameObject).onClick = upgradeBreak;
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < DalneroClass_WholeData.MotoColourCount; ++i)
         {
             UIEventListener.Get(btColor[i].gameObject).onClick = changeColor;
         }
@@ -267,7 +267,7 @@ using Object = UnityEngine.Object;
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < DalneroClass_WholeData.MotoColourCount; ++i)
         {
             if (obj.name == btColor[i].name)
             {
