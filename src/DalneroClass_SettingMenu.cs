@@ -60,7 +60,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		
 		UIEventListener.Get(SoundSwitchBtn).onClick=soundSwitch;
 		
-		UIEventListener.Get(MusicSwitchBtn).onClick=_MusicSwitchObj;
+		UIEventListener.Get(MusicSwitchBtn).onClick=musicSwitch;
 	}
 	
 	void close(GameObject obj)
@@ -76,7 +76,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		Destroy(gameObject);
 	}
 	
-	void _MusicSwitchObj(GameObject obj)
+	void musicSwitch(GameObject obj)
 	{
 		// The click sound plays before the music flag changes, so it follows the old setting.
 		DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
