@@ -25,9 +25,9 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 	[FormerlySerializedAs("soundSwitchLabel")]
 	[FormerlySerializedAs("musicSwitchBack")]
 	[FormerlySerializedAs("noSoundIcon")]
-	public UILabel SoundSwitchString;
+	public UILabel SoundSwitchLabel;
 	[FormerlySerializedAs("musicSwitchLabel")]
-	public UILabel MusicSwitchString;
+	public UILabel MusicSwitchLabel;
 	[FormerlySerializedAs("onLocalPos")]
 	
 	public Vector3 On_LocalPos;
@@ -84,7 +84,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		{
 			DalneroClass_GameData_.isMusicOn=false;
 			
-			this.MusicSwitchString.text="OFF";
+			this.MusicSwitchLabel.text="OFF";
 			
 			// The speed sign and target x record the switch's slide direction; nothing shown moves
 			// the switch yet.
@@ -100,7 +100,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		{
 			DalneroClass_GameData_.isMusicOn=true;
 			
-			this.MusicSwitchString.text="ON";
+			this.MusicSwitchLabel.text="ON";
 			
 			currentMusicSpeed=switchMoveSpeed;
 			
@@ -134,20 +134,20 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		
 		if(DalneroClass_GameData_.isSoundOn)
 		{
-			this.SoundSwitchString.text="ON";
+			this.SoundSwitchLabel.text="ON";
 		}
 		else
 		{
-			this.SoundSwitchString.text="OFF";
+			this.SoundSwitchLabel.text="OFF";
 		}
 		
 		if(DalneroClass_GameData_.isMusicOn)
 		{
-			this.MusicSwitchString.text="ON";
+			this.MusicSwitchLabel.text="ON";
 		}
 		else
 		{
-			this.MusicSwitchString.text="OFF";
+			this.MusicSwitchLabel.text="OFF";
 		}
 	}
 	
@@ -167,7 +167,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		{
 			DalneroClass_GameData_.isSoundOn=false;
 			
-			this.SoundSwitchString.text="OFF";
+			this.SoundSwitchLabel.text="OFF";
 			
 			currentSoundSpeed=-switchMoveSpeed;
 			
@@ -178,7 +178,7 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 		{
 			DalneroClass_GameData_.isSoundOn=true;
 			
-			this.SoundSwitchString.text="ON";
+			this.SoundSwitchLabel.text="ON";
 			
 			currentSoundSpeed=switchMoveSpeed;
 			
