@@ -118,9 +118,6 @@ public class DalneroClass_SettingMenu : MonoBehaviour {
 	
 	void normaliseScale()
 	{
-		// allChild is never read; only the root scale is reset.
-		Transform[] allChild=transform.GetComponentsInChildren<Transform>();
-		
 		// Reparenting in show can carry over a scale, so the root is forced back to unit scale.
 		transform.localScale=Vector3.one;
 	}
