@@ -107,7 +107,7 @@ public class DalneroClass_HomePageMenu: MonoBehaviour {
      //hint to show the network state
 		private void  hintNet (){
 				if(uiHintConnection == null){
-					 uiHintConnection =(GameObject) Instantiate(Resources.Load("UI/UIHintConnection")) as GameObject;
+					 uiHintConnection =(GameObject) Instantiate(Resources.Load("UI/UIHintConnection"));
 				}
 				if(uiHintConnection != null){
 						uiHintConnection.transform.parent = this.transform;
