@@ -8,7 +8,7 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour  {
 	[HideInInspector][UnityEngine.Serialization. FormerlySerializedAs("isShowPopWindow")]public bool isDisplayPopWindow = false;
 	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowMoneyNotEnoughPop")]public bool IsShowNotEnoughMoney_Pop = false;//金币不足显示留金过
 	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowGoldNotEnoughPop")]public bool IsShowNotEnoughGold_Pop = false;//金币不足显示留金过
-	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowVideoReward")]public bool isShowRewardVoice = false;//视频奖励播放音乐
+	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowVideoReward")]public bool isShowVideoReward = false;//视频奖励
 	
 	[UnityEngine.Serialization.FormerlySerializedAs("UICareerModeObj")]
 	public GameObject CareerModeMenuObj;
@@ -707,9 +707,9 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour  {
 					DalneroClass_MainMenuManagerMenu.instance.setState(DalneroClass_WholeData.GameState_,false);
 				}
 				// 视频奖励
-				else if(instance.isShowRewardVoice)
+				else if(instance.isShowVideoReward)
 				{
-					instance.isShowRewardVoice=false;
+					instance.isShowVideoReward=false;
 					instance.isDisplayPopWindow = false;
 					DalneroClass_MainMenuManagerMenu.instance.dalneroFunc_HidePopWindow();
 					

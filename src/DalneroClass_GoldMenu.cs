@@ -85,7 +85,7 @@ public class DalneroClass_GoldMenu :  MonoBehaviour
         {
             DalneroClass_GameData_.currentGold += 1;
             DalneroClass_GameData_.setGold(DalneroClass_GameData_.currentGold);
-            DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = true;
+            DalneroClass_ControlInMainMenu.instance.isShowVideoReward = true;
             DalneroClass_MainMenuManagerMenu.instance.showPopWindow();
         }
         private void playVideo_Gold(GameObject obj)

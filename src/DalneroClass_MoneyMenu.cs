@@ -77,7 +77,7 @@ using UnityEngine.Serialization;
 		private void  WatchVideoSuccess (){
 			DalneroClass_GameData_.currentMoney += 100;
 			DalneroClass_GameData_.setMoney(DalneroClass_GameData_.currentMoney);
-			DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = true;
+			DalneroClass_ControlInMainMenu.instance.isShowVideoReward = true;
 			DalneroClass_MainMenuManagerMenu.instance.showPopWindow();
 		}
 		

@@ -117,9 +117,9 @@ public class DalneroClass_PopWindowMenu : MonoBehaviour
     void ok(GameObject obj)
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
-        if (DalneroClass_ControlInMainMenu.instance.isShowRewardVoice)
+        if (DalneroClass_ControlInMainMenu.instance.isShowVideoReward)
         {
-            DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = false;
+            DalneroClass_ControlInMainMenu.instance.isShowVideoReward = false;
             DalneroClass_ControlInMainMenu.instance.isDisplayPopWindow = false;
 
             DalneroClass_MainMenuManagerMenu.instance.dalneroFunc_HidePopWindow();
@@ -185,7 +185,7 @@ public class DalneroClass_PopWindowMenu : MonoBehaviour
             dalneroVib_NoBtn.gameObject.SetActiveRecursively(true);
             bsohoVib_OKBtn.gameObject.SetActiveRecursively(false);
         }
-        else if (DalneroClass_ControlInMainMenu.instance.isShowRewardVoice)
+        else if (DalneroClass_ControlInMainMenu.instance.isShowVideoReward)
         {
             dalneroVib_title.SetActiveRecursively(true);
             // Reward text follows whichever store menu is open, matching the order ok uses to hand

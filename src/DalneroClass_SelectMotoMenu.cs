@@ -1314,7 +1314,7 @@ using Object = UnityEngine.Object;
         {
             DalneroClass_PublicMenu.instance.refreshMoneyAndGold();
         }
-        DalneroClass_ControlInMainMenu.instance.isShowRewardVoice = true;
+        DalneroClass_ControlInMainMenu.instance.isShowVideoReward = true;
         DalneroClass_MainMenuManagerMenu.instance.showPopWindow();
     }
 
