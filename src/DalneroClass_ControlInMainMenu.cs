@@ -3,7 +3,7 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour  {
 	public static DalneroClass_ControlInMainMenu instance;	
 	
 	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowAchievement")]public bool isShowAchieveObj = false;
-	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowGold")]public bool isDisplayGoldValue = false;
+	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowGold")]public bool isDisplayGold = false;
 	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowMoney")]public bool isDisplayMoney = false;
 	[HideInInspector][UnityEngine.Serialization. FormerlySerializedAs("isShowPopWindow")]public bool isDisplayPopWindow = false;
 	[HideInInspector][UnityEngine.Serialization.FormerlySerializedAs("isShowMoneyNotEnoughPop")]public bool IsShowNotEnoughMoney_Pop = false;//金币不足显示留金过
@@ -735,10 +735,10 @@ public class DalneroClass_ControlInMainMenu : MonoBehaviour  {
 					
 				}
 			}
-			else if(instance.isDisplayGoldValue)
+			else if(instance.isDisplayGold)
 			{
 				DalneroClass_MainMenuManagerMenu.instance.setState(DalneroClass_WholeData.GameState_,false);
-				instance.isDisplayGoldValue = false;
+				instance.isDisplayGold = false;
 			}
 			else if(instance.isDisplayMoney)
 			{

@@ -155,7 +155,7 @@ using UnityEngine.Serialization;
 		
 
 		public void  setState (GameState state,bool changePreviousState){
-			DalneroClass_ControlInMainMenu.instance.isDisplayGoldValue = false;
+			DalneroClass_ControlInMainMenu.instance.isDisplayGold = false;
 			DalneroClass_ControlInMainMenu.instance.isDisplayMoney = false;
 			DalneroClass_ControlInMainMenu.instance.isDisplayPopWindow = false;
 			DalneroClass_ControlInMainMenu.instance.isShowAchieveObj = false;
@@ -200,7 +200,7 @@ using UnityEngine.Serialization;
 		
 
 		public void  dalneroFunc_showGoldMenu (){
-			DalneroClass_ControlInMainMenu.instance.isDisplayGoldValue = true;
+			DalneroClass_ControlInMainMenu.instance.isDisplayGold = true;
 			DalneroClass_ControlInMainMenu.instance.ShowGoldMenu();
 		}
 		

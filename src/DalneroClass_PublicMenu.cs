@@ -62,10 +62,10 @@ public class DalneroClass_PublicMenu : MonoBehaviour
     void back(GameObject obj)
     {
         DalneroClass_AudioManager.instance.play(AudioType.Button_Press);
-        if (DalneroClass_ControlInMainMenu.instance.isDisplayGoldValue)
+        if (DalneroClass_ControlInMainMenu.instance.isDisplayGold)
         {
             DalneroClass_MainMenuManagerMenu.instance.setState(DalneroClass_WholeData.GameState_, false);
-            DalneroClass_ControlInMainMenu.instance.isDisplayGoldValue = false;
+            DalneroClass_ControlInMainMenu.instance.isDisplayGold = false;
         }
         else if (DalneroClass_ControlInMainMenu.instance.isDisplayMoney)
         {
@@ -205,7 +205,7 @@ public class DalneroClass_PublicMenu : MonoBehaviour
         // one icon ends up showing.
         dalneroVib_StateSpriteObj.gameObject.SetActiveRecursively(false);
         dalneroVib_StateSpriteObj.gameObject.SetActive(true);
-        if (DalneroClass_ControlInMainMenu.instance.isDisplayGoldValue || DalneroClass_ControlInMainMenu.instance.isDisplayMoney)
+        if (DalneroClass_ControlInMainMenu.instance.isDisplayGold || DalneroClass_ControlInMainMenu.instance.isDisplayMoney)
         {
             dalneroVib_storeSprite.SetActiveRecursively(true);
         }
