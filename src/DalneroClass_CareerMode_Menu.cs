@@ -90,11 +90,11 @@ public class DalneroClass_CareerMode_Menu : MonoBehaviour {
 		}
 		highLight.position = levelItems[selectedIndex].transform.position;
 
-		// A race just unlocked the level after CurCheckPoint (levelID is 1-based, so it is also
+		// A race just unlocked the level after CurLevel (levelID is 1-based, so it is also
 		// the new level's index); the effect plays once.
 		if (DalneroClass_WholeData.unlockNextLv_Success) {
 			DalneroClass_WholeData.unlockNextLv_Success = false;
-			unlockItem = levelItems[DalneroClass_WholeData.CurCheckPoint.levelID];
+			unlockItem = levelItems[DalneroClass_WholeData.CurLevel.levelID];
 			unlockItem.dalneroVib_lockIcon.SetActive(false);
 			unlockItem.dalneroVib_UpUnlock.gameObject.SetActive(true);
 			unlockItem.dalneroVib_DownUnlock.gameObject.SetActive(true);
@@ -173,7 +173,7 @@ public class DalneroClass_CareerMode_Menu : MonoBehaviour {
 		DalneroClass_TurtorialController.instance.onButtonClick();
 
 		LevelStruct level = DalneroClass_LevelsData.dalneroVib_levels[selectedIndex];
-		DalneroClass_WholeData.CurCheckPoint = level;
+		DalneroClass_WholeData.CurLevel = level;
 		DalneroClass_WholeData.CurTrack_Id = level.trackID;
 		DalneroClass_GameData_.setCurrent_Track_ID(DalneroClass_WholeData.CurTrack_Id);
 		DalneroClass_GameData_.saveData();

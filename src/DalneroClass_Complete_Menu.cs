@@ -123,7 +123,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 					// levelRank holds the best place for each level, where a lower number is
 					// better. A cup is counted only when this race beats the previous best for
 					// that cup, so replays at the same rank add nothing.
-					if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > 3)
+					if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > 3)
 					{
 						DalneroClass_GameData_.bronzeCupNum++;
 						DalneroClass_GameData_.setBronzeCupNum(DalneroClass_GameData_.bronzeCupNum);
@@ -133,7 +133,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				{	
 					LoadParticle_FX();
 					SilverCupSprite.SetActiveRecursively(true);
-					if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > 2)
+					if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > 2)
 					{
 						DalneroClass_GameData_.silverCupNum++;
 						DalneroClass_GameData_.setSilverCupNum(DalneroClass_GameData_.silverCupNum);
@@ -143,7 +143,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				{
 					LoadParticle_FX();
 					GoldCupSprite.SetActiveRecursively(true);
-					if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > 1)
+					if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > 1)
 					{
 						DalneroClass_GameData_.goldCupNum++;
 						DalneroClass_GameData_.setGold_Cup_Num(DalneroClass_GameData_.goldCupNum);
@@ -167,7 +167,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 					if (DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID) == 3)
 					{
 						BronzeCupSprite.SetActiveRecursively(true);
-						if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > 3)
+						if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > 3)
 						{
 							DalneroClass_GameData_.bronzeCupNum++;
 							DalneroClass_GameData_.setBronzeCupNum(DalneroClass_GameData_.bronzeCupNum);
@@ -176,7 +176,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 					else if (DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID) == 2)
 					{
 						SilverCupSprite.SetActiveRecursively(true);
-						if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > 2)
+						if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > 2)
 						{
 							DalneroClass_GameData_.silverCupNum++;
 							DalneroClass_GameData_.setSilverCupNum(DalneroClass_GameData_.silverCupNum);
@@ -185,7 +185,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 					else if (DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID) == 1)
 					{
 						GoldCupSprite.SetActiveRecursively(true);
-						if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > 1)
+						if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > 1)
 						{
 							DalneroClass_GameData_.goldCupNum++;
 							DalneroClass_GameData_.setGold_Cup_Num(DalneroClass_GameData_.goldCupNum);
@@ -197,10 +197,10 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 			
 			// Stores the new best place before the unlock check below, which reads the stored
 			// value and not this race's rank.
-			if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] > DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID))
+			if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] > DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID))
 			{
-				DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] = DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID);
-				DalneroClass_GameData_.setLevelRank(DalneroClass_WholeData.CurCheckPoint.levelID, DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1]);
+				DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] = DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID);
+				DalneroClass_GameData_.setLevelRank(DalneroClass_WholeData.CurLevel.levelID, DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1]);
 			}
 			
 			if(!DalneroClass_GameManager.instance.isFailed)
@@ -209,35 +209,35 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				// saved setter takes the 1-based number levelID + 1. The level-count cap stops the
 				// unlock after the last level. unlockNextLv_Success is raised only on the first
 				// unlock.
-				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] <= 3 && DalneroClass_WholeData.CurCheckPoint.levelID < DalneroClass_LevelsData.dalneroVib_levelTotalNum)
+				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] <= 3 && DalneroClass_WholeData.CurLevel.levelID < DalneroClass_LevelsData.dalneroVib_levelTotalNum)
 				{
-					if (!DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurCheckPoint.levelID])
+					if (!DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurLevel.levelID])
 					{
 						DalneroClass_WholeData.unlockNextLv_Success = true;
 					}
-					DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurCheckPoint.levelID] = true;
-					DalneroClass_GameData_.setIs_Level_Unlock(DalneroClass_WholeData.CurCheckPoint.levelID + 1, true);
+					DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurLevel.levelID] = true;
+					DalneroClass_GameData_.setIs_Level_Unlock(DalneroClass_WholeData.CurLevel.levelID + 1, true);
 				}
 			}
 			else if (DalneroClass_WholeData.Cur_PlayMethod == PlayMethod.KnockOut)
 			{
-				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurCheckPoint.levelID-1] <= 3
-					&& DalneroClass_WholeData.CurCheckPoint.levelID < DalneroClass_LevelsData.dalneroVib_levelTotalNum)
+				if (DalneroClass_GameData_.levelRank[DalneroClass_WholeData.CurLevel.levelID-1] <= 3
+					&& DalneroClass_WholeData.CurLevel.levelID < DalneroClass_LevelsData.dalneroVib_levelTotalNum)
 				{
-					if (!DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurCheckPoint.levelID])
+					if (!DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurLevel.levelID])
 					{
 						DalneroClass_WholeData.unlockNextLv_Success = true;
 					}
-					DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurCheckPoint.levelID] = true;
-					DalneroClass_GameData_.setIs_Level_Unlock(DalneroClass_WholeData.CurCheckPoint.levelID + 1, true);
+					DalneroClass_GameData_.isLevelUnlock[DalneroClass_WholeData.CurLevel.levelID] = true;
+					DalneroClass_GameData_.setIs_Level_Unlock(DalneroClass_WholeData.CurLevel.levelID + 1, true);
 				}
 			}
 			
-			// Prize is twice the checkpoint reward scaled by the rank ratio, truncated before
+			// Prize is twice the level reward scaled by the rank ratio, truncated before
 			// doubling. For example, a reward of 500 with a ratio of 0.6 gives (int)300 * 2 = 600.
 			// It is credited to the saved money at once, while the label only counts up later in
 			// Update.
-			wantedRewardMoney = 2 * (int)(DalneroClass_WholeData.CurCheckPoint.rewardMoney * DalneroClass_WholeData.rewardWithRankRatio[DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID)-1]);
+			wantedRewardMoney = 2 * (int)(DalneroClass_WholeData.CurLevel.rewardMoney * DalneroClass_WholeData.rewardWithRankRatio[DalneroClass_GameManager.instance.getMotoRank(DalneroClass_GameManager.instance.playerLoadID)-1]);
 			
 			RewardMoneyLabel.text = "0";
 			
@@ -360,13 +360,13 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 						// Saved entries have the form "kind,name,score". "d" entries are
 						// distances, where higher is better. "t" entries are times in whole
 						// seconds, where lower is better. A score of "N/A" marks an empty slot.
-						string[] tp = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, j].Split(',');
+						string[] tp = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, j].Split(',');
 						// The first empty slot ends the scan. The result is written into slot i,
 						// the rider's own place, and not into slot j.
 						if (tp[2].CompareTo("N/A") == 0)
 						{
-							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, i] = "d," + PlayerRankNames[i].text + "," + top3Dis[i].ToString("0");
-							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurCheckPoint.levelID, i+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, i]);
+							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, i] = "d," + PlayerRankNames[i].text + "," + top3Dis[i].ToString("0");
+							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurLevel.levelID, i+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, i]);
 							break;
 						}
 						float compareNum = float.Parse(tp[2]);
@@ -377,11 +377,11 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 						{
 							for (int k=2;k>j;k--)
 							{
-								DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, k] = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, k-1];
-								DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurCheckPoint.levelID, k+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, k]);
+								DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, k] = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, k-1];
+								DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurLevel.levelID, k+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, k]);
 							}
-							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, j] = "d," + PlayerRankNames[i].text + "," + top3Dis[i].ToString("0");
-							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurCheckPoint.levelID, j+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, j]);
+							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, j] = "d," + PlayerRankNames[i].text + "," + top3Dis[i].ToString("0");
+							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurLevel.levelID, j+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, j]);
 							break;
 						}
 					}
@@ -404,11 +404,11 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 				{
 					for (int j=0;j<3;j++)
 					{
-						string[] tp = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, j].Split(',');
+						string[] tp = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, j].Split(',');
 						if (tp[2].CompareTo("N/A") == 0)
 						{
-							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, i] = "t," + PlayerRankNames[i].text + "," + top3Time[i].ToString("0");
-							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurCheckPoint.levelID, i+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, i]);
+							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, i] = "t," + PlayerRankNames[i].text + "," + top3Time[i].ToString("0");
+							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurLevel.levelID, i+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, i]);
 							break;
 						}
 						float compareNum = float.Parse(tp[2]);
@@ -417,11 +417,11 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 						{
 							for (int k=2;k>j;k--)
 							{
-								DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, k] = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, k-1];
-								DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurCheckPoint.levelID, k+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, k]);
+								DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, k] = DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, k-1];
+								DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurLevel.levelID, k+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, k]);
 							}
-							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, j] = "t," + PlayerRankNames[i].text + "," + top3Time[i].ToString("0");
-							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurCheckPoint.levelID, j+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurCheckPoint.levelID-1, j]);
+							DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, j] = "t," + PlayerRankNames[i].text + "," + top3Time[i].ToString("0");
+							DalneroClass_GameData_.setLevelTopNameAndScore(DalneroClass_WholeData.CurLevel.levelID, j+1, DalneroClass_GameData_.levelTop3ScoreAndName[DalneroClass_WholeData.CurLevel.levelID-1, j]);
 							break;
 						}
 					}
@@ -576,11 +576,11 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 		
 		// -1 means no best time has been stored for this level yet. Only a lower time replaces a
 		// stored one.
-		float checkBaseTimeValue = PlayerPrefs.GetFloat("baseTime" + DalneroClass_WholeData.CurCheckPoint.levelID, -1f);
+		float checkBaseTimeValue = PlayerPrefs.GetFloat("baseTime" + DalneroClass_WholeData.CurLevel.levelID, -1f);
 		
 		if (checkBaseTimeValue == -1f || (checkBaseTimeValue > TimeValue))
 		{
-			PlayerPrefs.SetFloat("baseTime" + DalneroClass_WholeData.CurCheckPoint.levelID, TimeValue);
+			PlayerPrefs.SetFloat("baseTime" + DalneroClass_WholeData.CurLevel.levelID, TimeValue);
 		}
 		
 		// Buttons stay disabled during the count-up. Once the game is rated they are re-enabled

@@ -150,7 +150,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         isFailed = false;
         if (DalneroClass_WholeData.Cur_RaceType == RaceType.Normal)
         {
-            difficulty = DalneroClass_WholeData.CurCheckPoint.difficulty;
+            difficulty = DalneroClass_WholeData.CurLevel.difficulty;
         }
         else
         {
@@ -414,9 +414,9 @@ public class DalneroClass_GameManager : MonoBehaviour
             switch (DalneroClass_WholeData.Cur_PlayMethod)
             {
                 case PlayMethod.Normal:
-                    DalneroClass_WholeData.LapNum = DalneroClass_WholeData.CurCheckPoint.lapsInNormal;
+                    DalneroClass_WholeData.LapNum = DalneroClass_WholeData.CurLevel.lapsInNormal;
 
-                    if (DalneroClass_WholeData.CurCheckPoint.levelID  == 1)
+                    if (DalneroClass_WholeData.CurLevel.levelID  == 1)
                     {
                         if (DalneroClass_TimeFlagTrack_.instance != null && DalneroClass_TimeFlagTrack_.instance.TempTerminal_ != null)
                         {
@@ -427,11 +427,11 @@ public class DalneroClass_GameManager : MonoBehaviour
 
                     break;
                 case PlayMethod.KnockOut:
-                    knockOutTime = DalneroClass_WholeData.CurCheckPoint.timePerKnockOut;
+                    knockOutTime = DalneroClass_WholeData.CurLevel.timePerKnockOut;
                     knockOutLeftTime = knockOutTime;
                     break;
                 case PlayMethod.TimeTrail:
-                    DalneroClass_WholeData.LapNum = DalneroClass_WholeData.CurCheckPoint.lapsInTimeTrail;
+                    DalneroClass_WholeData.LapNum = DalneroClass_WholeData.CurLevel.lapsInTimeTrail;
                     break;
                 default:
                     break;
@@ -497,7 +497,7 @@ public class DalneroClass_GameManager : MonoBehaviour
 	/// 1, and so on, capped at 6. Level 0 gives -1, which is raised to 0.
 	/// </summary>
 	int generateAIid(){
-		int curLevelId = DalneroClass_WholeData.CurCheckPoint.levelID;
+		int curLevelId = DalneroClass_WholeData.CurLevel.levelID;
 		int aiId=DalneroClass_WholeData.CurPlayerMotoId;
 		if (curLevelId <= 4)
 		{
@@ -749,7 +749,7 @@ public class DalneroClass_GameManager : MonoBehaviour
         CancelInvoke();
         isFailed = false;
         startRace = false;
-        DalneroClass_Terrace.flurryEvent_onRetryTime(DalneroClass_WholeData.CurCheckPoint.levelID);
+        DalneroClass_Terrace.flurryEvent_onRetryTime(DalneroClass_WholeData.CurLevel.levelID);
 		
 		DalneroClass_WholeData.unlockNextLv_Success=false;
 		

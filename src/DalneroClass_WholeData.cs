@@ -24,7 +24,7 @@ public class DalneroClass_WholeData : MonoBehaviour
     /// 当前关卡.
     /// </summary>
     [FormerlySerializedAs ("currentLevel")]
-    public static LevelStruct CurCheckPoint = default (LevelStruct);
+    public static LevelStruct CurLevel = default (LevelStruct);
 
     /// <summary>
     /// 玩家目前选择的Moto属性

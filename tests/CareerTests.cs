@@ -61,7 +61,7 @@ public class CareerTests
 		Assert.False(HostCommands.Find("level1/dalneroVib_RankObj").activeSelf);
 
 		game.Run("click BtnNext\nwait 1");
-		Assert.Equal(1, DalneroClass_WholeData.CurCheckPoint.levelID);
+		Assert.Equal(1, DalneroClass_WholeData.CurLevel.levelID);
 		Assert.Equal(0, DalneroClass_WholeData.CurTrack_Id);
 		Assert.Equal(PlayMethod.Normal, DalneroClass_WholeData.Cur_PlayMethod);
 		Assert.Equal(RaceType.Normal, DalneroClass_WholeData.Cur_RaceType);
@@ -90,7 +90,7 @@ public class CareerTests
 		Assert.Null(DalneroClass_CareerMode_Menu.instance);
 		Assert.True(Route.Shown("UIHomePage(Clone)/btCareer"));
 		game.Run("click btCareer\nwait 1\nclick level2\nclick BtnNext\nwait 1");
-		Assert.Equal(2, DalneroClass_WholeData.CurCheckPoint.levelID);
+		Assert.Equal(2, DalneroClass_WholeData.CurLevel.levelID);
 		Assert.Equal(1, DalneroClass_WholeData.CurTrack_Id);
 		Assert.Equal(PlayMethod.KnockOut, DalneroClass_WholeData.Cur_PlayMethod);
 		Assert.DoesNotContain("Exception", game.All);
@@ -151,7 +151,7 @@ public class CareerTests
 
 		Assert.Contains("level2 is disabled", game.Run("click level2"));
 		game.Run("click BtnNext\nwait 1");
-		Assert.Equal(1, DalneroClass_WholeData.CurCheckPoint.levelID);
+		Assert.Equal(1, DalneroClass_WholeData.CurLevel.levelID);
 		Assert.DoesNotContain("Exception", game.All);
 	}
 

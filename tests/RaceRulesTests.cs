@@ -188,7 +188,7 @@ public class RaceRulesTests
 		// Retry (after the rate prompt's answer) takes the same level back to the garage.
 		game.Run("click btNo\nclick btRetry\nwait 3");
 		Assert.True(Race.Shown("UISelecteMoto(Clone)/btStart"));
-		Assert.Equal(1, DalneroClass_WholeData.CurCheckPoint.levelID);
+		Assert.Equal(1, DalneroClass_WholeData.CurLevel.levelID);
 
 		// Saved: money, the cup and rank, level 2 open, and the race, time and earnings achievement steps.
 		game.Start().Run("wait 3");
