@@ -22,7 +22,7 @@ using UnityEngine.Serialization;
 		public UIRoot dalneroVib_thisUIRoot;
 		public static DalneroClass_MainMenuManagerMenu instance;
 		[FormerlySerializedAsAttribute("hasGlobalInit")]
-		public static bool dalneroVib_InithasGlobal;
+		public static bool dalneroVib_hasGlobalInit;
 		private float timeFactor;
 		
 
@@ -68,8 +68,8 @@ using UnityEngine.Serialization;
 		
 		
 		public void  dalneroFunc_InitGlobal (){
-			if (!DalneroClass_MainMenuManagerMenu.dalneroVib_InithasGlobal) {
-				DalneroClass_MainMenuManagerMenu.dalneroVib_InithasGlobal = true;
+			if (!DalneroClass_MainMenuManagerMenu.dalneroVib_hasGlobalInit) {
+				DalneroClass_MainMenuManagerMenu.dalneroVib_hasGlobalInit = true;
 				DalneroClass_AchieveData_.init();
 				DalneroClass_LevelsData.init();
 				DalneroClass_MotoData.init();
