@@ -60,10 +60,10 @@ using UnityEngine.Serialization;
 		
 
 		private int  getCurrentDate (){
-			int num = System.DateTime.Now.Year;
-			int num2 = System.DateTime.Now.Month;
-			int num3 = System.DateTime.Now.Day;
-			return int.Parse(num.ToString() + num2.ToString("00") + num3.ToString("00"));
+			int year = System.DateTime.Now.Year;
+			int month = System.DateTime.Now.Month;
+			int day = System.DateTime.Now.Day;
+			return int.Parse(year.ToString() + month.ToString("00") + day.ToString("00"));
 		}
 		
 		
