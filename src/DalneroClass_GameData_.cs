@@ -551,7 +551,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		setHasShowMoreGame( hasShowMoreGame );
 		setBestFastSpeed( bestSpeed );
 		setUpgradeNum( upgradeNum );
-		setBuyColorIndex( buyColorNum );
+		setBuyColorNum( buyColorNum );
 		setHasMotoNum( hasMotoNum );
 		setRaceGetMoney( raceGetMoney );
 		setCompleteRaceNum( completeRaceNum );
@@ -625,7 +625,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		PlayerPrefs.SetInt( BRONZE_CUP_NUM, bronzeCupNum );
 	}
 
-	public static void setBuyColorIndex( int num )
+	public static void setBuyColorNum( int num )
 	{
 		buyColorNum = num;
 		PlayerPrefs.SetInt( BUY_MOTO_COLOR_NUM, num );

@@ -179,7 +179,7 @@ using Object = UnityEngine.Object;
             DalneroClass_GameData_.setMotoColorIndex(DalneroClass_WholeData.CurPlayerMotoId, DalneroClass_WholeData.CurCorlourIndex);
 
             ++DalneroClass_GameData_.buyColorNum;
-            DalneroClass_GameData_.setBuyColorIndex(DalneroClass_GameData_.buyColorNum);
+            DalneroClass_GameData_.setBuyColorNum(DalneroClass_GameData_.buyColorNum);
             // Colour-purchase achievement tiers: 1 bought gives 0, 2 gives 1, 3 gives 2, and 4 or
             // more gives 3.
             if (DalneroClass_GameData_.buyColorNum >= 4)
