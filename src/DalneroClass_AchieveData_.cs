@@ -45,7 +45,7 @@ public class DalneroClass_AchieveData_ : MonoBehaviour
 			step++;
 		}
 		if (step > DalneroClass_GameData_.canGetAchievementIndex[achievementID]) {
-			DalneroClass_GameData_.setCanGetAchieveNum(achievementID, step);
+			DalneroClass_GameData_.setCanGetAchievementIndex(achievementID, step);
 		}
 	}
 }

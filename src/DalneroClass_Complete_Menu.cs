@@ -264,7 +264,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 			else if (DalneroClass_GameData_.raceGetMoney >= 10000) {
 				DalneroClass_GameData_.canGetAchievementIndex[4] = 0;				
 			}
-			DalneroClass_GameData_.setCanGetAchieveNum(4, DalneroClass_GameData_.canGetAchievementIndex[4]);
+			DalneroClass_GameData_.setCanGetAchievementIndex(4, DalneroClass_GameData_.canGetAchievementIndex[4]);
 		}
 		DistanceValueLabel.text = "0" + "m";
 		
@@ -628,7 +628,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 		{
 			DalneroClass_GameData_.canGetAchievementIndex[3] = 0;
 		}
-		DalneroClass_GameData_.setCanGetAchieveNum(3, DalneroClass_GameData_.canGetAchievementIndex[3]);
+		DalneroClass_GameData_.setCanGetAchievementIndex(3, DalneroClass_GameData_.canGetAchievementIndex[3]);
 		DalneroClass_GameData_.saveData();
 	}
 	
@@ -659,7 +659,7 @@ public class DalneroClass_Complete_Menu : MonoBehaviour {
 		{
 			DalneroClass_GameData_.canGetAchievementIndex[2] = 0;
 		}
-		DalneroClass_GameData_.setCanGetAchieveNum(2, DalneroClass_GameData_.canGetAchievementIndex[2]);
+		DalneroClass_GameData_.setCanGetAchievementIndex(2, DalneroClass_GameData_.canGetAchievementIndex[2]);
 		
 		
 		

@@ -106,7 +106,7 @@ public class DalneroClass_DailyBonus_Menu : MonoBehaviour {
 				DalneroClass_GameData_.canGetAchievementIndex[0]=0;
 			}
 		}
-		DalneroClass_GameData_.setCanGetAchieveNum(0, DalneroClass_GameData_.canGetAchievementIndex[0]);
+		DalneroClass_GameData_.setCanGetAchievementIndex(0, DalneroClass_GameData_.canGetAchievementIndex[0]);
 		
 		DalneroClass_GameData_.hasGetDailyBonus=true;
 		DalneroClass_GameData_.setHasGetDailyBonus(DalneroClass_GameData_.hasGetDailyBonus);

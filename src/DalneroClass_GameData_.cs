@@ -599,7 +599,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		for ( int m = 0; m < 7; m++ )
 		{
 			setNextAchievementGetIndex( m, nextAchievementGetIndex[ m ] );
-			setCanGetAchieveNum( m, canGetAchievementIndex[ m ] );
+			setCanGetAchievementIndex( m, canGetAchievementIndex[ m ] );
 		}
 		PlayerPrefs.Save();
 	}
@@ -631,7 +631,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		PlayerPrefs.SetInt( BUY_MOTO_COLOR_NUM, num );
 	}
 
-	public static void setCanGetAchieveNum( int achievementID, int canGetIndex )
+	public static void setCanGetAchievementIndex( int achievementID, int canGetIndex )
 	{
 		canGetAchievementIndex[ achievementID ] = canGetIndex;
 		PlayerPrefs.SetInt( CAN_GET_ACHIEVEMENT_INDEX[ achievementID ], canGetIndex );

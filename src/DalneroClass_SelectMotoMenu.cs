@@ -196,7 +196,7 @@ using Object = UnityEngine.Object;
                 DalneroClass_PublicMenu.instance.refreshMoneyAndGold();
             }
 
-            DalneroClass_GameData_.setCanGetAchieveNum(6, DalneroClass_GameData_.canGetAchievementIndex[6]);
+            DalneroClass_GameData_.setCanGetAchievementIndex(6, DalneroClass_GameData_.canGetAchievementIndex[6]);
             DalneroClass_GameData_.saveData();
 
             refreshCurrentColor();
@@ -240,7 +240,7 @@ using Object = UnityEngine.Object;
                 DalneroClass_GameData_.canGetAchievementIndex[5] = 1;
             else if (DalneroClass_GameData_.hasMotoNum >= 2)
                 DalneroClass_GameData_.canGetAchievementIndex[5] = 0;
-            DalneroClass_GameData_.setCanGetAchieveNum(5, DalneroClass_GameData_.canGetAchievementIndex[5]);
+            DalneroClass_GameData_.setCanGetAchievementIndex(5, DalneroClass_GameData_.canGetAchievementIndex[5]);
 
             DalneroClass_GameData_.saveData();
 
@@ -1404,7 +1404,7 @@ using Object = UnityEngine.Object;
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >=5)
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
+                DalneroClass_GameData_.setCanGetAchievementIndex(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
 
                 DalneroClass_GameData_.saveData();
 
@@ -1456,7 +1456,7 @@ using Object = UnityEngine.Object;
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >= 5)
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
+                DalneroClass_GameData_.setCanGetAchievementIndex(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
                 DalneroClass_GameData_.saveData();
 
                 finishUpgradeSpeed();
@@ -1497,7 +1497,7 @@ using Object = UnityEngine.Object;
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >= 5)
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
+                DalneroClass_GameData_.setCanGetAchievementIndex(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
                 DalneroClass_GameData_.saveData();
 
                 refreshMotoAttribute_Acceleration();
@@ -1540,7 +1540,7 @@ using Object = UnityEngine.Object;
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 1;
                 else if (DalneroClass_GameData_.upgradeNum >= 5)
                     DalneroClass_GameData_.canGetAchievementIndex[1] = 0;
-                DalneroClass_GameData_.setCanGetAchieveNum(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
+                DalneroClass_GameData_.setCanGetAchievementIndex(1, DalneroClass_GameData_.canGetAchievementIndex[1]);
                 DalneroClass_GameData_.saveData();
 
                 refreshMotoAttribute_Break();
