@@ -456,11 +456,9 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		{
 			return null;
 		}
-		string result;
 		// The default string has three comma-separated fields, "d,N/A,N/A". Any stored string is
 		// returned as is, without checking its format.
-		levelTop3ScoreAndName[ levelID - 1, rankID - 1 ] = ( result = PlayerPrefs.GetString( LEVEL_SCORE_AND_NAME[ levelID - 1, rankID - 1 ], "d,N/A,N/A" ) );
-		return result;
+		return levelTop3ScoreAndName[ levelID - 1, rankID - 1 ] = PlayerPrefs.GetString( LEVEL_SCORE_AND_NAME[ levelID - 1, rankID - 1 ], "d,N/A,N/A" );
 	}
 
 	public static int ReadMoneyValue()
