@@ -58,9 +58,9 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	private static string IS_FIRST_PLAY = "isfirstplay";
 	private static string IS_GRAVITY = "isGravity";
 	private static string[] IS_LEVEL_UNLOCK = new string[40];
-	private static string[] IS_MOTO_BUY = new string[10];
+	private static string[] IS_MOTO_BUY = new string[DalneroClass_WholeData.PlayerMotoNum];
 	private static string[] IS_MOTO_COLOR_BUY = new string[5];
-	private static string[] IS_MOTO_UPGRADE = new string[10];
+	private static string[] IS_MOTO_UPGRADE = new string[DalneroClass_WholeData.PlayerMotoNum];
 	private static string IS_MUSIC_ON = "ismusicon";
 	private static string IS_NOTIFICATION_ON = "isnotification";
 	private static string IS_ON_SALE = "isonsale";
@@ -68,9 +68,9 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static bool isFirstPlay = true;
 	public static bool isGravityControl = true;
 	public static bool[] isLevelUnlock = new bool[40];
-	public static bool[] isMotoBuy = new bool[10];
+	public static bool[] isMotoBuy = new bool[DalneroClass_WholeData.PlayerMotoNum];
 	public static bool[] isMotoColorBuy = new bool[5];
-	public static bool[] isMotoUpgrade = new bool[10];
+	public static bool[] isMotoUpgrade = new bool[DalneroClass_WholeData.PlayerMotoNum];
 	public static bool isMusicOn = true;
 	public static bool isNotificationOn = false;
 	public static bool isOnSale = true;
@@ -82,13 +82,13 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static int[] levelUnlockSwitch = new int[40];
 	private static int logSecondDaySwitch = 0;
 	private static string MONEY = "money";
-	private static string[] MOTO_COLOR_INDEX = new string[10];
-	private static string[] MOTO_LEVEL = new string[10];
-	private static int[] motoBuySwitch = new int[10];
+	private static string[] MOTO_COLOR_INDEX = new string[DalneroClass_WholeData.PlayerMotoNum];
+	private static string[] MOTO_LEVEL = new string[DalneroClass_WholeData.PlayerMotoNum];
+	private static int[] motoBuySwitch = new int[DalneroClass_WholeData.PlayerMotoNum];
 	private static int[] motoColorBuySwitch = new int[5];
-	public static int[] motoColorIndex = new int[10];
-	public static int[] motoLevel = new int[10];
-	private static int[] motoUpgradeSwitch = new int[10];
+	public static int[] motoColorIndex = new int[DalneroClass_WholeData.PlayerMotoNum];
+	public static int[] motoLevel = new int[DalneroClass_WholeData.PlayerMotoNum];
+	private static int[] motoUpgradeSwitch = new int[DalneroClass_WholeData.PlayerMotoNum];
 	private static int musicSwitch = 1;
 	private static string[] NEXT_ACHIEVEMENT_INDEX = new string[7];
 	public static int[] nextAchievementGetIndex = new int[7];
@@ -108,10 +108,10 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	private static int soundSwitch = 1;
 	private static string START_REWARD_TIME = "startrewardtime";
 	private static string START_SALE_TIME = "startSaleTime";
-	private static string[] START_UPGRADE_TIME = new string[10];
+	private static string[] START_UPGRADE_TIME = new string[DalneroClass_WholeData.PlayerMotoNum];
 	public static long startRewardTime = 0L;
 	public static long startSaleTime = 0L;
-	public static long[] startUpgradeTime = new long[10];
+	public static long[] startUpgradeTime = new long[DalneroClass_WholeData.PlayerMotoNum];
 	private static string UPGRADE_NUM = "upgradenum";
 	public static int upgradeNum = 0;
 
@@ -122,7 +122,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	/// </summary>
 	public static void init()
 	{
-		for ( int i = 0; i < 10; i++ )
+		for ( int i = 0; i < DalneroClass_WholeData.PlayerMotoNum; i++ )
 		{
 			IS_MOTO_UPGRADE[ i ] = "ismoto" + i.ToString() + "upgrade";
 			isMotoUpgrade[ i ] = false;
@@ -173,7 +173,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 				readLevelTopNameAndScore( n + 1, rankID );
 			}
 		}
-		for ( int motoID = 0; motoID < 10; motoID++ )
+		for ( int motoID = 0; motoID < DalneroClass_WholeData.PlayerMotoNum; motoID++ )
 		{
 			ReadMotoIsUpgrade( motoID );
 			readStartUpgradeTime( motoID );
@@ -400,7 +400,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static bool ReadMotoIsUpgrade( int motoID )
 	{
-		if ( motoID < 0 || motoID >= 10 )
+		if ( motoID < 0 || motoID >= DalneroClass_WholeData.PlayerMotoNum )
 		{
 			return false;
 		}
@@ -475,7 +475,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static int ReadMotoColorCurIndex( int motoID )
 	{
-		if ( motoID < 0 || motoID >= 10 )
+		if ( motoID < 0 || motoID >= DalneroClass_WholeData.PlayerMotoNum )
 		{
 			return 0;
 		}
@@ -573,7 +573,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		setCurrent_Track_ID( currentTrack );
 		setCurrentDate( currentDate );
 		setRewardVideoCount( rewardVideoCount );
-		for ( int i = 0; i < 10; i++ )
+		for ( int i = 0; i < DalneroClass_WholeData.PlayerMotoNum; i++ )
 		{
 			setIsMotoUpgrade( i, isMotoUpgrade[ i ] );
 			setStartUpgradeTime( i, startUpgradeTime[ i ] );
@@ -650,7 +650,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static void setCurrentPlayerMotoID( int id )
 	{
 		// Ids outside 0 to 9 are ignored silently; the previous bike stays selected.
-		if ( id >= 0 && id < 10 )
+		if ( id >= 0 && id < DalneroClass_WholeData.PlayerMotoNum )
 		{
 			currentPlayerMoto = id;
 			PlayerPrefs.SetInt( CURRENT_PLAYERMOTO, currentPlayerMoto );
@@ -813,7 +813,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static void setIsMotoUpgrade( int motoID, bool temp )
 	{
-		if ( motoID >= 0 && motoID < 10 )
+		if ( motoID >= 0 && motoID < DalneroClass_WholeData.PlayerMotoNum )
 		{
 			isMotoUpgrade[ motoID ] = temp;
 			PlayerPrefs.SetInt( IS_MOTO_UPGRADE[ motoID ], ( !isMotoUpgrade[ motoID ] ) ? 0 : 1 );
@@ -877,7 +877,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	{
 		// Both ids are checked. Colour ids must be 0 to 4, and a bad pair is ignored without a
 		// write.
-		if ( motoID >= 0 && motoID < 10 && colorID >= 0 && colorID < 5 )
+		if ( motoID >= 0 && motoID < DalneroClass_WholeData.PlayerMotoNum && colorID >= 0 && colorID < 5 )
 		{
 			motoColorIndex[ motoID ] = colorID;
 			PlayerPrefs.SetInt( MOTO_COLOR_INDEX[ motoID ], motoColorIndex[ motoID ] );

@@ -286,7 +286,7 @@ using UnityEngine.Serialization;
 				}
 				DalneroClass_Terrace.flurryEvent_onLogLevelSecondDay(num);
 				num = 0;
-				for (; num < 10; num++) {
+				for (; num < DalneroClass_WholeData.PlayerMotoNum; num++) {
 					if (!DalneroClass_GameData_.isMotoBuy[num]) {
 						break;
 					}
