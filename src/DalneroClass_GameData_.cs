@@ -59,7 +59,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	private static string IS_GRAVITY = "isGravity";
 	private static string[] IS_LEVEL_UNLOCK = new string[40];
 	private static string[] IS_MOTO_BUY = new string[DalneroClass_WholeData.PlayerMotoNum];
-	private static string[] IS_MOTO_COLOR_BUY = new string[5];
+	private static string[] IS_MOTO_COLOR_BUY = new string[DalneroClass_WholeData.MotoColourCount];
 	private static string[] IS_MOTO_UPGRADE = new string[DalneroClass_WholeData.PlayerMotoNum];
 	private static string IS_MUSIC_ON = "ismusicon";
 	private static string IS_NOTIFICATION_ON = "isnotification";
@@ -69,7 +69,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static bool isGravityControl = true;
 	public static bool[] isLevelUnlock = new bool[40];
 	public static bool[] isMotoBuy = new bool[DalneroClass_WholeData.PlayerMotoNum];
-	public static bool[] isMotoColorBuy = new bool[5];
+	public static bool[] isMotoColorBuy = new bool[DalneroClass_WholeData.MotoColourCount];
 	public static bool[] isMotoUpgrade = new bool[DalneroClass_WholeData.PlayerMotoNum];
 	public static bool isMusicOn = true;
 	public static bool isNotificationOn = false;
@@ -85,7 +85,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	private static string[] MOTO_COLOR_INDEX = new string[DalneroClass_WholeData.PlayerMotoNum];
 	private static string[] MOTO_LEVEL = new string[DalneroClass_WholeData.PlayerMotoNum];
 	private static int[] motoBuySwitch = new int[DalneroClass_WholeData.PlayerMotoNum];
-	private static int[] motoColorBuySwitch = new int[5];
+	private static int[] motoColorBuySwitch = new int[DalneroClass_WholeData.MotoColourCount];
 	public static int[] motoColorIndex = new int[DalneroClass_WholeData.PlayerMotoNum];
 	public static int[] motoLevel = new int[DalneroClass_WholeData.PlayerMotoNum];
 	private static int[] motoUpgradeSwitch = new int[DalneroClass_WholeData.PlayerMotoNum];
@@ -134,7 +134,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 			// with any stored value.
 			motoColorIndex[ i ] = DalneroClass_WholeData.MotoDefaultColourIndex[ i ];
 		}
-		for ( int j = 0; j < 5; j++ )
+		for ( int j = 0; j < DalneroClass_WholeData.MotoColourCount; j++ )
 		{
 			IS_MOTO_COLOR_BUY[ j ] = "ismoto" + j.ToString() + "colorbuy";
 			motoColorBuySwitch[ j ] = 0;
@@ -390,7 +390,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static bool ReadIsMotoColorBeBuy( int colorID )
 	{
-		if ( colorID < 0 || colorID >= 5 )
+		if ( colorID < 0 || colorID >= DalneroClass_WholeData.MotoColourCount )
 		{
 			return false;
 		}
@@ -581,7 +581,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 			setIsMotoBeBuy( i, isMotoBuy[ i ] );
 			setMotoColorIndex( i, motoColorIndex[ i ] );
 		}
-		for ( int j = 0; j < 5; j++ )
+		for ( int j = 0; j < DalneroClass_WholeData.MotoColourCount; j++ )
 		{
 			setIsMotoColorBeBuy( j, isMotoColorBuy[ j ] );
 		}
@@ -804,7 +804,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static void setIsMotoColorBeBuy( int colorID, bool temp )
 	{
-		if ( colorID >= 0 && colorID < 5 )
+		if ( colorID >= 0 && colorID < DalneroClass_WholeData.MotoColourCount )
 		{
 			isMotoColorBuy[ colorID ] = temp;
 			PlayerPrefs.SetInt( IS_MOTO_COLOR_BUY[ colorID ], ( !isMotoColorBuy[ colorID ] ) ? 0 : 1 );
@@ -877,7 +877,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	{
 		// Both ids are checked. Colour ids must be 0 to 4, and a bad pair is ignored without a
 		// write.
-		if ( motoID >= 0 && motoID < DalneroClass_WholeData.PlayerMotoNum && colorID >= 0 && colorID < 5 )
+		if ( motoID >= 0 && motoID < DalneroClass_WholeData.PlayerMotoNum && colorID >= 0 && colorID < DalneroClass_WholeData.MotoColourCount )
 		{
 			motoColorIndex[ motoID ] = colorID;
 			PlayerPrefs.SetInt( MOTO_COLOR_INDEX[ motoID ], motoColorIndex[ motoID ] );
