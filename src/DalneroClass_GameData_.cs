@@ -660,7 +660,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static void setCurrent_Track_ID( int id )
 	{
 		// Only track ids 0 to 8 are accepted; anything else is dropped without error.
-		if ( id >= 0 && id < 9 )
+		if ( id >= 0 && id < DalneroClass_WholeData.Max_TrackCount )
 		{
 			currentTrack = id;
 			PlayerPrefs.SetInt( CURRENT_TRACK, currentTrack );

@@ -55,7 +55,7 @@ using UnityEngine.Serialization;
 
 
 		private int  generateDailyTrackID (){
-			return Random.Range(0, 9);
+			return Random.Range(0, DalneroClass_WholeData.Max_TrackCount);
 		}
 		
 
