@@ -57,7 +57,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static bool hasShowMoreGame = false;
 	private static string IS_FIRST_PLAY = "isfirstplay";
 	private static string IS_GRAVITY = "isGravity";
-	private static string[] IS_LEVEL_UNLOCK = new string[40];
+	private static string[] IS_LEVEL_UNLOCK = new string[DalneroClass_LevelsData.dalneroVib_levelTotalNum];
 	private static string[] IS_MOTO_BUY = new string[DalneroClass_WholeData.PlayerMotoNum];
 	private static string[] IS_MOTO_COLOR_BUY = new string[DalneroClass_WholeData.MotoColourCount];
 	private static string[] IS_MOTO_UPGRADE = new string[DalneroClass_WholeData.PlayerMotoNum];
@@ -67,7 +67,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	private static string IS_SOUND_ON = "issoundon";
 	public static bool isFirstPlay = true;
 	public static bool isGravityControl = true;
-	public static bool[] isLevelUnlock = new bool[40];
+	public static bool[] isLevelUnlock = new bool[DalneroClass_LevelsData.dalneroVib_levelTotalNum];
 	public static bool[] isMotoBuy = new bool[DalneroClass_WholeData.PlayerMotoNum];
 	public static bool[] isMotoColorBuy = new bool[DalneroClass_WholeData.MotoColourCount];
 	public static bool[] isMotoUpgrade = new bool[DalneroClass_WholeData.PlayerMotoNum];
@@ -75,11 +75,11 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static bool isNotificationOn = false;
 	public static bool isOnSale = true;
 	public static bool isSoundOn = true;
-	private static string[] LEVEL_RANK = new string[40];
-	private static string[,] LEVEL_SCORE_AND_NAME = new string[ 40, 3 ];
-	public static int[] levelRank = new int[40];
-	public static string[,] levelTop3ScoreAndName = new string[ 40, 3 ];
-	public static int[] levelUnlockSwitch = new int[40];
+	private static string[] LEVEL_RANK = new string[DalneroClass_LevelsData.dalneroVib_levelTotalNum];
+	private static string[,] LEVEL_SCORE_AND_NAME = new string[ DalneroClass_LevelsData.dalneroVib_levelTotalNum, 3 ];
+	public static int[] levelRank = new int[DalneroClass_LevelsData.dalneroVib_levelTotalNum];
+	public static string[,] levelTop3ScoreAndName = new string[ DalneroClass_LevelsData.dalneroVib_levelTotalNum, 3 ];
+	public static int[] levelUnlockSwitch = new int[DalneroClass_LevelsData.dalneroVib_levelTotalNum];
 	private static int logSecondDaySwitch = 0;
 	private static string MONEY = "money";
 	private static string[] MOTO_COLOR_INDEX = new string[DalneroClass_WholeData.PlayerMotoNum];
@@ -147,7 +147,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 			// init.
 			setIsMotoColorBeBuy( DalneroClass_WholeData.MotoDefaultColourIndex[ j ], true );
 		}
-		for ( int k = 0; k < 40; k++ )
+		for ( int k = 0; k < DalneroClass_LevelsData.dalneroVib_levelTotalNum; k++ )
 		{
 			LEVEL_RANK[ k ] = "levelrank" + ( k + 1 ).ToString();
 			IS_LEVEL_UNLOCK[ k ] = "islevelunlock" + k.ToString();
@@ -164,7 +164,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		}
 		// Reads use 1-based level ids, while the keys and arrays above are 0-based. Level id n
 		// maps to slot n-1.
-		for ( int n = 0; n < 40; n++ )
+		for ( int n = 0; n < DalneroClass_LevelsData.dalneroVib_levelTotalNum; n++ )
 		{
 			readLevelRank( n + 1 );
 			ReadLevelIsUnlock( n + 1 );
@@ -370,7 +370,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static bool ReadLevelIsUnlock( int levelID )
 	{
-		if ( levelID < 1 || levelID > 40 )
+		if ( levelID < 1 || levelID > DalneroClass_LevelsData.dalneroVib_levelTotalNum )
 		{
 			return false;
 		}
@@ -436,7 +436,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static int readLevelRank( int levelID )
 	{
-		if ( levelID < 1 || levelID > 40 )
+		if ( levelID < 1 || levelID > DalneroClass_LevelsData.dalneroVib_levelTotalNum )
 		{
 			// 7 is both the missing-key default and the out-of-range result. In those cases the
 			// arrays are left untouched.
@@ -447,7 +447,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static string readLevelTopNameAndScore( int levelID, int rankID )
 	{
-		if ( levelID < 1 || levelID > 40 )
+		if ( levelID < 1 || levelID > DalneroClass_LevelsData.dalneroVib_levelTotalNum )
 		{
 			// Callers must handle null for any level id outside 1 to 40 or rank id outside 1 to 3.
 			return null;
@@ -589,7 +589,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 		{
 			setHas_Pass_Tutorial( k, hasPassTutorial[ k ] );
 		}
-		for ( int l = 0; l < 40; l++ )
+		for ( int l = 0; l < DalneroClass_LevelsData.dalneroVib_levelTotalNum; l++ )
 		{
 			setLevelRank( l + 1, levelRank[ l ] );
 			setIs_Level_Unlock( l + 1, isLevelUnlock[ l ] );
@@ -764,7 +764,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static void setIs_Level_Unlock( int levelID, bool temp )
 	{
-		if ( levelID >= 1 && levelID <= 40 )
+		if ( levelID >= 1 && levelID <= DalneroClass_LevelsData.dalneroVib_levelTotalNum )
 		{
 			isLevelUnlock[ levelID - 1 ] = temp;
 			PlayerPrefs.SetInt( IS_LEVEL_UNLOCK[ levelID - 1 ], ( !temp ) ? 0 : 1 );
@@ -846,7 +846,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static void setLevelRank( int levelID, int rank )
 	{
-		if ( levelID >= 1 && levelID <= 40 )
+		if ( levelID >= 1 && levelID <= DalneroClass_LevelsData.dalneroVib_levelTotalNum )
 		{
 			levelRank[ levelID - 1 ] = rank;
 			PlayerPrefs.SetInt( LEVEL_RANK[ levelID - 1 ], levelRank[ levelID - 1 ] );
@@ -855,7 +855,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 
 	public static void setLevelTopNameAndScore( int levelID, int rankID, string temp )
 	{
-		if ( levelID >= 1 && levelID <= 40 && rankID >= 1 && rankID <= 3 )
+		if ( levelID >= 1 && levelID <= DalneroClass_LevelsData.dalneroVib_levelTotalNum && rankID >= 1 && rankID <= 3 )
 		{
 			levelTop3ScoreAndName[ levelID - 1, rankID - 1 ] = temp;
 			PlayerPrefs.SetString( LEVEL_SCORE_AND_NAME[ levelID - 1, rankID - 1 ], levelTop3ScoreAndName[ levelID - 1, rankID - 1 ] );

@@ -276,7 +276,7 @@ using UnityEngine.Serialization;
 			}
 			if (!DalneroClass_GameData_.hasLogSecondDayData && currentDate != DalneroClass_GameData_.firstDate) {
 				int num = 0;
-				for (; num < 40; num++) {
+				for (; num < DalneroClass_LevelsData.dalneroVib_levelTotalNum; num++) {
 					if (!DalneroClass_GameData_.isLevelUnlock[num]) {
 						break;
 					}
