@@ -41,7 +41,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	private static string HAS_GET_TODAY_BONUS = "hasgetbonus";
 	private static string HAS_LOG_SECOND_DAY_DATA = "haslogsecondday";
 	private static string HAS_MOTO_NUM = "hasmotonum";
-	private static string[] HAS_PASS_TUTORIAL = new string[9];
+	private static string[] HAS_PASS_TUTORIAL = new string[DalneroClass_TurtorialController.TurtorialTotalCount];
 	private static string HAS_RATE = "hasrate";
 	private static string HAS_SET_FIRST_DATE = "haseetfirstdate";
 	private static string HAS_SHOW_MORE_GAME = "hasshowmoregame";
@@ -50,8 +50,8 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 	public static bool hasGetDailyBonus = false;
 	public static bool hasLogSecondDayData = false;
 	public static int hasMotoNum = 1;
-	public static bool[] hasPassTutorial = new bool[9];
-	private static int[] hasPassTutorialSwitch = new int[9];
+	public static bool[] hasPassTutorial = new bool[DalneroClass_TurtorialController.TurtorialTotalCount];
+	private static int[] hasPassTutorialSwitch = new int[DalneroClass_TurtorialController.TurtorialTotalCount];
 	public static bool hasRate = false;
 	public static bool hasSetFirstDate = false;
 	public static bool hasShowMoreGame = false;
@@ -156,7 +156,7 @@ public class DalneroClass_GameData_ : MonoBehaviour {
 				LEVEL_SCORE_AND_NAME[ k, l ] = "level" + k.ToString() + "topScore" + l.ToString();
 			}
 		}
-		for ( int m = 0; m < 9; m++ )
+		for ( int m = 0; m < DalneroClass_TurtorialController.TurtorialTotalCount; m++ )
 		{
 			HAS_PASS_TUTORIAL[ m ] = "haspasstutorial" + m.ToString();
 			hasPassTutorialSwitch[ m ] = 0;
