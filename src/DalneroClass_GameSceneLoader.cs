@@ -3,10 +3,10 @@ using UnityEngine.Serialization;
 
 public class DalneroClass_GameSceneLoader : MonoBehaviour {
 		
-		//Record the illutrator's information (AI info).
+		//Record the AI riders' information.
 		[FormerlySerializedAs("aiInfo")]public static DalneroClass_AIInfo[] AiMotoInfo;
 		
-		//Record the all illutrator's GameObject (LevelManager will use.)
+		//Record the all AI riders' GameObjects (LevelManager will use.)
 		[FormerlySerializedAs("aiMoto")]public static GameObject[] AiMoto;
 	
 		//Record the track if you are play now.
@@ -17,7 +17,7 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 	
 		private static string[] nameList = new string[DalneroClass_GameManager.motoNum];
 		
-		//Generate Illutratoring's information.
+		//Generate the AI riders' information.
 		private static void  generateAiInfo (){
 				int i=0;
 				System.Collections.Generic.List<int> IDlist = new System.Collections.Generic.List<int>();
@@ -120,7 +120,7 @@ public class DalneroClass_GameSceneLoader : MonoBehaviour {
 		
 		//Load all motolist's gameObject.
 		private static void loadMoto(int playerMotoID, int[] aiMotoID, int trackID){
-				generateAiInfo();    //build illutrator info
+				generateAiInfo();    //build AI info
 
 			  //Prepare moto gameObject.
 			  int motoNum            = DalneroClass_TrackData. All_Track[trackID].motoNum;
