@@ -50,13 +50,13 @@ public class DalneroClass_TempCountTime_ : MonoBehaviour {
 	public bool IsHasAddSpeed;
 
 	/// <summary>
-	/// The I s_ begi n_ brake.
+	/// The is begin brake.
 	/// </summary>
 	[FormerlySerializedAs("startBrake")]
 	public bool IsBegin_Brake;
 
 	/// <summary>
-	/// The I s_ has brake.
+	/// The is has brake.
 	/// </summary>
  	[FormerlySerializedAs("isBrake")]
 	public bool IsHasBrake;
